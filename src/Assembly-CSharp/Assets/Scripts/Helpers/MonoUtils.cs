@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MonoUtils : MonoBehaviour
+{
+    public static CountDownTimer timer;
+
+    void Awake()
+    {
+        timer = this.transform.GetComponent<CountDownTimer>();
+    }
+}

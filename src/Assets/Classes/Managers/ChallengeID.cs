@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ChallengeID : ScriptableObject
+{
+    public string id;
+    public bool includeInTheBuild;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WeaponPointNodeButtonHandler : MonoBehaviour
+{
+    WeaponPointNode WPNode;
+
+    void Start()
+    {
+        WPNode = GetComponent<WeaponPointNode>();
+    }
+}

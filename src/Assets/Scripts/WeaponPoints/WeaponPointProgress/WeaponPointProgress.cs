@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WeaponPointProgress : MonoBehaviour {
+
+    public WeaponPointNode Target;
+
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class WeaponPointsNodeSpriteData
+{
+
+    public Sprite WindowFull;
+    public Sprite WindowSmashed;
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class WeaponPointsRenderData
+{
+
+	public BeastType ID;
+	public Sprite BeastSprite;
+	public Sprite NameSprite;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class WeaponPointsSystemButtonHandler : MonoBehaviour
+{
+
+    public void OnPress()
+    {
+		LoadingManager.LoadScene("WeaponPoints");
+    }
+}

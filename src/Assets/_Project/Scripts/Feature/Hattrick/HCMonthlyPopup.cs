@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HCMonthlyPopup : MonoBehaviour
+{
+	public void OnCloseClicked()
+	{
+		HCSystem.CloseMonthlyPopup();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyOnLoad : MonoBehaviour {
+
+	void Awake() {
+		Destroy (gameObject);
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LotteryReadyPopUp : PopUp 
+{
+	private const string play = "Play";
+	private Animator animator;
+
+	protected void Awake ()
+	{
+		animator = GetComponentInChildren<Animator> ();
+	}
+
+	void OnEnable()
+	{
+		animator.SetTrigger(play);
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class VirtualControls : ControlBase
+{
+    public VirtualControls(isController condition)
+    {
+        _attackKey = "Attack";
+        _actionKey = "Action";
+        _swapKey = "Swap";
+        _horrizontal = "Horizontal";
+        _vertical = "Vertical";
+        _unleash = string.Empty;
+
+        basicCondition = condition;
+    }
+
+
+
+}
