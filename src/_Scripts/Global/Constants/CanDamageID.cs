@@ -7,7 +7,11 @@ public class CanDamageID
         Player,
         Enemy,
         Trap,
-        Boss
+        Boss,
+        UNIDENTIFIED,
+        PLAYER_BULLET,
+        PLAYER = Player,
+        PLAYER_USER = Player
     }
 
     public static ID Owner = 0;

@@ -363,6 +363,8 @@ public class E_GameIsPaused : BaseEvent
         PauseGame = pauseGame;
         PausePlayer = pausePlayer;
     }
+
+    public E_GameIsPaused(bool pauseGame) : this(pauseGame, false) { }
 }
 
 public class E_ChangeControls : BaseEvent

@@ -1,0 +1,5 @@
+//Scene objects that ExtrasManager hands the GamePlayManager to
+public interface IAddGameplayManager
+{
+    void Init(GamePlayManager gameplayManager);
+}

@@ -1,0 +1,20 @@
+public enum DamageType
+{
+    NORMAL,
+    DOUBLE_DAMAGE,
+    FLIP_KICK,
+    CHARGE_ATTACK,
+    DROWN,
+    ELECTRICITY,
+    DWARF,
+    RAPTURE,
+    THAWED,
+    STUN,
+    EXPLOSION,
+    PUSH,
+    JETFISTER,
+    FOOTBALL,
+    ACID,
+    FEAR,
+    CAT
+}
