@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ArenaItem
+{
+    public EnemyBase enemy;
+    public bool isIncludedOnTheArena;
+}

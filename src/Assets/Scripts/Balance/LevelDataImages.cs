@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LevelDataImages : ScriptableObject
+{
+    public Sprite roundImageBackground;
+}

@@ -1,0 +1,13 @@
+public enum BeastType
+{
+    TUTORIAL,
+    RAGE,
+    DOCTOR,
+    DEFENSE,
+    SPEED,
+    DAMAGE,
+    DOT,
+    RESURRECTION,
+    VAMPIRE,
+    TIMESTOP
+}

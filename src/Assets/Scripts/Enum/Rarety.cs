@@ -1,0 +1,6 @@
+public enum Rarety
+{
+    COMMON,
+    RARE,
+    LEGENDARY
+}

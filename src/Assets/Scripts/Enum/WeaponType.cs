@@ -1,0 +1,9 @@
+public enum WeaponType
+{
+    FIST,
+    SHORT,
+    MEDIUM,
+    LONG,
+    THROWABLE,
+    NONE
+}

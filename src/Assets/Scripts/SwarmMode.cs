@@ -1,0 +1,8 @@
+public enum SwarmMode
+{
+    NONE,
+    LEVEL,
+    BOSSLEVEL,
+    CHALLENGES,
+    TUTORIAL
+}

@@ -1,0 +1,5 @@
+public enum HCType
+{
+    HC,
+    SC
+}

@@ -1,0 +1,4 @@
+public enum PlatformLeaderboardsId
+{
+    obrotra_leaderboard_1
+}
