@@ -1,3 +1,4 @@
+global using BossPhases = BossBase.BossPhases;
 using UnityEngine;
 
 public class BossBase : CharacterEntity, IAddGameplayManager
@@ -11,6 +12,7 @@ public class BossBase : CharacterEntity, IAddGameplayManager
 		PHASE_2,
 		PHASE_3,
 		PHASE_4,
+		NONE
 	}
 
 	protected BossPhases currentPhase;

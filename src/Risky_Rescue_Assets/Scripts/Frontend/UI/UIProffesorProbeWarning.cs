@@ -2,7 +2,9 @@ using UnityEngine;
 
 public enum WarningSignPosition {
 	BOTTOM_LEFT,
-	BOTTOM_RIGHT
+	BOTTOM_RIGHT,
+	TOP_LEFT,
+	TOP_RIGHT
 }
 
 public class UIProffesorProbeWarning : MonoBehaviour, EventListener {

@@ -1,0 +1,47 @@
+//Who a character is: weapons deal bonus damage to the ids they list
+public enum CharacterID
+{
+    NONE,
+    ALL_ENEMIES,
+    BOSSES,
+
+    //Enemies
+    CHICKEN_NORMAL,
+    CHICKEN_GOLD,
+    BLUE_THUG,
+    RED_THUG,
+    GREEN_THUG,
+    ILLUMINATI_ASSASSIN,
+    EVIL_NURSE,
+    EVIL_DOCTOR,
+    MUTATED_CHICKEN,
+    MAKEUP_MONKEY,
+    HOBO,
+    HOBO_JOUSTER,
+    POO_MONSTER,
+    POO_MONSTER_KID,
+    CRAZY_CAT_LADY,
+    SEWER_MUTANT,
+    SECURITY_GUARD,
+    COSPLAY_CREEPER,
+    COSPLAYER_THUG,
+    FOOTBALLER,
+    INTERNET_TROLL,
+    MASTER_CHEF,
+    ILLUMINATI_CULT_MEMBER,
+    SHADOW_ASSASSIN,
+    ELITE_ASSASSIN,
+    SECURITY_DROID,
+    CAMERA_BOT,
+    OBROTRA_CLONE,
+    APE,
+    EVIL_CHICKEN,
+
+    //Bosses
+    PROFFESOR_PROBE,
+    POOPY_PIE,
+    CAPTAIN_WIZARD,
+    CAPTAIN_FOOTBALL,
+    CAPTAIN_ANIME,
+    TRIANGLE_HEAD
+}
