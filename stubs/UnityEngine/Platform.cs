@@ -330,7 +330,8 @@ namespace UnityEngine
         }
     }
 
-    // Not Android: the Java bridge objects exist, and their calls answer default values.
+    // Not Android: the Java bridge objects exist, and their calls answer empty values
+    // (an empty Java object, an empty string, else the default), as a device with nothing to report.
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args)
@@ -343,7 +344,7 @@ namespace UnityEngine
 
         public T Call<T>(string methodName, params object[] args)
         {
-            return default(T);
+            return Empty<T>();
         }
 
         public void CallStatic(string methodName, params object[] args)
@@ -352,12 +353,21 @@ namespace UnityEngine
 
         public T CallStatic<T>(string methodName, params object[] args)
         {
-            return default(T);
+            return Empty<T>();
         }
 
         public T GetStatic<T>(string fieldName)
         {
-            return default(T);
+            return Empty<T>();
+        }
+
+        static T Empty<T>()
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject("java.lang.Object");
+            }
+            return typeof(T) == typeof(string) ? (T)(object)string.Empty : default(T);
         }
 
         public void Dispose()

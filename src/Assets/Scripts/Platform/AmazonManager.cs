@@ -20,7 +20,7 @@ public class AmazonManager : MonoBehaviour, IBoot
     public static event ConfigDelegate OnConfigRecieved;
     public static event ConfigDelegate OnConfigFailed;
 
-    private const string platFormURL = "https://config.example/config.json";
+    public static string platFormURL = "https://config.example/config.json";
 
     public ConfigHandler configHandler = new ConfigHandler();
     public UserDataHandler userHandler;
