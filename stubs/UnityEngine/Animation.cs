@@ -1,4 +1,5 @@
 // Stand-in for Unity: Animator (parameters and current state, no clips are played) and AnimatorStateInfo.
+// The clips' animation events are what the host registers (EngineHost.AddAnimationEvent).
 using System;
 using System.Collections.Generic;
 
@@ -44,6 +45,17 @@ namespace UnityEngine
         private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         private readonly Dictionary<int, int> ints = new Dictionary<int, int>();
         private readonly Dictionary<int, LayerState> layers = new Dictionary<int, LayerState>();
+        internal List<ClipEvent> clipEvents = new List<ClipEvent>();
+        [NonSerialized] private List<ClipEvent> pendingEvents = new List<ClipEvent>();
+        internal static List<Animator> playing = new List<Animator>();
+
+        internal class ClipEvent
+        {
+            public string name;
+            public float time;
+            public string function;
+            public object parameter;
+        }
         [NonSerialized] private float animatorSpeed = 1f;
         [NonSerialized] private float lastSampleTime = -1f;
 
@@ -88,6 +100,7 @@ namespace UnityEngine
         public void SetTrigger(int id)
         {
             bools[id] = true;
+            StartClipEvents(id);
         }
 
         public void ResetTrigger(string name)
@@ -171,6 +184,7 @@ namespace UnityEngine
                 path = BaseLayerName + "." + stateName;
             }
             Enter(StringToHash(stateName), StringToHash(path), layer, normalizedTime);
+            StartClipEvents(StringToHash(stateName));
         }
 
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -202,6 +216,42 @@ namespace UnityEngine
             else
             {
                 state.time = normalizedTime * StateLength;
+            }
+        }
+
+        // The events of the clip that a trigger or a played state starts come due as the clip plays.
+        private void StartClipEvents(int id)
+        {
+            foreach (ClipEvent e in clipEvents)
+            {
+                if (StringToHash(e.name) == id)
+                {
+                    pendingEvents.Add(new ClipEvent { name = e.name, time = e.time, function = e.function, parameter = e.parameter });
+                    if (!playing.Contains(this))
+                    {
+                        playing.Add(this);
+                    }
+                }
+            }
+        }
+
+        internal void AdvanceClipEvents()
+        {
+            if (destroyed || !isActiveAndEnabled)
+            {
+                return;
+            }
+            foreach (ClipEvent e in pendingEvents.ToArray())
+            {
+                e.time -= Time.deltaTime * animatorSpeed;
+                if (e.time <= 0f && pendingEvents.Remove(e))
+                {
+                    gameObject.SendMessage(e.function, e.parameter, SendMessageOptions.DontRequireReceiver);
+                }
+            }
+            if (pendingEvents.Count == 0)
+            {
+                playing.Remove(this);
             }
         }
 

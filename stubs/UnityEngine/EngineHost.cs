@@ -29,6 +29,20 @@ namespace UnityEngine
             get { return activeScene; }
         }
 
+        // A prefab: an asset that is not in the scene; its components wake up in the copies Instantiate makes.
+        // Build its children under it before adding their components, as they are not in the scene either.
+        public static GameObject CreatePrefab(string name, params Type[] components)
+        {
+            GameObject prefab = new GameObject(name);
+            prefab.isPrefab = true;
+            gameObjects.Remove(prefab);
+            foreach (Type type in components)
+            {
+                prefab.AddComponent(type);
+            }
+            return prefab;
+        }
+
         public static void RegisterResource(string path, Object obj)
         {
             resources[path] = obj;
@@ -48,6 +62,13 @@ namespace UnityEngine
         {
             RequestScene(name, null);
             LoadPendingScene();
+        }
+
+        // An animation event of a clip: when the animator's trigger or played state `name` starts the clip,
+        // `function` is called on the animator's GameObject `time` seconds of animation later.
+        public static void AddAnimationEvent(Animator animator, string name, float time, string function, object parameter = null)
+        {
+            animator.clipEvents.Add(new Animator.ClipEvent { name = name, time = time, function = function, parameter = parameter });
         }
 
         public static void SetAxis(string name, float value)
@@ -166,6 +187,10 @@ namespace UnityEngine
                 }
             }
             RunCoroutines(false);
+            foreach (Animator animator in Animator.playing.ToArray())
+            {
+                animator.AdvanceClipEvents();
+            }
             CallStarted("LateUpdate");
             RunCoroutines(true);
 
@@ -204,6 +229,7 @@ namespace UnityEngine
             pendingScene = null;
             pendingOperation = null;
             fixedAccumulator = 0f;
+            Animator.playing.Clear();
             Log.Clear();
             Exceptions.Clear();
             Time.Reset();

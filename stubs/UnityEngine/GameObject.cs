@@ -9,6 +9,7 @@ namespace UnityEngine
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeSelfValue = true;
         [NonSerialized] internal bool dontDestroyOnLoad;
+        [NonSerialized] internal bool isPrefab;
         [NonSerialized] Transform transformValue;
 
         public string tag = "Untagged";
@@ -60,7 +61,7 @@ namespace UnityEngine
         {
             get
             {
-                if (destroyed || !activeSelfValue)
+                if (destroyed || !activeSelfValue || isPrefab)
                 {
                     return false;
                 }
