@@ -209,14 +209,14 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // As at the application's end: every object is destroyed (OnDisable, OnDestroy), then the engine starts afresh.
         public static void Reset()
         {
-            foreach (GameObject go in gameObjects)
+            foreach (GameObject go in AllGameObjects())
             {
-                go.destroyed = true;
-                foreach (Component c in go.components)
+                if (go.transform.parent == null && !go.destroyed)
                 {
-                    c.destroyed = true;
+                    DestroyNow(go);
                 }
             }
             gameObjects.Clear();

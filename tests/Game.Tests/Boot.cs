@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,11 +9,24 @@ using Xunit;
 public class BootTests
 {
     // Boots the game through the start's path on a fresh profile and waits for the title screen.
+    // The game boots once a process: its loaders keep a process-wide "loaded" flag and the server
+    // and store stand-ins keep what earlier tests sent them, so those are cleared first, as a new process would.
     public static GameManager BootFresh()
     {
-        string profile = Path.Combine(Path.GetTempPath(), "obrotra-tests", Path.GetRandomFileName());
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            {
+                if (field.FieldType == typeof(bool) && field.Name.EndsWith("atabaseLoaded"))
+                {
+                    field.SetValue(null, false);
+                }
+            }
+        }
+        Amazon.Lambda.GameServerStandIn.Reset();
+        UnityEngine.Purchasing.StandInStore.ResetForTest();
         Eve.ClearAll();
-        GameHost.Start(profile);
+        GameHost.Start(Path.Combine(Path.GetTempPath(), "obrotra-tests", Path.GetRandomFileName()));
         Assert.True(EngineHost.RunUntil(GameHost.TitleScreenReady, 120f), "the title screen did not come up");
         return GameManager.Instance;
     }
