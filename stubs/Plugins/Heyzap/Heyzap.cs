@@ -1,7 +1,5 @@
 // Stand-in for the Heyzap ads SDK: no ad is ever available. Show answers "failed" and Fetch answers
 // "fetch_failed" through the ad type's display listener on a later frame; IsAvailable is always false.
-using System;
-
 namespace Heyzap
 {
     public static class HeyzapAds
@@ -15,15 +13,20 @@ namespace Heyzap
         }
     }
 
+    public delegate void AdDisplayListener(string state, string tag);
+
     internal static class StandInAdNetwork
     {
-        internal const string DefaultTag = "default";
-
         // The listener is the ad type's current one, read when the answer comes.
-        internal static void Answer(Action<string, string> listener, string state, string tag)
+        internal static void Answer(System.Func<AdDisplayListener> listener, string state, string tag)
         {
-            string answeredTag = string.IsNullOrEmpty(tag) ? DefaultTag : tag;
-            StandInFrames.Later(delegate { listener(state, answeredTag); });
+            StandInFrames.Later(delegate
+            {
+                if (listener() != null)
+                {
+                    listener()(state, string.IsNullOrEmpty(tag) ? "default" : tag);
+                }
+            });
         }
     }
 
@@ -31,49 +34,17 @@ namespace Heyzap
     {
         public delegate void AdDisplayListener(string state, string tag);
 
-        static AdDisplayListener listener;
+        public static void SetDisplayListener(AdDisplayListener displayListener)
+        {
+        }
+    }
+
+    public static class HZBannerAd
+    {
+        public delegate void AdDisplayListener(string state, string tag);
 
         public static void SetDisplayListener(AdDisplayListener displayListener)
         {
-            listener = displayListener;
-        }
-
-        public static void Show()
-        {
-            Show(null);
-        }
-
-        public static void Show(string tag)
-        {
-            StandInAdNetwork.Answer(Current, "failed", tag);
-        }
-
-        public static void Fetch()
-        {
-            Fetch(null);
-        }
-
-        public static void Fetch(string tag)
-        {
-            StandInAdNetwork.Answer(Current, "fetch_failed", tag);
-        }
-
-        public static bool IsAvailable()
-        {
-            return false;
-        }
-
-        public static bool IsAvailable(string tag)
-        {
-            return false;
-        }
-
-        static void Current(string state, string tag)
-        {
-            if (listener != null)
-            {
-                listener(state, tag);
-            }
         }
     }
 
@@ -88,42 +59,19 @@ namespace Heyzap
             listener = displayListener;
         }
 
-        public static void Show()
-        {
-            Show(null);
-        }
-
         public static void Show(string tag)
         {
-            StandInAdNetwork.Answer(Current, "failed", tag);
-        }
-
-        public static void Fetch()
-        {
-            Fetch(null);
+            StandInAdNetwork.Answer(() => listener == null ? null : new Heyzap.AdDisplayListener(listener), "failed", tag);
         }
 
         public static void Fetch(string tag)
         {
-            StandInAdNetwork.Answer(Current, "fetch_failed", tag);
-        }
-
-        public static bool IsAvailable()
-        {
-            return false;
+            StandInAdNetwork.Answer(() => listener == null ? null : new Heyzap.AdDisplayListener(listener), "fetch_failed", tag);
         }
 
         public static bool IsAvailable(string tag)
         {
             return false;
-        }
-
-        static void Current(string state, string tag)
-        {
-            if (listener != null)
-            {
-                listener(state, tag);
-            }
         }
     }
 
@@ -138,77 +86,14 @@ namespace Heyzap
             listener = displayListener;
         }
 
-        public static void Show()
-        {
-            Show(null);
-        }
-
         public static void Show(string tag)
         {
-            StandInAdNetwork.Answer(Current, "failed", tag);
-        }
-
-        public static void Fetch()
-        {
-            Fetch(null);
-        }
-
-        public static void Fetch(string tag)
-        {
-            StandInAdNetwork.Answer(Current, "fetch_failed", tag);
-        }
-
-        public static bool IsAvailable()
-        {
-            return false;
+            StandInAdNetwork.Answer(() => listener == null ? null : new Heyzap.AdDisplayListener(listener), "failed", tag);
         }
 
         public static bool IsAvailable(string tag)
         {
             return false;
-        }
-
-        static void Current(string state, string tag)
-        {
-            if (listener != null)
-            {
-                listener(state, tag);
-            }
-        }
-    }
-
-    public class HZBannerShowOptions
-    {
-        public string Position;
-        public string Tag;
-    }
-
-    public static class HZBannerAd
-    {
-        public delegate void AdDisplayListener(string state, string tag);
-
-        static AdDisplayListener listener;
-
-        public static void SetDisplayListener(AdDisplayListener displayListener)
-        {
-            listener = displayListener;
-        }
-
-        public static void ShowWithOptions(HZBannerShowOptions options)
-        {
-            StandInAdNetwork.Answer(Current, "failed", options != null ? options.Tag : null);
-        }
-
-        public static void Hide()
-        {
-        }
-
-        static void Current(string state, string tag)
-        {
-            if (listener != null)
-            {
-                listener(state, tag);
-            }
         }
     }
 }
