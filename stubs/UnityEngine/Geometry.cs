@@ -112,7 +112,7 @@ namespace UnityEngine
 
     public class AnimationCurve
     {
-        private readonly Keyframe[] m_Keys;
+        private Keyframe[] m_Keys; // not readonly: Instantiate copies it with the component holding the curve
 
         public AnimationCurve(params Keyframe[] keys)
         {

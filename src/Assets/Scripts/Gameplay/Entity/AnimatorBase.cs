@@ -37,6 +37,11 @@ public class AnimatorBase : MonoBehaviour
 
     public void PauseAnimation(bool pause)
     {
+        //An inactive form (the BEAST before its first transformation) has not woken up yet
+        if (animator == null)
+        {
+            animator = GetComponent<Animator>();
+        }
         animator.speed = pause ? 0f : 1f;
     }
 

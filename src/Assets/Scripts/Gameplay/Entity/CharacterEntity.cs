@@ -44,7 +44,7 @@ public class CharacterEntity : Entity, IEnemyState, EventListener
 	{
 		this.gameplayManager = gameplayManager;
 
-		animator = GetComponentInChildren<AnimatorBase> ();
+		animator = GetComponentInChildren<AnimatorBase> (true);
 
 		Eve.Listen<E_GameIsPaused> (GameIsPaused, this);
 		Eve.Listen<E_RoundState> (Round, this);
