@@ -84,7 +84,7 @@ public static class GameHost
         panel.startButtonAnimator = Child(go.transform, "Start", typeof(Animator)).GetComponent<Animator>();
         panel.titleAnimator = Child(go.transform, "Title", typeof(Animator)).GetComponent<Animator>();
 
-        GameObject wheel = Child(parent, "Daily Bonus", typeof(DailyBonusWheel));
+        GameObject wheel = Child(parent, "Daily Bonus", typeof(Animator), typeof(Image), typeof(Button), typeof(DailyBonusWheel));
         DailyBonusWheel dailyBonus = wheel.GetComponent<DailyBonusWheel>();
         dailyBonus.wheel = Child(wheel.transform, "Wheel").transform;
         dailyBonus.rewardImage = Child(wheel.transform, "Reward", typeof(Image)).GetComponent<Image>();

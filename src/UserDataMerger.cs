@@ -247,7 +247,7 @@ public class UserDataMerger {
             }
         }
         
-        mergedUser.level_reached = mergedUser.levels_completed.Last();
+        mergedUser.level_reached = mergedUser.levels_completed.LastOrDefault();
 
     }
 

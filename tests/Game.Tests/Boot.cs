@@ -9,8 +9,9 @@ using Xunit;
 public class BootTests
 {
     // Boots the game through the start's path on a fresh profile and waits for the title screen.
-    // The game boots once a process: its loaders keep a process-wide "loaded" flag and the server
-    // and store stand-ins keep what earlier tests sent them, so those are cleared first, as a new process would.
+    // The game boots once a process: its loaders keep a process-wide "loaded" flag, its static events the
+    // handlers of earlier boots' objects, and the server and store stand-ins keep what earlier tests sent them,
+    // so those are cleared first, as a new process would.
     public static GameManager BootFresh()
     {
         foreach (Type type in typeof(GameManager).Assembly.GetTypes())
@@ -21,10 +22,15 @@ public class BootTests
                 {
                     field.SetValue(null, false);
                 }
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && type.GetEvent(field.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) != null)
+                {
+                    field.SetValue(null, null);
+                }
             }
         }
         Amazon.Lambda.GameServerStandIn.Reset();
         UnityEngine.Purchasing.StandInStore.ResetForTest();
+        Facebook.Unity.StandInFacebook.ResetForTest();
         Eve.ClearAll();
         GameHost.Start(Path.Combine(Path.GetTempPath(), "obrotra-tests", Path.GetRandomFileName()));
         Assert.True(EngineHost.RunUntil(GameHost.TitleScreenReady, 120f), "the title screen did not come up");

@@ -14,12 +14,20 @@ namespace Amazon.Lambda
         const int LeaderboardSize = 10;
 
         static readonly List<SavedUser> users = new List<SavedUser>();
+        static readonly Dictionary<string, JsonNode> configForTest = new Dictionary<string, JsonNode>();
         static int saves;
+
+        // Test only: getConfig answers this value for the key (a number, bool or string) until Reset.
+        public static void SetConfigForTest(string key, object value)
+        {
+            configForTest[key] = System.Text.Json.JsonSerializer.SerializeToNode(value);
+        }
 
         // Forgets every saved user; the host calls it between tests.
         public static void Reset()
         {
             users.Clear();
+            configForTest.Clear();
             saves = 0;
         }
 
@@ -90,6 +98,10 @@ namespace Amazon.Lambda
             if (config == null)
             {
                 throw new InvalidDataException(path + " must hold a JSON object.");
+            }
+            foreach (KeyValuePair<string, JsonNode> pair in configForTest)
+            {
+                config[pair.Key] = pair.Value == null ? null : pair.Value.DeepClone();
             }
             return "{\"result\":{\"Items\":[{\"config\":" + config.ToJsonString() + "}]}}";
         }

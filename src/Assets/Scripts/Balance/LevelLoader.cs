@@ -111,7 +111,7 @@ public class LevelLoader
                 sceneRound.unlocked = true;
             }
         }
-        int latestIndex = completedRounds.Count - 1;
+        int latestIndex = Math.Max(completedRounds.Count - 1, 0);
         LevelData nextRound = _levelDataList[latestIndex];
         if (nextRound != null)
             nextRound.unlocked = true;

@@ -142,6 +142,7 @@ public class WeaponShop : MainMenuPanel
         {
             commonCount--;
             selectedTodaysWeapons.Add("CHICKEN DRUMSTICKS");
+            CommonWeapons.Remove("CHICKEN DRUMSTICKS");
         }
 
         for (int i = 0; i < commonCount; i++)

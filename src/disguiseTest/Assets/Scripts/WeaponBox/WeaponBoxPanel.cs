@@ -230,7 +230,7 @@ public class WeaponBoxPanel : MainMenuPanel
         
         EventBuilder.Build(AdCategories.IS.WEAPON_BOX_MM, AdActions.IS.BEAST_POINTS_EARN, new Dictionary<string, object>() { { "currency", weaponPoints.ToString() } });
 
-        shield.UpdatePoints(weaponPoints, true);
+        shield.UpdatePoints(weaponPoints, false);
         WeaponPointsSystem.Credit(weaponPoints);
 
         return weapon;
