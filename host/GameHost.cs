@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +17,8 @@ public static class GameHost
         EngineHost.Reset();
         EngineHost.PersistentDataPath = persistentDataPath;
         AmazonManager.platFormURL = new Uri(Path.Combine(AppContext.BaseDirectory, "Amazon", "argo-config.json")).AbsoluteUri;
+        // No network here: the game's internet check asks a closed port of this machine instead of the web.
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
         EngineHost.RegisterScene(TitleSceneName, BuildTitleScene);
         EngineHost.RegisterResource("Prefabs/EnergySystem", EngineHost.CreatePrefab("EnergySystem", typeof(EnergySystemManager)));
         EngineHost.LoadScene(TitleSceneName);

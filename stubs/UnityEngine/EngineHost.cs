@@ -212,11 +212,15 @@ namespace UnityEngine
         // As at the application's end: every object is destroyed (OnDisable, OnDestroy), then the engine starts afresh.
         public static void Reset()
         {
-            foreach (GameObject go in AllGameObjects())
+            // Objects made while others are destroyed (a singleton looked up in OnDestroy) go too.
+            for (int pass = 0; pass < 10 && gameObjects.Exists(go => !go.destroyed); pass++)
             {
-                if (go.transform.parent == null && !go.destroyed)
+                foreach (GameObject go in AllGameObjects())
                 {
-                    DestroyNow(go);
+                    if (go.transform.parent == null && !go.destroyed)
+                    {
+                        DestroyNow(go);
+                    }
                 }
             }
             gameObjects.Clear();

@@ -190,6 +190,13 @@ public static class MenuFixtures
         return (Dictionary<MainMenuPanelID, MainMenuPanel>)PanelsField.GetValue(menu.PanelNagivation);
     }
 
+    // Registers a panel the caller built (one whose arrays of parts MenuPart cannot fill) with the navigation under its ID.
+    public static void AddPanel(MainMenuManager menu, MainMenuPanel panel, MainMenuPanelID id)
+    {
+        panel.ID = id;
+        Panels(menu)[id] = panel;
+    }
+
     // A main-menu panel or poster of the game's class, inactive as the scene holds it, initialised with the menu
     // as the panel navigation does; a panel is registered with the navigation under its ID.
     public static T MenuPart<T>(MainMenuManager menu, MainMenuPanelID id, params Type[] parts) where T : MonoBehaviour

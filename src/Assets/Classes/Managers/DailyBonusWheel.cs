@@ -376,6 +376,7 @@ public class DailyBonusWheel : MonoBehaviour
 
         awardAnimator.Event_Animation_Completed += () =>
         {
+            UpdateCurrency(amount - Mathf.Min(amount, 20));
             End();
         };
 

@@ -28,7 +28,7 @@ public class AwardAnimation : MonoBehaviour
             return;
         }
 
-        GameObject target = GameObject.Find(gameObjectName);
+        GameObject target = string.IsNullOrEmpty(gameObjectName) ? null : GameObject.Find(gameObjectName);
         Vector3 toPos = target != null ? target.transform.position : icon.transform.position;
 
         unitsLeft += amount;
