@@ -30,7 +30,7 @@ public abstract class PickUpBase : MonoBehaviour, EventListener
     {
         this.gameplayerManager = gameplayerManager;
 
-        animator = GetComponentInChildren<Animator>();
+        animator = GetComponentInChildren<Animator>(true);
     }
 
     private void GameIsPaused(BaseEvent bEvent)
