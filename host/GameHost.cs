@@ -21,6 +21,7 @@ public static class GameHost
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
         EngineHost.RegisterScene(TitleSceneName, BuildTitleScene);
         EngineHost.RegisterResource("Prefabs/EnergySystem", EngineHost.CreatePrefab("EnergySystem", typeof(EnergySystemManager)));
+        EngineHost.RegisterResource("PlatformsSystem", EngineHost.CreatePrefab("PlatformsSystem", typeof(PlatformsSystem), typeof(PlatformLeaderboards), typeof(PlatformAchievements)));
         EngineHost.LoadScene(TitleSceneName);
     }
 
