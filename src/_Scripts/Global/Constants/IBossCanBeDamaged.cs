@@ -1,5 +1,5 @@
 //Bosses (and their weak points) that only take damage at some moments
-public interface IBossCanBeDamaged
+public interface IBossCanBeDamaged : IDamageable
 {
     bool CanBeDamaged { get; }
     float LifeValue { get; }

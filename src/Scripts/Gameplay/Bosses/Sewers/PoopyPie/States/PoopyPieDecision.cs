@@ -18,7 +18,7 @@ public class PoopyPieDecision : State {
 
 	public override void DoBefore ()
 	{
-		if (poopy.ChangedPhase == BossBase.BossPhases.NONE) {
+		if (poopy.ChangedPhase == BossBase.BossPhases.NONE || poopy.ChangedPhase == BossBase.BossPhases.PHASE_1) {
 			ChangeState (ToState);
 		} else {
 			if (poopy.ChangedPhase == BossBase.BossPhases.PHASE_2) {
