@@ -5,88 +5,54 @@ using UnityEngine;
 /// Phase 3 charge: the Professor crosses the arena, goes out one side and comes back in from the other to his spot
 /// </summary>
 [Serializable]
-public class ProffesorGoOutAndIn : State
+public class ProffesorGoOutAndIn : ProffesorGoOutOfTheScreen
 {
-    public UIProffesorProbeWarning warning;
-    public float speed = 12f;
-    public float offset = 7f;
-    public float outsideTime = 3f;
-
-    private ProffesorProbe probe;
-    private Vector3 direction;
-    private bool isOut;
     private bool isComingBack;
-    private float timer;
 
-    public void Init(StateMachine fsm, Entity enemy, string toState)
+    public ProffesorGoOutAndIn()
     {
-        base.Init(fsm);
-
-        probe = enemy as ProffesorProbe;
-        ToState = toState;
+        speed = 12f;
     }
 
     public override void DoBefore()
     {
-        isOut = false;
         isComingBack = false;
-
-        direction = probe.gameplayManager.PlayerManager.Player.transform.position.x > probe.transform.position.x ? Vector3.right : Vector3.left;
-        probe.CheckForFlip(probe.transform.position.x + direction.x);
-        probe.ProbeAnimator.Walk(true);
-        probe.cattleguard.ToggleColliderOn(true);
-        probe.gameplayManager.GameManager.soundManager.PlayFXSound(probe.GetAudio(ProffesorProbe.AudioType.MOVE), false);
+        base.DoBefore();
     }
 
     public override void UpdateState(float deltaTime)
     {
-        Bounds cameraBounds = probe.gameplayManager.ActiveArea.CameraBounds;
-
-        if (isComingBack)
+        if (!isComingBack)
         {
-            Vector2 home = probe.GoToPoint.targetPosition;
-            AIHelper.MoveTowards(probe.transform, home, deltaTime, speed);
-
-            if (AIHelper.GetDistance(probe.transform.position, home) < 0.1f)
-            {
-                ChangeState(ToState);
-            }
+            base.UpdateState(deltaTime);
+            return;
         }
-        else if (isOut)
+
+        Vector2 home = probe.GoToPoint.targetPosition;
+        AIHelper.MoveTowards(probe.transform, home, deltaTime, speed);
+
+        if (AIHelper.GetDistance(probe.transform.position, home) < 0.1f)
         {
-            timer -= deltaTime;
-
-            if (timer < 0)
-            {
-                isComingBack = true;
-                probe.CheckForFlip(probe.GoToPoint.targetPosition.x);
-                probe.ProbeAnimator.Walk(true);
-            }
-        }
-        else
-        {
-            AIHelper.MoveTowards(probe.transform, probe.transform.position + direction, deltaTime, speed);
-
-            if (probe.transform.position.x > cameraBounds.max.x + offset || probe.transform.position.x < cameraBounds.min.x - offset)
-            {
-                //Round to the other side
-                Vector3 position = probe.transform.position;
-                position.x = direction == Vector3.right ? cameraBounds.min.x - offset : cameraBounds.max.x + offset;
-                probe.transform.position = position;
-
-                isOut = true;
-                timer = outsideTime;
-                probe.ProbeAnimator.Walk(false);
-
-                warning.Init(probe.gameplayManager.CameraManager.CameraFollow, probe.gameplayManager.PlayerManager.Player.transform);
-                warning.ActivateWarning(direction == Vector3.right ? WarningSignPosition.BOTTOM_LEFT : WarningSignPosition.BOTTOM_RIGHT, outsideTime);
-            }
+            ChangeState(ToState);
         }
     }
 
-    public override void DoAfter()
+    protected override void OutsideTimeOver()
     {
-        probe.ProbeAnimator.Walk(false);
-        probe.cattleguard.ToggleColliderOn(false);
+        isComingBack = true;
+        probe.CheckForFlip(probe.GoToPoint.targetPosition.x);
+        probe.ProbeAnimator.Walk(true);
+    }
+
+    /// <summary>
+    /// Round to the other side, where he comes back in from
+    /// </summary>
+    protected override void WentOut(Bounds cameraBounds)
+    {
+        Vector3 position = probe.transform.position;
+        position.x = direction == Vector3.right ? cameraBounds.min.x - offset : cameraBounds.max.x + offset;
+        probe.transform.position = position;
+
+        ShowWarning(direction == Vector3.right ? WarningSignPosition.BOTTOM_LEFT : WarningSignPosition.BOTTOM_RIGHT);
     }
 }

@@ -12,10 +12,10 @@ public class ProffesorGoOutOfTheScreen : State
     public float offset = 7f;
     public float outsideTime = 3f;
 
-    private ProffesorProbe probe;
-    private Vector3 direction;
-    private bool isOut;
-    private float timer;
+    protected ProffesorProbe probe;
+    protected Vector3 direction;
+    protected bool isOut;
+    protected float timer;
 
     public void Init(StateMachine fsm, Entity enemy, string toState)
     {
@@ -48,9 +48,7 @@ public class ProffesorGoOutOfTheScreen : State
                 isOut = true;
                 timer = outsideTime;
                 probe.ProbeAnimator.Walk(false);
-
-                warning.Init(probe.gameplayManager.CameraManager.CameraFollow, probe.gameplayManager.PlayerManager.Player.transform);
-                warning.ActivateWarning(direction == Vector3.right ? WarningSignPosition.BOTTOM_RIGHT : WarningSignPosition.BOTTOM_LEFT, outsideTime);
+                WentOut(cameraBounds);
             }
         }
         else
@@ -59,9 +57,28 @@ public class ProffesorGoOutOfTheScreen : State
 
             if (timer < 0)
             {
-                ChangeState(ToState);
+                OutsideTimeOver();
             }
         }
+    }
+
+    protected virtual void OutsideTimeOver()
+    {
+        ChangeState(ToState);
+    }
+
+    /// <summary>
+    /// He comes back on the side he went out
+    /// </summary>
+    protected virtual void WentOut(Bounds cameraBounds)
+    {
+        ShowWarning(direction == Vector3.right ? WarningSignPosition.BOTTOM_RIGHT : WarningSignPosition.BOTTOM_LEFT);
+    }
+
+    protected void ShowWarning(WarningSignPosition position)
+    {
+        warning.Init(probe.gameplayManager.CameraManager.CameraFollow, probe.gameplayManager.PlayerManager.Player.transform);
+        warning.ActivateWarning(position, outsideTime);
     }
 
     public override void DoAfter()
