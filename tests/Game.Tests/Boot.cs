@@ -8,11 +8,9 @@ using Xunit;
 
 public class BootTests
 {
-    // Boots the game through the start's path on a fresh profile and waits for the title screen.
-    // The game boots once a process: its loaders keep a process-wide "loaded" flag, its static events the
-    // handlers of earlier boots' objects, and the server and store stand-ins keep what earlier tests sent them,
-    // so those are cleared first, as a new process would.
-    public static GameManager BootFresh()
+    // The game boots once a process: its loaders keep a process-wide "loaded" flag and its static events the
+    // handlers of earlier boots' objects; these are cleared as a new process would have them.
+    public static void NewProcess()
     {
         foreach (Type type in typeof(GameManager).Assembly.GetTypes())
         {
@@ -28,10 +26,17 @@ public class BootTests
                 }
             }
         }
+        Eve.ClearAll();
+    }
+
+    // Boots the game through the start's path on a fresh profile and waits for the title screen; the server
+    // and store stand-ins forget what earlier tests sent them.
+    public static GameManager BootFresh()
+    {
+        NewProcess();
         Amazon.Lambda.GameServerStandIn.Reset();
         UnityEngine.Purchasing.StandInStore.ResetForTest();
         Facebook.Unity.StandInFacebook.ResetForTest();
-        Eve.ClearAll();
         GameHost.Start(Path.Combine(Path.GetTempPath(), "obrotra-tests", Path.GetRandomFileName()));
         Assert.True(EngineHost.RunUntil(GameHost.TitleScreenReady, 120f), "the title screen did not come up");
         return GameManager.Instance;

@@ -61,10 +61,11 @@ public static class EnemyFixtures
     public static void SetUpManager<T>(string sceneName, Action<GameObject> extras, Action<T> setup) where T : GamePlayManager
     {
         GameplayScene.Register<T>(sceneName, extras);
-        Dictionary<string, Action> builders = (Dictionary<string, Action>)typeof(EngineHost)
-            .GetField("sceneBuilders", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        Action build = builders[sceneName];
-        EngineHost.RegisterScene(sceneName, () => { build(); setup(UnityEngine.Object.FindObjectOfType<T>()); });
+        EngineHost.RegisterScene(sceneName, () =>
+        {
+            GameplayScene.BuildScene(typeof(T), sceneName, extras);
+            setup(UnityEngine.Object.FindObjectOfType<T>());
+        });
     }
 
     // Tutorial part 1 with its cart ride (no assassins in it) and the scared OBROTRA; its thugs are the level's Blue Thug.

@@ -115,7 +115,7 @@ public static class GameplayScene
         EngineHost.Step(1f / 30f);
     }
 
-    static void BuildScene(Type managerType, string sceneName, Action<GameObject> extras)
+    public static void BuildScene(Type managerType, string sceneName, Action<GameObject> extras)
     {
         GameObject areaGo = new GameObject("Area");
         areaGo.SetActive(false);

@@ -26,21 +26,7 @@ public static class MenuFixtures
 
     static GameManager Start(string profile, Action afterStart)
     {
-        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
-        {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-            {
-                if (field.FieldType == typeof(bool) && field.Name.EndsWith("atabaseLoaded"))
-                {
-                    field.SetValue(null, false);
-                }
-                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && type.GetEvent(field.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) != null)
-                {
-                    field.SetValue(null, null);
-                }
-            }
-        }
-        Eve.ClearAll();
+        BootTests.NewProcess();
         GameHost.Start(profile);
         if (afterStart != null)
         {
