@@ -167,8 +167,11 @@ public class PlayerTests
     public void AThrownWeaponHitsOnlyTheFirstEnemyInItsLane()
     {
         ThugBrain target = Start(5f, "BRICK");
-        EnemyBase behind = gm.SwarmManager.Waves[0].Enemies[1];
+        // Held still too, or it goes on with its entry fall to a random spot, maybe between OBROTRA and the target
+        ThugBrain behind = (ThugBrain)gm.SwarmManager.Waves[0].Enemies[1];
+        behind.IdleState.idleTime = 100f;
         behind.isActive = true;
+        behind.StateMachine.ChangeState<EnemyIdleState>();
         behind.life = 1000f;
         behind.transform.position = new Vector3(8f, 0f, 0f);
 
