@@ -62,6 +62,12 @@ public class DoubleDamage : DailyChallenge
             }
         }
 
+        // The last enemy is down: no next kill to wait for; the round's end completes the challenge.
+        if (!gameplayManager.SwarmManager.ActiveEntities.Exists(e => e is EnemyBase && ((EnemyBase)e).LifeValue > 0))
+        {
+            challengeStarted = false;
+        }
+
         if (counter == seconds)
         {
             startTime = Time.time;
