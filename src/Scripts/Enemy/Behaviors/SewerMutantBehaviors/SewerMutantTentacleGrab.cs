@@ -122,10 +122,10 @@ public class SewerMutantTentacleGrab : State, ICanDamage
     /// </summary>
     void AttackAction()
     {
-        IDamageable damageable = player.GetComponent(typeof(IDamageable)) as IDamageable;
-        if (damageable != null)
+        // The grabbed player is inactive (Slam), so OnHit would ignore the hit: the slam hurts him directly.
+        if (player != null)
         {
-            damageable.OnHit(_ownerId, damage, _damageType);
+            player.TakeDamage(damage, _damageType);
             AnalyticsHelper.lastHitEnemyName = sewerMutantBase.characterID.ToString();
         }
     }
