@@ -46,6 +46,7 @@ namespace UnityEngine
         private readonly Dictionary<int, int> ints = new Dictionary<int, int>();
         private readonly Dictionary<int, LayerState> layers = new Dictionary<int, LayerState>();
         internal List<ClipEvent> clipEvents = new List<ClipEvent>();
+        internal string entryState;
         [NonSerialized] private List<ClipEvent> pendingEvents = new List<ClipEvent>();
         internal static List<Animator> playing = new List<Animator>();
 

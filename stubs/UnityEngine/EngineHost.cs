@@ -71,6 +71,16 @@ namespace UnityEngine
             animator.clipEvents.Add(new Animator.ClipEvent { name = name, time = time, function = function, parameter = parameter });
         }
 
+        // The state an animator enters (and whose clip plays) each time its object comes on, as the controller's default.
+        public static void SetEntryState(Animator animator, string state)
+        {
+            animator.entryState = state;
+            if (animator.isActiveAndEnabled)
+            {
+                animator.Play(state);
+            }
+        }
+
         public static void SetAxis(string name, float value)
         {
             Input.axes[name] = value;
@@ -351,6 +361,11 @@ namespace UnityEngine
             }
             foreach (Component c in go.components.ToArray())
             {
+                Animator animator = c as Animator;
+                if (active && animator != null && animator.entryState != null)
+                {
+                    animator.Play(animator.entryState);
+                }
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb == null || mb.destroyed)
                 {

@@ -5,6 +5,9 @@ using UnityEngine;
 // on top of GameplayScene and EnemyFixtures, for CaptainTests.
 public static class CaptainFixtures
 {
+    // The state the finale parts' animators enter when they show.
+    const string DefaultState = "Default";
+
     // GamesCon round 6: Captain Football rolls and bounces around the floor and sends footballers; GamesConRound6 runs the round.
     public static void BuildGamesConRound6(GameObject extras)
     {
@@ -162,7 +165,7 @@ public static class CaptainFixtures
         TowerRound10FinalAnimation animation = finale.AddComponent<TowerRound10FinalAnimation>();
         animation.part1 = FinalePart(finale, "Part 1", 1f).AddComponent<TowerRound10FinalePart1>();
         GameObject black = FinalePart(finale, "Part 2", 1f);
-        EngineHost.AddAnimationEvent(black.GetComponent<Animator>(), DefaultClip.State, 0.5f, "PitchBlack");
+        EngineHost.AddAnimationEvent(black.GetComponent<Animator>(), DefaultState, 0.5f, "PitchBlack");
         animation.part2 = black.AddComponent<BlackScreenAnimation>();
         animation.part3 = FinalePart(finale, "Part 3", 1f).AddComponent<TowerRound10FinalePart3>();
         animation.part3.obrotra = EnemyFixtures.Child(animation.part3.gameObject, "OBROTRA").transform;
@@ -176,8 +179,8 @@ public static class CaptainFixtures
         GameObject go = EnemyFixtures.Child(parent, name);
         go.SetActive(false);
         Animator animator = go.AddComponent<Animator>();
-        go.AddComponent<DefaultClip>();
-        EngineHost.AddAnimationEvent(animator, DefaultClip.State, length, "AnimationCompleted");
+        EngineHost.SetEntryState(animator, DefaultState);
+        EngineHost.AddAnimationEvent(animator, DefaultState, length, "AnimationCompleted");
         return go;
     }
 
@@ -325,17 +328,5 @@ public static class CaptainFixtures
         footballer.fallState = new FallState();
         footballer.specialBehavior = thug.specialBehavior;
         return footballer;
-    }
-}
-
-// Stands in for an animator's default state, which the stand-in engine has not: when its object shows, the clip
-// registered under State plays (its events wait while the animator is disabled).
-public class DefaultClip : MonoBehaviour
-{
-    public const string State = "Default";
-
-    void OnEnable()
-    {
-        GetComponent<Animator>().Play(State);
     }
 }

@@ -3,18 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Plays the clip of an animator's entry state when its object comes on, as Unity's animator does: the clip's events
-// are the ones registered under `state`.
-public class EntryClip : MonoBehaviour
-{
-    public string state;
-
-    void OnEnable()
-    {
-        GetComponent<Animator>().Play(state);
-    }
-}
-
 // The kinds of damage OBROTRA takes while it is in use.
 public class HitRecorder : System.IDisposable
 {
@@ -89,7 +77,7 @@ public static class HazardFixtures
         Animator animator = go.GetComponent<Animator>();
         EngineHost.AddAnimationEvent(animator, state, firstTime, first);
         EngineHost.AddAnimationEvent(animator, state, secondTime, second);
-        go.AddComponent<EntryClip>().state = state;
+        EngineHost.SetEntryState(animator, state);
         return go;
     }
 
@@ -205,7 +193,7 @@ public static class HazardFixtures
     {
         GameObject tankGo = EnemyFixtures.Child(extras, "Escape Tank", typeof(Animator));
         EngineHost.AddAnimationEvent(tankGo.GetComponent<Animator>(), "Break Out", 1f, "Animation_Event_OBROTRA_Escaped");
-        tankGo.AddComponent<EntryClip>().state = "Break Out";
+        EngineHost.SetEntryState(tankGo.GetComponent<Animator>(), "Break Out");
         tankGo.AddComponent<OBROTRAEscapeTank>().targetPosition = new Vector2(2f, -2f);
         EnemyFixtures.Child(extras, "Tutorial", typeof(TutorialRound1));
         MenuFixtures.RegisterPopup("Tutorial Defeat enemies Popup", typeof(PopUp));
