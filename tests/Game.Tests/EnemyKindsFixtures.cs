@@ -186,7 +186,7 @@ public static class EnemyKindsFixtures
         return kid;
     }
 
-    static GameObject Body(string name)
+    public static GameObject Body(string name)
     {
         GameObject go = EngineHost.CreatePrefab(name);
         go.tag = "Enemy";
@@ -196,14 +196,14 @@ public static class EnemyKindsFixtures
         return go;
     }
 
-    static T Register<T>(T enemy) where T : EnemyBase
+    public static T Register<T>(T enemy) where T : EnemyBase
     {
         enemy.specialBehavior = Resources.Load<ThugBrain>("Prefabs/Enemies/Blue Thug").specialBehavior;
         EngineHost.RegisterResource("Prefabs/Enemies/" + enemy.gameObject.name, enemy);
         return enemy;
     }
 
-    static Animator Rig(GameObject go)
+    public static Animator Rig(GameObject go)
     {
         return go.transform.Find("Rig").GetComponent<Animator>();
     }
