@@ -145,17 +145,6 @@ namespace UnityEngine
             floats[id] = value;
         }
 
-        public float GetFloat(string name)
-        {
-            return GetFloat(StringToHash(name));
-        }
-
-        public float GetFloat(int id)
-        {
-            float value;
-            return floats.TryGetValue(id, out value) ? value : 0f;
-        }
-
         public void SetInteger(string name, int value)
         {
             SetInteger(StringToHash(name), value);
@@ -164,17 +153,6 @@ namespace UnityEngine
         public void SetInteger(int id, int value)
         {
             ints[id] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            return GetInteger(StringToHash(name));
-        }
-
-        public int GetInteger(int id)
-        {
-            int value;
-            return ints.TryGetValue(id, out value) ? value : 0;
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
