@@ -338,26 +338,35 @@ public class MainMenuTests
         ((MainMenuTutorialPopupID)MenuFixtures.Add(go, typeof(MainMenuTutorialPopupID))).ID = id;
     }
 
-    [Fact]
-    public void TheFirstMainMenuVisitTalksThenPointsAtTheWeaponsTabAndThenTheWeaponBox()
+    // Boots with the lab tutorial played, gives the main menu scene its tutorial with pointers for the given steps
+    // and taps Start into the main menu.
+    static MainMenuTutorialPopupManager StartWithTutorial(GameManager gameManager, params TutorialOverlayBehavior.OverlayID[] ids)
     {
-        GameManager gameManager = MainMenuScene.Boot(false);
         gameManager.tutorialLoader.TutorialPart1Completed();
         gameManager.tutorialLoader.HasShowedLabTutorial();
-        gameManager.gameLoader.GameData.currentHardCurrency = 0;
         EngineHost.RegisterResource("UIDialogs", MenuFixtures.Prefab("UIDialogs", typeof(UIDialogs), typeof(UIHeadChatText)));
         GameObject prefab = MenuFixtures.Prefab("MainMenuTutorial", typeof(MainMenuTutorial), typeof(TutorialOverlayBehavior), typeof(MainMenuTutorialPopupManager));
         TutorialOverlayBehavior overlay = prefab.GetComponent<MainMenuTutorial>().overlayBehavior;
         overlay.tutorialFXs = new AudioPrefab[2];
-        Pointer(overlay.popupManager, TutorialOverlayBehavior.OverlayID.WEAPONS_TAB);
-        Pointer(overlay.popupManager, TutorialOverlayBehavior.OverlayID.WEAPON_BOX);
+        foreach (TutorialOverlayBehavior.OverlayID id in ids)
+        {
+            Pointer(overlay.popupManager, id);
+        }
         MainMenuScene.Building = menu => menu.tutorialCheck.tutorialPrefab = prefab.GetComponent<MainMenuTutorial>();
 
         GameHost.Title.panel.StartGame();
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f));
+        Assert.True(EngineHost.RunUntil(() => Object.FindObjectOfType<MainMenuTutorialPopupManager>() != null, 5f));
+        return Object.FindObjectOfType<MainMenuTutorialPopupManager>();
+    }
+
+    [Fact]
+    public void TheFirstMainMenuVisitTalksThenPointsAtTheWeaponsTabAndThenTheWeaponBox()
+    {
+        GameManager gameManager = MainMenuScene.Boot(false);
+        gameManager.gameLoader.GameData.currentHardCurrency = 0;
+        MainMenuTutorialPopupManager pointers = StartWithTutorial(gameManager, TutorialOverlayBehavior.OverlayID.WEAPONS_TAB, TutorialOverlayBehavior.OverlayID.WEAPON_BOX);
         EngineHost.Run(1.5f);
         Assert.Equal(HCSystem.HCCostFromRarity(Rarety.COMMON), gameManager.gameLoader.GameData.currentHardCurrency);
-        MainMenuTutorialPopupManager pointers = Object.FindObjectOfType<MainMenuTutorialPopupManager>();
         UIDialogs dialog = PrefabMonoSingleton<UIDialogs>.Instance;
         Assert.True(dialog.gameObject.activeSelf);
         for (int i = 0; i < 20 && !pointers.transform.Find("WEAPONS_TAB").gameObject.activeSelf; i++)
@@ -374,6 +383,23 @@ public class MainMenuTests
         Assert.False(pointers.transform.Find("WEAPONS_TAB").gameObject.activeSelf);
         Assert.Equal("CLAIM A WEAPON BOX", pointers.transform.Find("WEAPON_BOX").GetComponent<MainMenuTutorialPopupID>().textComponent.text);
         Assert.True(pointers.transform.Find("WEAPON_BOX").gameObject.activeSelf);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void OnAReturnVisitOpeningTheLabsPointsAtItsFirstRound()
+    {
+        GameManager gameManager = MainMenuScene.Boot(false);
+        gameManager.tutorialLoader.HasShowedMainMenuTutorialPart1();
+        MainMenuTutorialPopupManager pointers = StartWithTutorial(gameManager, TutorialOverlayBehavior.OverlayID.ROUND_1);
+        EngineHost.Run(1f);
+        MainMenuManager mainMenu = MonoSingleton<MainMenuManager>.Instance;
+
+        ((FightTabManager)TabOf(mainMenu, MainMenuTabNavigation.TabID.FIGHT)).levels[0].OpenPoster();
+        EngineHost.Run(2f);
+
+        Assert.True(Panel<UIRoundSelection>(mainMenu, MainMenuPanelID.ROUND_SELECTION).gameObject.activeSelf);
+        Assert.True(pointers.transform.Find("ROUND_1").gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 }

@@ -120,14 +120,13 @@ public class MainMenuTutorial : MonoBehaviour
 		}
 	}
 
-	void MainMenuPanelNavigation_Instance_OnPanelOpen(MainMenuPanelID id, object parameter)
+	void MainMenuPanelNavigation_Instance_OnPanelOpen(MainMenuPanelID id, object[] parameter)
 	{
-		string data = parameter as string;
-
 		switch(id)
 		{
 			case MainMenuPanelID.ROUND_SELECTION:
 			{
+				string data = parameter[0] as string;
 				if(data == "LABS")
 				{
 					overlayBehavior.SelectPhase(TutorialOverlayBehavior.OverlayID.ROUND_1);
