@@ -124,19 +124,26 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void OffersGiveTimedIllumiAndTheSocialRewardsOnReturnButNoVideoReward()
+    public void OffersGiveTimedIllumiAndTheSocialRewardsOnReturnButNoVideoRewardAndOpenTheConfiguredLinks()
     {
-        MainMenuManager mainMenu = OpenMainMenu(gameManager => MainMenuScene.Building = menu =>
+        MainMenuManager mainMenu = OpenMainMenu(gameManager =>
         {
-            UIMegaDealsManager offers = MainMenuScene.Panel<UIMegaDealsManager>(menu, MainMenuPanelID.MEGA_DEALS);
-            offers.illumiDealUI = MainMenuScene.Card<UIFreeIllumiDeal>();
-            offers.watchVidelDealUI = MainMenuScene.Card<UIWatchVideoDeal>();
-            offers.facebookDealUI = MainMenuScene.Card<UIFacebookDeal>();
-            offers.twitterDealUI = MainMenuScene.Card<UITwitterDeal>();
+            gameManager.amazonManager.configHandler.Configuration.mega_deal_link_2 = "https://deal.example/2";
+            MainMenuScene.Building = menu =>
+            {
+                UIMegaDealsManager offers = MainMenuScene.Panel<UIMegaDealsManager>(menu, MainMenuPanelID.MEGA_DEALS);
+                offers.illumiDealUI = MainMenuScene.Card<UIFreeIllumiDeal>();
+                offers.watchVidelDealUI = MainMenuScene.Card<UIWatchVideoDeal>();
+                offers.facebookDealUI = MainMenuScene.Card<UIFacebookDeal>();
+                offers.twitterDealUI = MainMenuScene.Card<UITwitterDeal>();
+                offers.urlDealUI1 = MainMenuScene.Card<UICustomDeal>();
+            };
         });
         GameData data = mainMenu.GameManager.gameLoader.GameData;
         mainMenu.PanelNagivation.OpenPanelWithID(MainMenuPanelID.MEGA_DEALS);
         UIMegaDealsManager panel = Panel<UIMegaDealsManager>(mainMenu, MainMenuPanelID.MEGA_DEALS);
+        Assert.Single(panel.container.GetComponentsInChildren<UICustomDeal>()).Action();
+        Assert.Contains("Application.OpenURL: https://deal.example/2", EngineHost.Log);
 
         UIFreeIllumiDeal free = panel.container.GetComponentInChildren<UIFreeIllumiDeal>();
         Assert.True(free.claimState.activeSelf);

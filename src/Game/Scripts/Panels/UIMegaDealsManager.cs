@@ -89,6 +89,16 @@ public class UIMegaDealsManager : MainMenuPanel
         {
             SpawnDeal(MegaDealsID.TWITTER_DEAL, twitterDealUI);
         }
+
+        AmazonConfig config = mainMenuManager.GameManager.amazonManager.configHandler.Configuration;
+        string[] links = { config.mega_deal_link_1, config.mega_deal_link_2, config.mega_deal_link_3 };
+        for (int i = 0; i < links.Length; i++)
+        {
+            if (string.IsNullOrEmpty(links[i]) == false)
+            {
+                SpawnDeal(MegaDealsID.OPEN_URL_DEAL_1 + i, urlDealUI1);
+            }
+        }
     }
 
     private void SpawnDeal(MegaDealsID id, UIDeal deal)
