@@ -278,7 +278,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void GoingToTheBackgroundSchedulesTheDailyBonusAndConfiguredRemindersAndComingBackCancelsThem()
+    public void GoingToTheBackgroundSchedulesTheEnergyDailyBonusAndConfiguredRemindersAndComingBackCancelsThem()
     {
         BootTests.BootFresh();
         Amazon.Lambda.GameServerStandIn.SetConfigForTest("notification2_enabled", true);
@@ -289,11 +289,16 @@ public class StoreTests
         EngineHost.SendApplicationPause(true);
         Assert.Empty(Helpers.LocalNotification.Scheduled);
         game.tutorialLoader.TutorialPart1Completed();
+        for (int i = 0; i < 10; i++)
+        {
+            EnergySystemManager.SpendOrWarn(false);
+        }
 
         EngineHost.SendApplicationPause(true);
 
-        Assert.Equal(new[] { Helpers.NotificationsID.CUSTOM2, Helpers.NotificationsID.DAILY_BONUS }, Helpers.LocalNotification.Scheduled.Select(n => n.id).ToArray());
-        Assert.Equal(3 * 24 * 3600, Helpers.LocalNotification.Scheduled[0].delay);
+        Assert.Equal(new[] { Helpers.NotificationsID.ENERGY, Helpers.NotificationsID.CUSTOM2, Helpers.NotificationsID.DAILY_BONUS }, Helpers.LocalNotification.Scheduled.Select(n => n.id).ToArray());
+        Assert.Equal(10 * 1800, Helpers.LocalNotification.Scheduled[0].delay);
+        Assert.Equal(3 * 24 * 3600, Helpers.LocalNotification.Scheduled[1].delay);
         EngineHost.SendApplicationPause(false);
         Assert.Empty(Helpers.LocalNotification.Scheduled);
     }

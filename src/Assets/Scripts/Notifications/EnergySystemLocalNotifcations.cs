@@ -171,5 +171,6 @@ public class EnergySystemLocalNotifcations : MonoBehaviour
 
 		long secondsRemaining = (long)energySystemManager.TimeUntilFullyCharged.TotalSeconds;
 		energyNotification.delay = (long)(10 * GameManager.Instance.amazonManager.configHandler.Configuration.energy_system_recharge_seconds);
+		SetAndSend (energyNotification);
 	}
 }
