@@ -20,7 +20,7 @@ public static class GameHost
         // No network here: the game's internet check asks a closed port of this machine instead of the web.
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
         EngineHost.RegisterScene(TitleSceneName, BuildTitleScene);
-        EngineHost.RegisterResource("Prefabs/EnergySystem", EngineHost.CreatePrefab("EnergySystem", typeof(EnergySystemManager)));
+        EngineHost.RegisterResource("Prefabs/EnergySystem", EngineHost.CreatePrefab("EnergySystem", typeof(EnergySystemManager), typeof(EnergySystemLocalNotifcations)));
         EngineHost.RegisterResource("PlatformsSystem", EngineHost.CreatePrefab("PlatformsSystem", typeof(PlatformsSystem), typeof(PlatformLeaderboards), typeof(PlatformAchievements)));
         EngineHost.LoadScene(TitleSceneName);
     }
@@ -79,8 +79,8 @@ public static class GameHost
         UITitleScreenPanel panel = go.AddComponent<UITitleScreenPanel>();
         panel.googleButton = Child(go.transform, "Google", typeof(Image), typeof(Button)).GetComponent<Button>();
         panel.gameCenterButton = Child(go.transform, "Game Center", typeof(Image), typeof(Button)).GetComponent<Button>();
-        panel.sfxButton = Child(go.transform, "SFX", typeof(Image), typeof(Button)).GetComponent<Button>();
-        panel.musicButton = Child(go.transform, "Music", typeof(Image), typeof(Button)).GetComponent<Button>();
+        panel.sfxButton = SoundButton(go.transform, "SFX");
+        panel.musicButton = SoundButton(go.transform, "Music");
         panel.googleLeaderboardButton = Child(go.transform, "Leaderboard", typeof(Image), typeof(Button));
         panel.googleAchievementsButton = Child(go.transform, "Achievements", typeof(Image), typeof(Button));
         panel.facebookButton = Child(go.transform, "Facebook", typeof(Image), typeof(Button));
@@ -105,5 +105,15 @@ public static class GameHost
         dailyBonus.fakeHead = Child(wheel.transform, "Fake Head");
         panel.dailyBonus = dailyBonus;
         return panel;
+    }
+
+    // The SFX and Music buttons swap their image's sprite: the pressed sprite while on, the disabled one while muted.
+    static Button SoundButton(Transform parent, string name)
+    {
+        Button button = Child(parent, name, typeof(Image), typeof(Button)).GetComponent<Button>();
+        button.targetGraphic = button.GetComponent<Image>();
+        button.spriteState = new SpriteState { pressedSprite = Sprite.Create(null, new Rect(), Vector2.zero), disabledSprite = Sprite.Create(null, new Rect(), Vector2.zero) };
+        button.image.sprite = button.spriteState.pressedSprite;
+        return button;
     }
 }

@@ -66,21 +66,15 @@ public class PlatformTests : EventListener
     {
         GameManager gameManager = MainMenuScene.Boot();
         UITitleScreenPanel title = GameHost.Title.panel;
-        Sprite on = Sprite.Create(null, new Rect(), Vector2.zero);
-        Sprite off = Sprite.Create(null, new Rect(), Vector2.zero);
-        foreach (Button button in new[] { title.musicButton, title.sfxButton })
-        {
-            button.image = button.GetComponent<Image>();
-            button.spriteState = new SpriteState { pressedSprite = on, disabledSprite = off };
-        }
 
         title.ToggleMusic();
         Assert.True(gameManager.soundManager.musicSource.mute);
-        Assert.Same(off, title.musicButton.image.sprite);
+        Assert.Same(title.musicButton.spriteState.disabledSprite, title.musicButton.image.sprite);
         title.ToggleSFX();
         title.ToggleSFX();
         Assert.False(gameManager.soundManager.fxSource.mute);
-        Assert.Same(on, title.sfxButton.image.sprite);
+        Assert.Same(title.sfxButton.spriteState.pressedSprite, title.sfxButton.image.sprite);
+        Assert.NotSame(title.sfxButton.spriteState.disabledSprite, title.sfxButton.image.sprite);
 
         GameObject panel = new GameObject("Settings");
         panel.SetActive(false);

@@ -284,7 +284,6 @@ public class StoreTests
         Amazon.Lambda.GameServerStandIn.SetConfigForTest("notification2_enabled", true);
         Amazon.Lambda.GameServerStandIn.SetConfigForTest("notification2_trigger_days", 3);
         GameManager game = MenuFixtures.Reboot();
-        new GameObject("Reminders").AddComponent<EnergySystemLocalNotifcations>();
         EngineHost.Step(MenuFixtures.Dt);
         EngineHost.SendApplicationPause(true);
         Assert.Empty(Helpers.LocalNotification.Scheduled);
