@@ -50,7 +50,7 @@ public class BeastTests
     }
 
     [Fact]
-    public void AnOwnedBeastIsEquippedFromTheBeastPanelShownOnTheSlotScreenAndCanBeUnequipped()
+    public void AnOwnedBeastIsEquippedFromTheBeastPanelShownOnTheSlotScreenAndCanBeUnequippedAndItsPetJoinsTheRound()
     {
         GameManager game = BootTests.BootFresh();
         foreach (WeaponPointUserData beast in game.beastsLoader.GetBeastsProgress().Where(b => b.Name == "Flamer" || b.Name == "Dr.Spore"))
@@ -87,6 +87,18 @@ public class BeastTests
         slots.beastCard.UnequipBeast();
         Assert.Equal("", game.gameLoader.GameData.EquipedBeast);
         Assert.True(slots.beastCard.unEquiped.activeSelf);
+
+        // Equipped again, Dr.Spore's pet (the asset at "Prefabs/Beasts/Dr.Spore") comes into the round and heals OBROTRA.
+        slots.beastCard.OpenBeastSelectionPanel();
+        EngineHost.Run(2f);
+        beasts.maskParent.GetComponentsInChildren<UIBeastCard>()[1].SelectBeast();
+        beasts.bigBeastCard.Equip();
+        EngineHost.RegisterResource("Prefabs/Beasts/Dr.Spore", EngineHost.CreatePrefab("Dr.Spore", typeof(BeastMovementBehavior), typeof(DoctorBeast)));
+        Player player = GameplayScene.Player(GameplayScene.Load("Lab_Round_2"));
+        player.OnHit(CanDamageID.ID.Enemy, 10f, DamageType.NORMAL, 0f, null);
+        float life = player.LifeValue;
+        EngineHost.Run(1f);
+        Assert.True(player.LifeValue > life);
         Assert.Empty(EngineHost.Exceptions);
     }
 }

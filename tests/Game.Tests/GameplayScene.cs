@@ -225,6 +225,8 @@ public static class GameplayScene
         colliders.blockCollider = collidersGo.GetComponent<CircleCollider2D>();
         colliders.interactiveCollider = Child(collidersGo, "Interactive", typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
 
+        Child(go, "Beast Point").tag = TagNames.BeastPoint;
+
         GameObject charge = Child(go, "Charge Indicator");
         charge.SetActive(false);
         UIChargeIndicator indicator = charge.AddComponent<UIChargeIndicator>();

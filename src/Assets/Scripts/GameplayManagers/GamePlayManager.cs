@@ -48,6 +48,11 @@ public class GamePlayManager : MonoBehaviour, EventListener
         PlayerManager = new PlayerManager();
         PlayerManager.Init(this);
 
+        if (!string.IsNullOrEmpty(GameManager.gameLoader.GameData.EquipedBeast))
+        {
+            Instantiate(Resources.Load<BeastPetBase>("Prefabs/Beasts/" + GameManager.gameLoader.GameData.EquipedBeast)).Init(this);
+        }
+
         UIManager.Init(this);
 
         Spawner.pickUpItems.InstatiatePools(this);
