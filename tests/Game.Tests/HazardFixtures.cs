@@ -296,18 +296,4 @@ public static class HazardFixtures
         EnemyFixtures.Child(extras, "Slaughterhouse UI", typeof(UISlaughterHouseController));
         EnemyFixtures.Child(extras, "Slaughterhouse", typeof(SlaughterHouseManager));
     }
-
-    // What the arena's fight button does with the picked enemies before UISlaughterHouseController.StartGame (no code in
-    // src does it): the empty swarm the round started with is cleared, and the picked enemies make its one wave.
-    public static void SpawnPicked(GamePlayManager gm, EnemySelection picker)
-    {
-        List<EntityLevelData> picked = new List<EntityLevelData>();
-        foreach (EnemyEntry entry in picker.GetEnemyList)
-        {
-            picked.Add(new EntityLevelData { Entity = ArenaDataLoader.EnemiesList.First(e => e.Name == entry.Name), count = entry.Count });
-        }
-        List<Entity> enemies = Object.FindObjectOfType<SlaughterHouseManager>().SetupEnemies(picked.ToArray());
-        gm.SwarmManager.ClearScene();
-        gm.SwarmManager.InitializeEnemy(gm.Spawner.SpawnEnemies(enemies.Select(e => e as EnemyBase).ToList()));
-    }
 }

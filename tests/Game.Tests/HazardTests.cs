@@ -221,10 +221,9 @@ public class HazardTests
         picker.AddEntry("Illuminati Assassin");
         picker.RemoveEntry("Illuminati Assassin");
         Assert.Equal(new[] { "x2", "x1" }, picker.GetComponentsInChildren<UIEnemyEntry>().Skip(1).Select(e => e.countText.text).ToArray());
-        HazardFixtures.SpawnPicked(gm, picker);
         Object.FindObjectOfType<UISlaughterHouseController>().StartGame();
         EngineHost.Run(0.5f);
-        Assert.Equal(3, gm.SwarmManager.Waves[0].Enemies.Count(e => e.isActive));
+        Assert.Equal(new[] { "Blue Thug", "Blue Thug", "Illuminati Assassin" }, gm.SwarmManager.Waves[0].Enemies.Where(e => e.isActive).Select(e => e.Name).ToArray());
 
         player.OnHit(CanDamageID.ID.Enemy, 1000f, DamageType.NORMAL, 0f, null);
         Assert.True(EngineHost.RunUntil(() => round.States.Contains(RoundState.GAME_LOST), 5f));

@@ -12,6 +12,15 @@ public class UISlaughterHouseController : MonoBehaviour, EventListener
 
     public void StartGame()
     {
+        GamePlayManager gameplayManager = FindObjectOfType<GamePlayManager>();
+        List<EntityLevelData> picks = new List<EntityLevelData>();
+        foreach (EnemyEntry entry in FindObjectOfType<EnemySelection>().GetEnemyList)
+        {
+            picks.Add(new EntityLevelData { Entity = ArenaDataLoader.EnemiesList.Find(enemy => enemy.Name == entry.Name), count = entry.Count });
+        }
+        List<Entity> enemies = FindObjectOfType<SlaughterHouseManager>().SetupEnemies(picks.ToArray());
+        gameplayManager.SwarmManager.ClearScene();
+        gameplayManager.SwarmManager.InitializeEnemy(gameplayManager.Spawner.SpawnEnemies(enemies.ConvertAll(enemy => enemy as EnemyBase)));
         Eve.TriggerEvent(new E_ResetHealthBar(true));
         Eve.TriggerEvent(new E_RoundState(RoundState.GAME_STARTED));
     }
