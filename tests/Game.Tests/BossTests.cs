@@ -39,6 +39,7 @@ public class BossTests
         EnemyFixtures.ReadDialog(Dialogs.LABS_BOSS_OUTRO_PART_1);
         Assert.True(EngineHost.RunUntil(() => round.States.Contains(RoundState.GAME_COMPLETED), 5f));
         Assert.Contains("Sewers_Round_1", game.levelLoader.GetUnlockedLevels());
+        Assert.Contains(AppsFlyer.StandInTrackedEvents, e => e.Key == "gamecomplete_round10");
         Assert.Empty(EngineHost.Exceptions);
     }
 

@@ -137,7 +137,7 @@ public class UILevelManager : UIManager, EventListener
 
                 if (gameplayManager.LevelInfo.isBossRound)
                 {
-                    switch (gameplayManager.LevelInfo.LevelName)
+                    switch (gameplayManager.LevelInfo.sceneName)
                     {
                         case "Lab_Round_10":
                             AppsFlyerLayer.CustomEvent("gamecomplete_round10", null);
