@@ -202,6 +202,13 @@ public class PlayerTests
         Assert.Same(player, gm.PlayerManager.Player);
         Assert.True(player.gameObject.activeSelf);
         Assert.False(PlayerManager.IsTransformationOn);
+        Assert.True(player.weaponManager.rightHand.gameObject.activeSelf);
+        Assert.True(player.weaponManager.leftHand.enabled);
+        float x = player.transform.position.x;
+        EngineHost.SetAxis("Horizontal", 1f);
+        EngineHost.Run(0.5f);
+        EngineHost.SetAxis("Horizontal", 0f);
+        Assert.True(player.transform.position.x > x);
         Assert.Empty(EngineHost.Exceptions);
     }
 }

@@ -211,7 +211,7 @@ public class Player : PlayerBase, IDamageable
             PlayerIsInvisible(true);
 			isActive = false;
         }
-        else if(state == OBROTRAState.ENABLE_OBROTRA)
+        else if(state == OBROTRAState.OBROTRA)
         {
             dodgeState.ShowWeapons(true);
             PlayerIsInvisible(false);
