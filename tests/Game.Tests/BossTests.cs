@@ -47,13 +47,15 @@ public class BossTests
     {
         BootTests.BootFresh();
         EnemyFixtures.RegisterDialogs();
-        // A replay skips the intro (nothing in src starts the fight after the first play's intro dialog).
-        GameplayScene.Load("Sewers_Round_10", EnemyFixtures.BuildPoopyPie);
         GamePlayManager gm = GameplayScene.Load("Sewers_Round_10", EnemyFixtures.BuildPoopyPie);
         PoopyPie poopy = Object.FindObjectOfType<PoopyPie>();
         Vector3 start = poopy.transform.position;
 
+        Assert.True(EngineHost.RunUntil(() => UIDialogs.Instance.dialogBackground.activeSelf, 5f));
+        Assert.False(gm.UIManager.gameplayPanel.canvas.enabled);
+        EnemyFixtures.ReadDialog(Dialogs.SEWERS_BOSS_PART_1);
         Assert.Equal(RoundState.GAME_STARTED, GamePlayManager.GameState);
+        Assert.True(gm.UIManager.gameplayPanel.canvas.enabled);
         Assert.IsType<PoopyPieChasePlayer>(poopy.CurrentState);
         EnemyFixtures.Hit(poopy, 10f, DamageType.NORMAL);
         Assert.Equal(100f, poopy.life);

@@ -262,9 +262,11 @@ public static class EnemyFixtures
         round.obrotraClone = clone;
     }
 
-    // Sewers round 10: Poopy Pie floats after the player, falls down to be hit, and runs the round with SewersRound10.
+    // Sewers round 10: Poopy Pie floats after the player, falls down to be hit, and runs the round with SewersRound10;
+    // on a first play the activation floor under the player's start opens the intro dialog.
     public static void BuildPoopyPie(GameObject extras)
     {
+        Child(extras, "ActivationFloorAct", typeof(BoxCollider2D), typeof(SewerBossActivationCollider)).GetComponent<BoxCollider2D>().isTrigger = true;
         GameObject go = Child(extras, "Poopy Pie", typeof(BoxCollider2D));
         go.tag = "Boss";
         go.transform.position = new Vector3(8f, -2f, 0f);

@@ -36,6 +36,7 @@ public class SewersRound10 : RoundStateBase
         switch (dialogID)
         {
             case Dialogs.SEWERS_BOSS_PART_1:
+                Eve.TriggerEvent(new E_RoundState(RoundState.GAME_STARTED));
 
                 break;
 
