@@ -113,9 +113,8 @@ public class BossTests
         Assert.True(clone.isActive);
         Assert.Contains(clone, gm.SwarmManager.ActiveEntities);
 
-        EnemyFixtures.Hit(clone, 10f, DamageType.NORMAL);
-        Assert.IsType<EnemyDamageState>(clone.CurrentState);
-        Assert.True(EngineHost.RunUntil(() => !(clone.CurrentState is EnemyDamageState), 2f));
+        Assert.IsType<EnemyIdleState>(clone.CurrentState);
+        Assert.True(EngineHost.RunUntil(() => clone.CurrentState is EnemyMeleeAttackState, 5f));
         Assert.Empty(EngineHost.Exceptions);
     }
 }

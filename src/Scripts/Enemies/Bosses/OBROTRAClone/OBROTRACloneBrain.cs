@@ -80,4 +80,9 @@ public class OBROTRACloneBrain : EnemyBase, IDamageable
             stateMachine.SetState<JumpEntryState>();
         }
     }
+
+    protected override void SetCustomState(SpawnPoint spawnPoint)
+    {
+        stateMachine.SetState<EnemyIdleState>();
+    }
 }
