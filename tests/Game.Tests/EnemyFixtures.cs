@@ -68,15 +68,31 @@ public static class EnemyFixtures
         });
     }
 
-    // Tutorial part 1 with its cart ride (no assassins in it) and the scared OBROTRA; its thugs are the level's Blue Thug.
+    // Tutorial part 1 with its cart ride (its clip ends in AnimationFinished) bringing an assassin who shoots OBROTRA,
+    // and the scared OBROTRA; its thugs are the level's Blue Thug.
     public static void RegisterTutorial()
     {
         SetUpManager<TutorialManager>("Tutorial Part 1", null, tutorial =>
         {
-            GameObject cart = new GameObject("Cart", typeof(Animator));
+            GameObject cart = Child(UnityEngine.Object.FindObjectOfType<ExtrasManager>().gameObject, "Cart", typeof(Animator));
+            EngineHost.AddAnimationEvent(cart.GetComponent<Animator>(), "Play", 1f, "AnimationFinished");
             tutorial.cartAnimation = cart.AddComponent<TutorialCartAnimation>();
             tutorial.cartAnimation.cameraPoint = Child(cart, "Camera Point").transform;
-            tutorial.cartAnimation.assasins = new TutorialAssasinBrain[0];
+            GameObject go = Child(cart, "Assassin", typeof(BoxCollider2D));
+            go.SetActive(false);
+            go.tag = "Enemy";
+            go.transform.position = new Vector3(-4f, -0.21f, 0f);
+            GameObject rig = Child(go, "Rig", typeof(Animator), typeof(AnimatorBase));
+            EngineHost.AddAnimationEvent(rig.GetComponent<Animator>(), "Range Attack", 0.5f, "AnimationTrigger", AnimationEvents.ATTACK);
+            GameObject pool = Child(go, "Shots", typeof(EnemyThrowablePool));
+            Child(pool, "Shot", typeof(ThrowingWeapon)).SetActive(false);
+            pool.GetComponentInChildren<ThrowingWeapon>(true)._ownerId = CanDamageID.ID.Enemy;
+            TutorialAssasinBrain assassin = go.AddComponent<TutorialAssasinBrain>();
+            assassin.IdleState = new EnemyIdleState();
+            assassin.RangeAttackState = new EnemyRangeAttackState { projectilePool = pool.GetComponent<EnemyThrowablePool>(), shootPoint = go.transform, damage = 50 };
+            assassin.specialBehavior = Resources.Load<ThugBrain>("Prefabs/Enemies/Blue Thug").specialBehavior;
+            tutorial.cartAnimation.assasins = new[] { assassin };
+            cart.SetActive(false);
             tutorial.obrotraScared = new GameObject("Scared OBROTRA").AddComponent<TutorialOBROTRAScared>();
             tutorial.enemies = new List<EnemyBase> { Resources.Load<EnemyBase>("Prefabs/Enemies/Blue Thug") };
         });

@@ -137,10 +137,21 @@ public class EnemyTests
         TutorialManager again = (TutorialManager)GameplayScene.Manager();
         Assert.Equal("Tutorial Part 1", LoadingManager.ActiveScene);
 
-        UIDialogs.Instance.StartDialog("TUTORIAL_DIALOGUE_7");
+        // Three waves of thugs beaten, the cart brings the assassins, who shoot OBROTRA dead after dialog 7.
+        again.ActivatGreenSoloThug();
+        Assert.True(EngineHost.RunUntil(() =>
+        {
+            foreach (ThugBrain thug in Object.FindObjectsOfType<ThugBrain>())
+            {
+                if (thug.isActive && thug.life > 0)
+                {
+                    EnemyFixtures.Hit(thug, 1000f, DamageType.NORMAL);
+                }
+            }
+            return UIDialogs.Instance.dialogBackground.activeSelf;
+        }, 60f));
         EnemyFixtures.ReadDialog("TUTORIAL_DIALOGUE_7");
-        EnemyFixtures.Hit(GameplayScene.Player(again), 1000f, DamageType.NORMAL, CanDamageID.ID.Enemy);
-        Assert.True(EngineHost.RunUntil(() => LoadingManager.ActiveScene == "Lab_Round_1" && GameplayScene.Manager() != null, 10f));
+        Assert.True(EngineHost.RunUntil(() => LoadingManager.ActiveScene == "Lab_Round_1" && GameplayScene.Manager() != null, 20f));
         Assert.True(game.tutorialLoader.TutorialData.hasShowedPart1Tutorial);
         Assert.Empty(EngineHost.Exceptions);
     }

@@ -42,5 +42,6 @@ public class TutorialAssasinBrain : EnemyBase, IDamageable, EventListener
     protected override void SetCustomState(SpawnPoint spawnPoint)
     {
         AnimatorBase.PlayAnimation("Idle");
+        stateMachine.SetState<EnemyIdleState>();
     }
 }

@@ -38,7 +38,7 @@ public class TutorialCartAnimation : MonoBehaviour, IAddGameplayManager {
         foreach (TutorialAssasinBrain assasin in assasins) {
             assasin.gameObject.SetActive(true);
             assasin.transform.SetParent(null);
-            assasin.Init(gameplayManager);
+            assasin.Init(gameplayManager, null);
         }
 
         PrefabMonoSingleton<UIDialogs>.Instance.StartDialog("TUTORIAL_DIALOGUE_7");
