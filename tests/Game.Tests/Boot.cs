@@ -8,8 +8,9 @@ using Xunit;
 
 public class BootTests
 {
-    // The game boots once a process: its loaders keep a process-wide "loaded" flag and its static events the
-    // handlers of earlier boots' objects; these are cleared as a new process would have them.
+    // The game boots once a process: its loaders keep a process-wide "loaded" flag, its static events the
+    // handlers of earlier boots' objects and its purchaser the store it connected to; these are cleared as a
+    // new process would have them.
     public static void NewProcess()
     {
         foreach (Type type in typeof(GameManager).Assembly.GetTypes())
@@ -20,7 +21,8 @@ public class BootTests
                 {
                     field.SetValue(null, false);
                 }
-                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && type.GetEvent(field.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) != null)
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType) && type.GetEvent(field.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static) != null
+                    || type == typeof(UnityPurchaser))
                 {
                     field.SetValue(null, null);
                 }
