@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 // The scenes and prefabs the menu and platform tests need, built from the game's own classes as the scenes hold them.
 public static class MainMenuScene
@@ -18,9 +19,7 @@ public static class MainMenuScene
     {
         Building = null;
         GameManager gameManager = BootTests.BootFresh();
-        MenuFixtures.RegisterScenes(GameplayScenes);
-        MenuFixtures.RegisterStore();
-        EngineHost.RegisterScene("Main Menu", Build);
+        Register();
         if (tutorialsDone)
         {
             TutorialLoader tutorials = gameManager.tutorialLoader;
@@ -34,6 +33,25 @@ public static class MainMenuScene
         // The title asks the player to log in to Facebook half a second after it shows.
         EngineHost.Run(1f);
         return gameManager;
+    }
+
+    // The scenes the menu leads to, the store and the main menu scene (again after a reboot).
+    public static void Register()
+    {
+        MenuFixtures.RegisterScenes(GameplayScenes);
+        MenuFixtures.RegisterStore();
+        EngineHost.RegisterScene("Main Menu", Build);
+    }
+
+    // Taps Start on the title, the daily bonus taken, into the main menu scene with what building adds to it.
+    public static MainMenuManager Enter(Action<MainMenuManager> building = null)
+    {
+        Building = building;
+        GameManager.Instance.gameLoader.SaveDailyBonusCollection();
+        GameHost.Title.panel.StartGame();
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f));
+        EngineHost.Run(1f);
+        return MonoSingleton<MainMenuManager>.Instance;
     }
 
     // A child is parented before its components are added, so that it wakes up with its parent.
@@ -101,6 +119,7 @@ public static class MainMenuScene
             tabButton.myRectTransform = (RectTransform)buttonObject.transform;
         }
 
+        Child(root.transform, "Tab Bar", typeof(TabBarAnimation));
         manager.NotificationManager = Child<NotificationManager>(root.transform, "Notifications", typeof(NotificationManager));
         manager.tutorialCheck = Child<MainMenuShouldShowTutorial>(root.transform, "Tutorial Check", typeof(MainMenuShouldShowTutorial));
 

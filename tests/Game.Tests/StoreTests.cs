@@ -301,22 +301,13 @@ public class StoreTests
     [Fact]
     public void APushNotificationNamingAPanelOpensItWhenTheMainMenuLoads()
     {
-        GameManager game = BootWithStore();
-        game.tutorialLoader.TutorialPart1Completed();
-        game.tutorialLoader.HasShowedLabTutorial();
-        game.tutorialLoader.HasShowedMainMenuTutorialPart2();
-        game.gameLoader.SaveDailyBonusCollection();
-        MenuFixtures.RegisterScenes("Main Menu");
+        MainMenuScene.Boot();
 
         StandInPushNotifications.OpenForTest("A new deal!", new Dictionary<string, object> { { "panel", "DAILY_DEAL" } });
         EngineHost.Step(MenuFixtures.Dt);
-        GameHost.Title.panel.StartGame();
-        EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 3f);
-        MainMenuManager menu = MenuFixtures.MainMenu(game);
-        UIDailyDealPanel deal = MenuFixtures.MenuPart<UIDailyDealPanel>(menu, MainMenuPanelID.DAILY_DEAL, typeof(UIWeaponMediumCard));
-        NotificationNavigationStarter.OpenView();
+        MainMenuManager menu = MainMenuScene.Enter(m => MainMenuScene.Panel<UIDailyDealPanel>(m, MainMenuPanelID.DAILY_DEAL, typeof(UIWeaponMediumCard)));
 
-        Assert.True(deal.gameObject.activeSelf);
+        Assert.True(menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.DAILY_DEAL).gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 
