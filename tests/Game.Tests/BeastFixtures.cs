@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // Scene and prefab building for the beast tests: the "WeaponPoints" scene (the beast tree), the parts the
-// WeaponPointsSystem prefab holds, the slot screen and the Google Play prefab, built from the game's classes.
+// WeaponPointsSystem prefab holds, built from the game's classes.
 public static class BeastFixtures
 {
     // The tree the scene holds: Pidgicle (tier 0) → Flamer (tier 1) → Dr.Spore (tier 2).
@@ -91,23 +91,5 @@ public static class BeastFixtures
         tree.AddComponent<WeaponPointsProgressDecorator>();
         tree.AddComponent<WeaponPointsNodeCollectionController>();
         tree.SetActive(true);
-    }
-
-    // The slot screen (before a fight) with its three weapon slots, the slot shutters and the beast card.
-    public static SlotSelectionPanel SlotScreen(MainMenuManager menu)
-    {
-        GameObject go = Child(menu.PanelNagivation.gameObject, "Slot Selection");
-        go.SetActive(false);
-        SlotSelectionPanel panel = (SlotSelectionPanel)MenuFixtures.Add(go, typeof(SlotSelectionPanel),
-            typeof(RandomizeCards), typeof(WeaponMetallicSlotUnlock), typeof(BeastMetallicSlotUnlock), typeof(UIBeastEquip));
-        panel.weaponSlots = new WeaponEquipSlot[3];
-        for (int i = 0; i < 3; i++)
-        {
-            panel.weaponSlots[i] = (WeaponEquipSlot)MenuFixtures.Add(Child(go, "Slot " + i), typeof(WeaponEquipSlot));
-        }
-        panel.AnimationObjects = new SimpleObjectAnimator[0];
-        MenuFixtures.AddPanel(menu, panel, MainMenuPanelID.SLOT_SELECTION);
-        panel.Init(menu);
-        return panel;
     }
 }

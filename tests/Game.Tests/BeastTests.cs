@@ -52,15 +52,15 @@ public class BeastTests
     [Fact]
     public void AnOwnedBeastIsEquippedFromTheBeastPanelShownOnTheSlotScreenAndCanBeUnequipped()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         foreach (WeaponPointUserData beast in game.beastsLoader.GetBeastsProgress().Where(b => b.Name == "Flamer" || b.Name == "Dr.Spore"))
         {
             beast.Unlocked = true;
         }
-        MainMenuManager menu = MenuFixtures.MainMenu(game);
-        SlotSelectionPanel slots = BeastFixtures.SlotScreen(menu);
-        BeastsSelectionPanel beasts = MenuFixtures.MenuPart<BeastsSelectionPanel>(menu, MainMenuPanelID.BEASTS_SELECTION,
-            typeof(UIBeastCard), typeof(UIPageHandler), typeof(PageAnimator), typeof(PagesCounter), typeof(UIBigBeastCard));
+        MainMenuManager menu = MainMenuScene.Enter(m => MainMenuScene.Panel<BeastsSelectionPanel>(m, MainMenuPanelID.BEASTS_SELECTION,
+            typeof(UIBeastCard), typeof(UIPageHandler), typeof(PageAnimator), typeof(PagesCounter), typeof(UIBigBeastCard)));
+        SlotSelectionPanel slots = (SlotSelectionPanel)menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.SLOT_SELECTION);
+        BeastsSelectionPanel beasts = (BeastsSelectionPanel)menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.BEASTS_SELECTION);
         menu.PanelNagivation.OpenPanelWithID(MainMenuPanelID.SLOT_SELECTION, TransitionID.NONE, game.levelLoader.GetLevelDatebyIndex(0));
         Assert.True(slots.beastCard.unEquiped.activeSelf);
         Assert.True(slots.beastsLock.animator.gameObject.activeSelf);

@@ -35,11 +35,13 @@ public static class MainMenuScene
         return gameManager;
     }
 
-    // The scenes the menu leads to, the store and the main menu scene (again after a reboot).
+    // The scenes the menu leads to, the store, the panels it loads and the main menu scene (again after a reboot).
     public static void Register()
     {
         MenuFixtures.RegisterScenes(GameplayScenes);
         MenuFixtures.RegisterStore();
+        MenuFixtures.RegisterPanel(PanelNames.WEAPON_OBTAINED, typeof(GameplayPanel));
+        MenuFixtures.RegisterPanel(PanelNames.WEAPON_STAMP, typeof(GameplayPanel));
         EngineHost.RegisterScene("Main Menu", Build);
     }
 
@@ -91,6 +93,7 @@ public static class MainMenuScene
         foreach (MainMenuTabNavigation.TabID id in Enum.GetValues(typeof(MainMenuTabNavigation.TabID)))
         {
             GameObject tab = Child(manager.TabNavigation.transform, id + " Tab");
+            tab.SetActive(id == MainMenuTabNavigation.TabID.FIGHT);
             if (id == MainMenuTabNavigation.TabID.FIGHT)
             {
                 FightTabManager fight = (FightTabManager)MenuFixtures.Add(tab, typeof(FightTabManager), typeof(AllStarLeaderboardPoster));
@@ -158,10 +161,13 @@ public static class MainMenuScene
         return prefab.GetComponent<T>();
     }
 
-    // A main menu panel under the navigation; its fields are set by the caller before the scene comes alive.
+    // A main menu panel under the navigation, inactive as the scene holds it; its fields are set by the caller
+    // before the scene comes alive.
     public static T Panel<T>(MainMenuManager manager, MainMenuPanelID id, params Type[] parts) where T : MainMenuPanel
     {
-        T panel = (T)MenuFixtures.Add(Child(manager.PanelNagivation.transform, id + " Panel"), typeof(T), parts);
+        GameObject go = Child(manager.PanelNagivation.transform, id + " Panel");
+        go.SetActive(false);
+        T panel = (T)MenuFixtures.Add(go, typeof(T), parts);
         panel.ID = id;
         return panel;
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 
 // Shared scene and prefab building for the menu, store and progression tests: the objects the game's scenes
 // and its Resources prefabs ("Prefabs/UI/Panels/…", "Prefabs/UI/Popups/…") would hold, built from the game's classes.
@@ -146,62 +145,6 @@ public static class MenuFixtures
         RegisterPopup(PopUpNames.NOT_ENOUGH_GEMS, typeof(NotEnoughGemsPopUp), typeof(PopUpAnimation));
         RegisterPopup("Purchase Succeed Popup", typeof(PurchaseSucceed), typeof(PopUpAnimation));
         RegisterPopup("Soft loader Popup", typeof(UISoftLoader));
-    }
-
-    // A main menu root whose manager holds the GameManager (its own start, which opens the tabs, is not run),
-    // with the panel navigation and its shutter transition, the badge manager and the tab bar the panels slide.
-    public static MainMenuManager MainMenu(GameManager game)
-    {
-        GameObject root = new GameObject("Main Menu", typeof(RectTransform));
-        MainMenuManager menu = root.AddComponent<MainMenuManager>();
-        menu.enabled = false;
-        typeof(MainMenuManager).GetProperty("GameManager").SetValue(menu, game);
-        menu.NotificationManager = root.AddComponent<NotificationManager>();
-        GameObject panels = Child(root, "Panels");
-        menu.PanelNagivation = panels.AddComponent<MainMenuPanelNavigation>();
-        menu.PanelNagivation.transitionManager = (MainMenuTransitionManager)Add(Child(root, "Transition"), typeof(MainMenuTransitionManager));
-        menu.PanelNagivation.transitionManager.transitionLogos = new Transition[0];
-        menu.PanelNagivation.transitionManager.Init(game);
-        PanelsField.SetValue(menu.PanelNagivation, new Dictionary<MainMenuPanelID, MainMenuPanel>());
-        Child(root, "Tab Bar").AddComponent<TabBarAnimation>();
-        EngineHost.RegisterResource("Prefabs/UI/Panels/" + PanelNames.WEAPON_OBTAINED, Prefab(PanelNames.WEAPON_OBTAINED, typeof(GameplayPanel)));
-        EngineHost.RegisterResource("Prefabs/UI/Panels/" + PanelNames.WEAPON_STAMP, Prefab(PanelNames.WEAPON_STAMP, typeof(GameplayPanel)));
-        return menu;
-    }
-
-    static readonly FieldInfo PanelsField = typeof(MainMenuPanelNavigation).GetField("panels", BindingFlags.NonPublic | BindingFlags.Instance);
-
-    static Dictionary<MainMenuPanelID, MainMenuPanel> Panels(MainMenuManager menu)
-    {
-        return (Dictionary<MainMenuPanelID, MainMenuPanel>)PanelsField.GetValue(menu.PanelNagivation);
-    }
-
-    // Registers a panel the caller built (one whose arrays of parts MenuPart cannot fill) with the navigation under its ID.
-    public static void AddPanel(MainMenuManager menu, MainMenuPanel panel, MainMenuPanelID id)
-    {
-        panel.ID = id;
-        Panels(menu)[id] = panel;
-    }
-
-    // A main-menu panel or poster of the game's class, inactive as the scene holds it, initialised with the menu
-    // as the panel navigation does; a panel is registered with the navigation under its ID.
-    public static T MenuPart<T>(MainMenuManager menu, MainMenuPanelID id, params Type[] parts) where T : MonoBehaviour
-    {
-        GameObject go = Child(menu.PanelNagivation.gameObject, typeof(T).Name);
-        go.SetActive(false);
-        T part = (T)Add(go, typeof(T), parts);
-        foreach (UIWeaponShopPurchaseButton purchase in go.GetComponentsInChildren<UIWeaponShopPurchaseButton>(true))
-        {
-            purchase.gameObject.AddComponent<Button>();
-        }
-        MainMenuPanel panel = part as MainMenuPanel;
-        if (panel != null)
-        {
-            panel.ID = id;
-            Panels(menu)[id] = panel;
-        }
-        typeof(T).GetMethod("Init", new[] { typeof(MainMenuManager) }).Invoke(part, new object[] { menu });
-        return part;
     }
 
     // The popup on screen, or null.

@@ -121,41 +121,26 @@ public class ProgressionTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    static ChallengesΤab ChallengesTab(GameManager game)
-    {
-        MenuFixtures.RegisterPopup("Daily Challenges PopUp", typeof(ChallengesExplanationPopup), typeof(PopUpAnimation));
-        ChallengesΤab tab = MenuFixtures.MenuPart<ChallengesΤab>(MenuFixtures.MainMenu(game), MainMenuPanelID.NONE,
-            typeof(ChallengesManager), typeof(ChallengeCard), typeof(ChallengeFinalCard));
-        MenuFixtures.Add(tab.challengesManager.cardPrefab.gameObject, typeof(AwardAnimation));
-        MenuFixtures.Add(tab.challengesManager.cardFinalPrefab.gameObject, typeof(AwardAnimation));
-        return tab;
-    }
-
-    static ChallengeCard[] Cards(ChallengesΤab tab)
-    {
-        return tab.challengesManager.GetComponentsInChildren<ChallengeCard>().Where(c => c != tab.challengesManager.cardPrefab).ToArray();
-    }
-
     [Fact]
     public void TodaysThreeChallengesAreTheSameForEveryoneAndClaimingAllThreeUnlocksTheGemCard()
     {
-        GameManager game = BootTests.BootFresh();
-        string[] today = game.challengesLoader.TodaysIds.ToArray();
-        Assert.Equal(today, BootTests.BootFresh().challengesLoader.TodaysIds);
-        game = MenuFixtures.Reboot(MenuFixtures.RegisterStore);
-        ChallengesΤab tab = ChallengesTab(game);
-        tab.Open();
+        string[] today = BootTests.BootFresh().challengesLoader.TodaysIds.ToArray();
+        GameManager game = MainMenuScene.Boot();
+        Assert.Equal(today, game.challengesLoader.TodaysIds);
+        MenuFixtures.RegisterPopup("Daily Challenges PopUp", typeof(ChallengesExplanationPopup), typeof(PopUpAnimation));
+        MainMenuTabNavigation tabs = MainMenuScene.Enter().TabNavigation;
+        tabs.OpenTab(MainMenuTabNavigation.TabID.CHALLENGES);
         Assert.Equal("Daily Challenges PopUp", MenuFixtures.OpenPopupName());
-        Assert.Equal(3, Cards(tab).Length);
+        Assert.Equal(3, tabs.GetComponentsInChildren<ChallengeCard>().Length);
         foreach (string id in today)
         {
             game.challengesLoader.ChallengeCompleted(id);
         }
-        tab.Close();
+        tabs.OpenTab(MainMenuTabNavigation.TabID.FIGHT);
         EngineHost.Run(1f);
-        tab.Open();
+        tabs.OpenTab(MainMenuTabNavigation.TabID.CHALLENGES);
 
-        foreach (ChallengeCard card in Cards(tab))
+        foreach (ChallengeCard card in tabs.GetComponentsInChildren<ChallengeCard>())
         {
             Assert.True(card.claim.activeSelf);
             card.ClaimChallenge();
@@ -163,7 +148,7 @@ public class ProgressionTests
         }
 
         Assert.Equal(1300, game.gameLoader.GameData.currentIllumi);
-        ChallengeFinalCard gems = tab.challengesManager.GetComponentsInChildren<ChallengeFinalCard>().Last();
+        ChallengeFinalCard gems = tabs.GetComponentInChildren<ChallengeFinalCard>();
         Assert.Equal("3/3 Completed", gems.counter.text);
         gems.ClaimGems();
         Assert.Equal(35, game.gameLoader.GameData.currentHardCurrency);

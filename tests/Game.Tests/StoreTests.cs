@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 public class StoreTests
@@ -93,12 +94,32 @@ public class StoreTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    static WeaponShop OpenWeaponShop(GameManager game)
+    // A new profile in the main menu's tutorial (its talk is over, the weapon shop still sells the tutorial's
+    // drumsticks), in the weapon shop.
+    static WeaponShop OpenWeaponShop()
     {
-        WeaponShop shop = MenuFixtures.MenuPart<WeaponShop>(MenuFixtures.MainMenu(game), MainMenuPanelID.WEAPON_SHOP, typeof(UIWeaponShopSlot), typeof(UIPageHandler),
-            typeof(UIWeaponShopBigCard), typeof(UIWeaponShopPurchaseButton), typeof(UIWeaponShopWeaponAnimator), typeof(AwardAnimation), typeof(UIWeaponBigCardAnimation));
-        shop.Open(null);
-        return shop;
+        GameManager game = MainMenuScene.Boot(false);
+        game.tutorialLoader.TutorialPart1Completed();
+        game.tutorialLoader.HasShowedLabTutorial();
+        game.tutorialLoader.HasShowedMainMenuTutorialPart1();
+        GameObject tutorial = MenuFixtures.Prefab("MainMenuTutorial", typeof(MainMenuTutorial), typeof(TutorialOverlayBehavior), typeof(MainMenuTutorialPopupManager));
+        MainMenuManager menu = MainMenuScene.Enter(m =>
+        {
+            m.tutorialCheck.tutorialPrefab = tutorial.GetComponent<MainMenuTutorial>();
+            WeaponShop panel = MainMenuScene.Panel<WeaponShop>(m, MainMenuPanelID.WEAPON_SHOP, typeof(UIWeaponShopSlot), typeof(UIPageHandler),
+                typeof(UIWeaponShopBigCard), typeof(UIWeaponShopPurchaseButton), typeof(UIWeaponShopWeaponAnimator), typeof(AwardAnimation), typeof(UIWeaponBigCardAnimation));
+            foreach (UIWeaponShopPurchaseButton purchase in panel.GetComponentsInChildren<UIWeaponShopPurchaseButton>(true))
+            {
+                purchase.gameObject.AddComponent<Button>();
+            }
+        });
+        return (WeaponShop)OpenPanel(menu, MainMenuPanelID.WEAPON_SHOP);
+    }
+
+    static MainMenuPanel OpenPanel(MainMenuManager menu, MainMenuPanelID id)
+    {
+        menu.PanelNagivation.OpenPanelWithID(id);
+        return menu.PanelNagivation.RetrievePanelWithID(id);
     }
 
     static string[] ShopWeapons(WeaponShop shop)
@@ -109,22 +130,21 @@ public class StoreTests
     [Fact]
     public void TheDailyShopOffersOneLegendaryThreeRareAndFourCommonWeaponsTheSameAllDay()
     {
-        GameManager game = BootWithStore();
-
-        string[] offered = ShopWeapons(OpenWeaponShop(game));
+        string[] offered = ShopWeapons(OpenWeaponShop());
+        GameManager game = GameManager.Instance;
 
         Assert.Equal(8, offered.Distinct().Count());
         Rarety[] rarities = offered.Select(name => game.weaponLoader.GetWeaponData(name).weaponRarety).ToArray();
         Assert.Equal(new[] { 1, 3, 4 }, new[] { Rarety.LEGENDARY, Rarety.RARE, Rarety.COMMON }.Select(r => rarities.Count(x => x == r)).ToArray());
         Assert.Contains("CHICKEN DRUMSTICKS", offered);
-        Assert.Equal(offered, ShopWeapons(OpenWeaponShop(game)));
+        Assert.Equal(offered, ShopWeapons(OpenWeaponShop()));
     }
 
     [Fact]
     public void BuyingAShopWeaponWithGemsOwnsItAndShowsTheWeaponObtainedPanel()
     {
-        GameManager game = BootWithStore();
-        WeaponShop shop = OpenWeaponShop(game);
+        WeaponShop shop = OpenWeaponShop();
+        GameManager game = GameManager.Instance;
         UIWeaponShopSlot slot = shop.pageController.GetComponentsInChildren<UIWeaponShopSlot>().First(s => s.Weapon.weaponRarety == Rarety.COMMON);
         string weapon = slot.Weapon.weaponName;
         slot.SelectWeapon();
@@ -140,26 +160,25 @@ public class StoreTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    static UIDailyDealPanel OpenDailyDeal(GameManager game)
+    static void AddDailyDeal(MainMenuManager menu)
     {
-        UIDailyDealPanel deal = MenuFixtures.MenuPart<UIDailyDealPanel>(MenuFixtures.MainMenu(game), MainMenuPanelID.DAILY_DEAL, typeof(UIWeaponMediumCard));
-        deal.Open(null);
-        return deal;
+        MainMenuScene.Panel<UIDailyDealPanel>(menu, MainMenuPanelID.DAILY_DEAL, typeof(UIWeaponMediumCard));
     }
 
     [Fact]
     public void TheDailyDealSellsTodaysWeaponAtHalfPriceOrAtTheServersPrice()
     {
-        GameManager game = BootWithStore();
-        UIDailyDealPanel deal = OpenDailyDeal(game);
+        GameManager game = MainMenuScene.Boot();
+        MainMenuManager menu = MainMenuScene.Enter(AddDailyDeal);
+        UIDailyDealPanel deal = (UIDailyDealPanel)OpenPanel(menu, MainMenuPanelID.DAILY_DEAL);
         string weapon = deal.mediumCard.weaponName.text;
         int price = HCSystem.HCCostFromRarity(game.weaponLoader.GetWeaponData(weapon).weaponRarety);
         Assert.Equal((price / 2).ToString(), deal.buttonPrice.text);
-        Assert.Equal(weapon, OpenDailyDeal(game).mediumCard.weaponName.text);
+        Assert.Equal(weapon, ((UIDailyDealPanel)OpenPanel(menu, MainMenuPanelID.DAILY_DEAL)).mediumCard.weaponName.text);
 
         Amazon.Lambda.GameServerStandIn.SetConfigForTest("daily_deals", new[] { new { day_of_the_year = DateManager.DayOfYear(), weapon_name = "katana", price = 7 } });
-        game = MenuFixtures.Reboot(MenuFixtures.RegisterStore);
-        deal = OpenDailyDeal(game);
+        game = MenuFixtures.Reboot(MainMenuScene.Register);
+        deal = (UIDailyDealPanel)OpenPanel(MainMenuScene.Enter(AddDailyDeal), MainMenuPanelID.DAILY_DEAL);
         Assert.Equal("50", deal.previousPrice.text);
 
         deal.BuyWeapon();
@@ -173,13 +192,16 @@ public class StoreTests
     [Fact]
     public void AWeaponBoxCostsIllumiAndGivesAWeaponWithWeaponPointsOrAsksForMoreIllumi()
     {
-        GameManager game = BootWithStore();
+        GameManager game = MainMenuScene.Boot();
         MenuFixtures.RegisterPopup("Weapon Box Popup", typeof(WeaponBoxPopUp), typeof(PopUpAnimation));
-        MainMenuManager menu = MenuFixtures.MainMenu(game);
-        WeaponBoxPanel box = MenuFixtures.MenuPart<WeaponBoxPanel>(menu, MainMenuPanelID.WEAPON_BOX, typeof(UIWeaponShieldAnimator), typeof(AwardAnimation), typeof(UIBigCardBase));
-        box.bgColors = new Color[3];
-        UIWeaponBox poster = MenuFixtures.MenuPart<UIWeaponBox>(menu, MainMenuPanelID.NONE);
-        poster.gameObject.SetActive(true);
+        MainMenuManager menu = MainMenuScene.Enter(m =>
+        {
+            MainMenuScene.Panel<WeaponBoxPanel>(m, MainMenuPanelID.WEAPON_BOX, typeof(UIWeaponShieldAnimator), typeof(AwardAnimation), typeof(UIBigCardBase)).bgColors = new Color[3];
+            MenuFixtures.Add(MainMenuScene.Child(m.TabNavigation.transform.Find("WEAPONS Tab"), "Weapon Box"), typeof(UIWeaponBox));
+        });
+        WeaponBoxPanel box = (WeaponBoxPanel)menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.WEAPON_BOX);
+        UIWeaponBox poster = menu.TabNavigation.GetComponentInChildren<UIWeaponBox>(true);
+        menu.TabNavigation.OpenTab(MainMenuTabNavigation.TabID.WEAPONS);
         Assert.Equal("1000/1000", poster.illumiComponent.text);
 
         poster.OpenBox();
@@ -305,7 +327,7 @@ public class StoreTests
 
         StandInPushNotifications.OpenForTest("A new deal!", new Dictionary<string, object> { { "panel", "DAILY_DEAL" } });
         EngineHost.Step(MenuFixtures.Dt);
-        MainMenuManager menu = MainMenuScene.Enter(m => MainMenuScene.Panel<UIDailyDealPanel>(m, MainMenuPanelID.DAILY_DEAL, typeof(UIWeaponMediumCard)));
+        MainMenuManager menu = MainMenuScene.Enter(AddDailyDeal);
 
         Assert.True(menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.DAILY_DEAL).gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
@@ -328,8 +350,8 @@ public class StoreTests
     [Fact]
     public void TheWeaponBoxBadgeCountsTheBoxesTheIllumiBuysAndHidesAtNone()
     {
-        GameManager game = BootWithStore();
-        MainMenuManager menu = MenuFixtures.MainMenu(game);
+        GameManager game = MainMenuScene.Boot();
+        MainMenuManager menu = MainMenuScene.Enter();
         GameObject badge = new GameObject("Badge", typeof(RectTransform));
         badge.SetActive(false);
         UINotificationIndicator indicator = (UINotificationIndicator)MenuFixtures.Add(badge, typeof(UINotificationIndicator));
