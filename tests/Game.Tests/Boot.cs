@@ -8,16 +8,16 @@ using Xunit;
 
 public class BootTests
 {
-    // The game boots once a process: its loaders keep a process-wide "loaded" flag, its static events the
-    // handlers of earlier boots' objects and its purchaser the store it connected to; these are cleared as a
-    // new process would have them.
+    // The game boots once a process: its loaders and gem store keep a process-wide "loaded" flag, its static
+    // events the handlers of earlier boots' objects and its purchaser the store it connected to; these are
+    // cleared as a new process would have them.
     public static void NewProcess()
     {
         foreach (Type type in typeof(GameManager).Assembly.GetTypes())
         {
             foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
             {
-                if (field.FieldType == typeof(bool) && field.Name.EndsWith("atabaseLoaded"))
+                if (field.FieldType == typeof(bool) && (field.Name.EndsWith("atabaseLoaded") || type == typeof(HCDataSource)))
                 {
                     field.SetValue(null, false);
                 }

@@ -122,7 +122,6 @@ public static class MenuFixtures
     // and the popups the store opens.
     public static void RegisterStore()
     {
-        typeof(HCDataSource).GetField("hasInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         GameObject system = EngineHost.CreatePrefab("HCSystem", typeof(HCSystem), typeof(HCSystemRenderer));
         HCDataSource source = system.AddComponent<HCDataSource>();
         List<HCShopItemConfigData> items = new List<HCShopItemConfigData>();
