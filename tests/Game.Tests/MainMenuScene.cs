@@ -40,7 +40,10 @@ public static class MainMenuScene
     {
         MenuFixtures.RegisterScenes(GameplayScenes);
         MenuFixtures.RegisterStore();
-        MenuFixtures.RegisterPanel(PanelNames.WEAPON_OBTAINED, typeof(GameplayPanel));
+        GameObject obtained = MenuFixtures.Prefab(PanelNames.WEAPON_OBTAINED, typeof(WeaponObtain), typeof(UIWeaponPurchase), typeof(UIWeaponShieldAnimator), typeof(AwardAnimation));
+        obtained.GetComponentInChildren<UIWeaponShieldAnimator>(true).gameObject.AddComponent<Animator>();
+        obtained.GetComponentInChildren<UIWeaponPurchase>(true).bgColors = new Color[3];
+        EngineHost.RegisterResource("Prefabs/UI/Panels/" + PanelNames.WEAPON_OBTAINED, obtained);
         MenuFixtures.RegisterPanel(PanelNames.WEAPON_STAMP, typeof(GameplayPanel));
         EngineHost.RegisterScene("Main Menu", Build);
     }

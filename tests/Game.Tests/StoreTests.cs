@@ -155,6 +155,8 @@ public class StoreTests
         Assert.Contains(weapon, game.weaponLoader.GetUnLockedWeapons(true));
         Assert.True(slot.unlockedBackground.activeSelf);
         Assert.Equal(PanelNames.WEAPON_OBTAINED, game.views.panelManager.CurrentPanel);
+        EngineHost.Run(0.5f);
+        Assert.Equal(WeaponPointsSystem.GetPointsFromRarety(Rarety.COMMON), game.gameLoader.GetWeaponPoints());
         slot.SelectWeapon();
         Assert.True(shop.bigCard.purchaseButton.owned.enabled);
         Assert.Empty(EngineHost.Exceptions);
