@@ -138,9 +138,12 @@ public static class MainMenuScene
         SlotSelectionPanel slots = Panel<SlotSelectionPanel>(manager, MainMenuPanelID.SLOT_SELECTION, typeof(RandomizeCards), typeof(WeaponMetallicSlotUnlock), typeof(BeastMetallicSlotUnlock), typeof(UIBeastEquip));
         slots.AnimationObjects = new SimpleObjectAnimator[0];
         slots.weaponSlots = new WeaponEquipSlot[3];
+        slots.randomizeCardHandler.randomizeCards = new RandomizeCard[3];
         for (int i = 0; i < 3; i++)
         {
             slots.weaponSlots[i] = (WeaponEquipSlot)MenuFixtures.Add(Child(slots.transform, "Slot " + i), typeof(WeaponEquipSlot));
+            slots.randomizeCardHandler.randomizeCards[i] = new RandomizeCard();
+            slots.randomizeCardHandler.randomizeCards[i].prefab = Child(slots.weaponSlots[i].transform, "Randomize Card");
         }
 
         UISettingsPanel settings = Panel<UISettingsPanel>(manager, MainMenuPanelID.SETTINGS, typeof(SettingsFacebookButton));

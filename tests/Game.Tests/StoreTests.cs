@@ -220,43 +220,33 @@ public class StoreTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    static string[] Randomize(GameManager game)
+    static string[] Randomize(SlotSelectionPanel slots, GameManager game)
     {
-        RandomizeCards randomizer = new GameObject("Randomizer").AddComponent<RandomizeCards>();
-        randomizer.randomizeCards = new RandomizeCard[3];
-        for (int i = 0; i < 3; i++)
-        {
-            randomizer.randomizeCards[i] = new RandomizeCard();
-            randomizer.randomizeCards[i].prefab = new GameObject("Card " + i);
-        }
-        randomizer.Init(game);
-        string[] loadout = null;
-        randomizer.RandomizeWeapons(weapons => loadout = weapons.ToArray());
-        for (int i = 0; i < loadout.Length; i++)
-        {
-            game.inventory.EquipWeapon(loadout[i], i);
-        }
-        return loadout;
+        slots.RandomizeWeapons();
+        return game.gameLoader.EquipedWeapons.Take(game.inventory.AvailableSlots).ToArray();
     }
 
     [Fact]
     public void TheThirdSlotUnlocksForGemsForGoodAndRandomLoadoutsFillItWithOwnedWeapons()
     {
-        GameManager game = BootWithStore();
+        GameManager game = MainMenuScene.Boot();
         MenuFixtures.RegisterPopup("Unlock Slot Popup", typeof(UnlockSlotPopup), typeof(PopUpAnimation));
         game.weaponLoader.SavePurchasedWeapons(new List<string> { "BAGUETTE", "KATANA", "BRICK", "ASMUND" });
-        string[] loadout = Randomize(game);
+        MainMenuManager menu = MainMenuScene.Enter();
+        menu.PanelNagivation.OpenPanelWithID(MainMenuPanelID.SLOT_SELECTION, TransitionID.NONE, game.levelLoader.LevelList[0]);
+        SlotSelectionPanel slots = (SlotSelectionPanel)menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.SLOT_SELECTION);
+        string[] loadout = Randomize(slots, game);
         Assert.Equal(2, loadout.Distinct().Count());
         Assert.Empty(loadout.Except(game.weaponLoader.GetUnLockedWeapons(true)));
         HCSystem.CreditHC(25);
-        PopUpManager.Instance.LoadPopUp("Unlock Slot Popup");
+        slots.slotLock.TryToUnlockSlot();
         EngineHost.Step(MenuFixtures.Dt);
 
         ((UnlockSlotPopup)MenuFixtures.OpenPopup()).UnlockSlot();
 
         Assert.Equal(0, game.gameLoader.GameData.currentHardCurrency);
         Assert.Equal(3, game.inventory.AvailableSlots);
-        loadout = Randomize(game);
+        loadout = Randomize(slots, game);
         Assert.Equal(3, loadout.Distinct().Count());
         game = MenuFixtures.Reboot();
         Assert.True(game.inventory.SlotIsUnlocked);
