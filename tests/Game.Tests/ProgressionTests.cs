@@ -86,20 +86,26 @@ public class ProgressionTests
         Assert.Equal("Force Update Popup", MenuFixtures.OpenPopupName());
     }
 
+    // Opens the main menu's missions panel: the mission cards it shows.
+    static UIMission[] OpenMissions(MainMenuManager menu)
+    {
+        menu.PanelNagivation.OpenPanelWithID(MainMenuPanelID.MISSIONS);
+        return ((MissionsMainMenuPanel)menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.MISSIONS)).uiMissions.holder.GetComponentsInChildren<UIMission>();
+    }
+
     [Fact]
     public void MissionsProgressAfterTheTutorialAndAClaimedOnePaysItsRewardAndMakesWayForTheNext()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot(false);
+        game.tutorialLoader.TutorialPart1Completed();
+        game.tutorialLoader.HasShowedLabTutorial();
+        game.tutorialLoader.HasShowedMainMenuTutorialPart1();
+        game.tutorialLoader.HasShowedMainMenuTutorialPart2();
         MenuFixtures.RegisterPopup("Mission complete Popup", typeof(MissionCompletePopUp)).AddComponent<Animator>();
-        GameObject panel = new GameObject("Missions", typeof(RectTransform));
-        UIMissions missions = (UIMissions)MenuFixtures.Add(panel, typeof(UIMissions), typeof(UIMission), typeof(UIMissionAnimation));
-        missions.Init(game);
-        missions.Open();
-        UIMission card = missions.holder.GetComponentsInChildren<UIMission>().First(c => c.Mission.target > 1);
-        Mission mission = card.Mission;
+        MainMenuManager menu = MainMenuScene.Enter(m => MainMenuScene.Panel<MissionsMainMenuPanel>(m, MainMenuPanelID.MISSIONS, typeof(UIMissions), typeof(UIMission), typeof(UIMissionAnimation)));
+        Mission mission = OpenMissions(menu).First(c => c.Mission.target > 1).Mission;
         game.missionsLoader.CheckIfMissionIsCompleted(mission.reference);
         Assert.Equal(0, mission.progress);
-        game.tutorialLoader.HasShowedLabTutorial();
         game.tutorialLoader.TutorialRoundTwoCompleted();
 
         for (int i = 0; i < mission.target; i++)
@@ -109,7 +115,10 @@ public class ProgressionTests
         }
 
         Assert.Equal("Mission complete Popup", MenuFixtures.OpenPopupName());
-        card.UpdateUI();
+        // Home to the main menu, as after a round.
+        LoadingManager.LoadScene("Main Menu");
+        EngineHost.Run(1f);
+        UIMission card = OpenMissions(MonoSingleton<MainMenuManager>.Instance).Single(c => c.Mission.reference == mission.reference);
         Assert.Equal(mission.target + " / " + mission.target, card.remaining.text);
         Assert.True(card.claimVideo.activeSelf);
         card.ClaimIllumi();
