@@ -5,6 +5,7 @@ using System.Text;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
+using Xunit;
 
 // The scenes and prefabs the menu and platform tests need, built from the game's own classes as the scenes hold them.
 public static class MainMenuScene
@@ -18,9 +19,7 @@ public static class MainMenuScene
     {
         Building = null;
         GameManager gameManager = BootTests.BootFresh();
-        MenuFixtures.RegisterScenes(GameplayScenes);
-        MenuFixtures.RegisterStore();
-        EngineHost.RegisterScene("Main Menu", Build);
+        Register();
         if (tutorialsDone)
         {
             TutorialLoader tutorials = gameManager.tutorialLoader;
@@ -34,6 +33,30 @@ public static class MainMenuScene
         // The title asks the player to log in to Facebook half a second after it shows.
         EngineHost.Run(1f);
         return gameManager;
+    }
+
+    // The scenes the menu leads to, the store, the panels it loads and the main menu scene (again after a reboot).
+    public static void Register()
+    {
+        MenuFixtures.RegisterScenes(GameplayScenes);
+        MenuFixtures.RegisterStore();
+        GameObject obtained = MenuFixtures.Prefab(PanelNames.WEAPON_OBTAINED, typeof(WeaponObtain), typeof(UIWeaponPurchase), typeof(UIWeaponShieldAnimator), typeof(AwardAnimation));
+        obtained.GetComponentInChildren<UIWeaponShieldAnimator>(true).gameObject.AddComponent<Animator>();
+        obtained.GetComponentInChildren<UIWeaponPurchase>(true).bgColors = new Color[3];
+        EngineHost.RegisterResource("Prefabs/UI/Panels/" + PanelNames.WEAPON_OBTAINED, obtained);
+        MenuFixtures.RegisterPanel(PanelNames.WEAPON_STAMP, typeof(GameplayPanel));
+        EngineHost.RegisterScene("Main Menu", Build);
+    }
+
+    // Taps Start on the title, the daily bonus taken, into the main menu scene with what building adds to it.
+    public static MainMenuManager Enter(Action<MainMenuManager> building = null)
+    {
+        Building = building;
+        GameManager.Instance.gameLoader.SaveDailyBonusCollection();
+        GameHost.Title.panel.StartGame();
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f));
+        EngineHost.Run(1f);
+        return MonoSingleton<MainMenuManager>.Instance;
     }
 
     // A child is parented before its components are added, so that it wakes up with its parent.
@@ -73,6 +96,7 @@ public static class MainMenuScene
         foreach (MainMenuTabNavigation.TabID id in Enum.GetValues(typeof(MainMenuTabNavigation.TabID)))
         {
             GameObject tab = Child(manager.TabNavigation.transform, id + " Tab");
+            tab.SetActive(id == MainMenuTabNavigation.TabID.FIGHT);
             if (id == MainMenuTabNavigation.TabID.FIGHT)
             {
                 FightTabManager fight = (FightTabManager)MenuFixtures.Add(tab, typeof(FightTabManager), typeof(AllStarLeaderboardPoster));
@@ -101,6 +125,7 @@ public static class MainMenuScene
             tabButton.myRectTransform = (RectTransform)buttonObject.transform;
         }
 
+        Child(root.transform, "Tab Bar", typeof(TabBarAnimation));
         manager.NotificationManager = Child<NotificationManager>(root.transform, "Notifications", typeof(NotificationManager));
         manager.tutorialCheck = Child<MainMenuShouldShowTutorial>(root.transform, "Tutorial Check", typeof(MainMenuShouldShowTutorial));
 
@@ -113,9 +138,12 @@ public static class MainMenuScene
         SlotSelectionPanel slots = Panel<SlotSelectionPanel>(manager, MainMenuPanelID.SLOT_SELECTION, typeof(RandomizeCards), typeof(WeaponMetallicSlotUnlock), typeof(BeastMetallicSlotUnlock), typeof(UIBeastEquip));
         slots.AnimationObjects = new SimpleObjectAnimator[0];
         slots.weaponSlots = new WeaponEquipSlot[3];
+        slots.randomizeCardHandler.randomizeCards = new RandomizeCard[3];
         for (int i = 0; i < 3; i++)
         {
             slots.weaponSlots[i] = (WeaponEquipSlot)MenuFixtures.Add(Child(slots.transform, "Slot " + i), typeof(WeaponEquipSlot));
+            slots.randomizeCardHandler.randomizeCards[i] = new RandomizeCard();
+            slots.randomizeCardHandler.randomizeCards[i].prefab = Child(slots.weaponSlots[i].transform, "Randomize Card");
         }
 
         UISettingsPanel settings = Panel<UISettingsPanel>(manager, MainMenuPanelID.SETTINGS, typeof(SettingsFacebookButton));
@@ -139,10 +167,13 @@ public static class MainMenuScene
         return prefab.GetComponent<T>();
     }
 
-    // A main menu panel under the navigation; its fields are set by the caller before the scene comes alive.
+    // A main menu panel under the navigation, inactive as the scene holds it; its fields are set by the caller
+    // before the scene comes alive.
     public static T Panel<T>(MainMenuManager manager, MainMenuPanelID id, params Type[] parts) where T : MainMenuPanel
     {
-        T panel = (T)MenuFixtures.Add(Child(manager.PanelNagivation.transform, id + " Panel"), typeof(T), parts);
+        GameObject go = Child(manager.PanelNagivation.transform, id + " Panel");
+        go.SetActive(false);
+        T panel = (T)MenuFixtures.Add(go, typeof(T), parts);
         panel.ID = id;
         return panel;
     }

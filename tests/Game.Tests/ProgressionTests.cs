@@ -86,20 +86,26 @@ public class ProgressionTests
         Assert.Equal("Force Update Popup", MenuFixtures.OpenPopupName());
     }
 
+    // Opens the main menu's missions panel: the mission cards it shows.
+    static UIMission[] OpenMissions(MainMenuManager menu)
+    {
+        menu.PanelNagivation.OpenPanelWithID(MainMenuPanelID.MISSIONS);
+        return ((MissionsMainMenuPanel)menu.PanelNagivation.RetrievePanelWithID(MainMenuPanelID.MISSIONS)).uiMissions.holder.GetComponentsInChildren<UIMission>();
+    }
+
     [Fact]
     public void MissionsProgressAfterTheTutorialAndAClaimedOnePaysItsRewardAndMakesWayForTheNext()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot(false);
+        game.tutorialLoader.TutorialPart1Completed();
+        game.tutorialLoader.HasShowedLabTutorial();
+        game.tutorialLoader.HasShowedMainMenuTutorialPart1();
+        game.tutorialLoader.HasShowedMainMenuTutorialPart2();
         MenuFixtures.RegisterPopup("Mission complete Popup", typeof(MissionCompletePopUp)).AddComponent<Animator>();
-        GameObject panel = new GameObject("Missions", typeof(RectTransform));
-        UIMissions missions = (UIMissions)MenuFixtures.Add(panel, typeof(UIMissions), typeof(UIMission), typeof(UIMissionAnimation));
-        missions.Init(game);
-        missions.Open();
-        UIMission card = missions.holder.GetComponentsInChildren<UIMission>().First(c => c.Mission.target > 1);
-        Mission mission = card.Mission;
+        MainMenuManager menu = MainMenuScene.Enter(m => MainMenuScene.Panel<MissionsMainMenuPanel>(m, MainMenuPanelID.MISSIONS, typeof(UIMissions), typeof(UIMission), typeof(UIMissionAnimation)));
+        Mission mission = OpenMissions(menu).First(c => c.Mission.target > 1).Mission;
         game.missionsLoader.CheckIfMissionIsCompleted(mission.reference);
         Assert.Equal(0, mission.progress);
-        game.tutorialLoader.HasShowedLabTutorial();
         game.tutorialLoader.TutorialRoundTwoCompleted();
 
         for (int i = 0; i < mission.target; i++)
@@ -109,7 +115,10 @@ public class ProgressionTests
         }
 
         Assert.Equal("Mission complete Popup", MenuFixtures.OpenPopupName());
-        card.UpdateUI();
+        // Home to the main menu, as after a round.
+        LoadingManager.LoadScene("Main Menu");
+        EngineHost.Run(1f);
+        UIMission card = OpenMissions(MonoSingleton<MainMenuManager>.Instance).Single(c => c.Mission.reference == mission.reference);
         Assert.Equal(mission.target + " / " + mission.target, card.remaining.text);
         Assert.True(card.claimVideo.activeSelf);
         card.ClaimIllumi();
@@ -121,41 +130,26 @@ public class ProgressionTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
-    static ChallengesΤab ChallengesTab(GameManager game)
-    {
-        MenuFixtures.RegisterPopup("Daily Challenges PopUp", typeof(ChallengesExplanationPopup), typeof(PopUpAnimation));
-        ChallengesΤab tab = MenuFixtures.MenuPart<ChallengesΤab>(MenuFixtures.MainMenu(game), MainMenuPanelID.NONE,
-            typeof(ChallengesManager), typeof(ChallengeCard), typeof(ChallengeFinalCard));
-        MenuFixtures.Add(tab.challengesManager.cardPrefab.gameObject, typeof(AwardAnimation));
-        MenuFixtures.Add(tab.challengesManager.cardFinalPrefab.gameObject, typeof(AwardAnimation));
-        return tab;
-    }
-
-    static ChallengeCard[] Cards(ChallengesΤab tab)
-    {
-        return tab.challengesManager.GetComponentsInChildren<ChallengeCard>().Where(c => c != tab.challengesManager.cardPrefab).ToArray();
-    }
-
     [Fact]
     public void TodaysThreeChallengesAreTheSameForEveryoneAndClaimingAllThreeUnlocksTheGemCard()
     {
-        GameManager game = BootTests.BootFresh();
-        string[] today = game.challengesLoader.TodaysIds.ToArray();
-        Assert.Equal(today, BootTests.BootFresh().challengesLoader.TodaysIds);
-        game = MenuFixtures.Reboot(MenuFixtures.RegisterStore);
-        ChallengesΤab tab = ChallengesTab(game);
-        tab.Open();
+        string[] today = BootTests.BootFresh().challengesLoader.TodaysIds.ToArray();
+        GameManager game = MainMenuScene.Boot();
+        Assert.Equal(today, game.challengesLoader.TodaysIds);
+        MenuFixtures.RegisterPopup("Daily Challenges PopUp", typeof(ChallengesExplanationPopup), typeof(PopUpAnimation));
+        MainMenuTabNavigation tabs = MainMenuScene.Enter().TabNavigation;
+        tabs.OpenTab(MainMenuTabNavigation.TabID.CHALLENGES);
         Assert.Equal("Daily Challenges PopUp", MenuFixtures.OpenPopupName());
-        Assert.Equal(3, Cards(tab).Length);
+        Assert.Equal(3, tabs.GetComponentsInChildren<ChallengeCard>().Length);
         foreach (string id in today)
         {
             game.challengesLoader.ChallengeCompleted(id);
         }
-        tab.Close();
+        tabs.OpenTab(MainMenuTabNavigation.TabID.FIGHT);
         EngineHost.Run(1f);
-        tab.Open();
+        tabs.OpenTab(MainMenuTabNavigation.TabID.CHALLENGES);
 
-        foreach (ChallengeCard card in Cards(tab))
+        foreach (ChallengeCard card in tabs.GetComponentsInChildren<ChallengeCard>())
         {
             Assert.True(card.claim.activeSelf);
             card.ClaimChallenge();
@@ -163,7 +157,7 @@ public class ProgressionTests
         }
 
         Assert.Equal(1300, game.gameLoader.GameData.currentIllumi);
-        ChallengeFinalCard gems = tab.challengesManager.GetComponentsInChildren<ChallengeFinalCard>().Last();
+        ChallengeFinalCard gems = tabs.GetComponentInChildren<ChallengeFinalCard>();
         Assert.Equal("3/3 Completed", gems.counter.text);
         gems.ClaimGems();
         Assert.Equal(35, game.gameLoader.GameData.currentHardCurrency);
