@@ -7,19 +7,15 @@ using Object = UnityEngine.Object;
 
 public class MainMenuTests
 {
-    // Boots with every tutorial played and the daily bonus taken, and taps Start into the main menu.
+    // Boots with every tutorial played and taps Start into the main menu, with what beforeStart sets.
     static MainMenuManager OpenMainMenu(Action<GameManager> beforeStart = null)
     {
         GameManager gameManager = MainMenuScene.Boot();
-        gameManager.gameLoader.SaveDailyBonusCollection();
         if (beforeStart != null)
         {
             beforeStart(gameManager);
         }
-        GameHost.Title.panel.StartGame();
-        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f));
-        EngineHost.Run(1f);
-        return MonoSingleton<MainMenuManager>.Instance;
+        return MainMenuScene.Enter(MainMenuScene.Building);
     }
 
     static T Panel<T>(MainMenuManager mainMenu, MainMenuPanelID id) where T : MainMenuPanel
