@@ -12,7 +12,7 @@ public class ChallengeRulesTests
     [Fact]
     public void TimedOutFailsWhenTheClockRunsOutWithAnEnemyStanding()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         TimedOut challenge = EnemyFixtures.ChallengePrefab<TimedOut>();
         challenge.timeLimit = 3f;
         ChallengeSceneManager gm;
@@ -33,7 +33,7 @@ public class ChallengeRulesTests
     [Fact]
     public void FeelingSluggishSlowsThePlayerToTheGivenShareOfHisSpeed()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         FeelingSluggish challenge = EnemyFixtures.ChallengePrefab<FeelingSluggish>();
         challenge.speedModifier = 50f;
         challenge.timeLimit = 60f;
@@ -53,7 +53,7 @@ public class ChallengeRulesTests
     [Fact]
     public void CantDodgeThisTakesAwayTheDodgeAndSwapButtonsForTheWholeFight()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
         List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<CantDodgeThis>(), out gm);
         UIControlsManager controls = gm.UIManager.gameplayPanel.controls;
@@ -79,7 +79,7 @@ public class ChallengeRulesTests
     [InlineData(typeof(BarrelBlast), DamageType.EXPLOSION)]
     public void KillByMeansChallengesAcceptTheirMeansAndFailOnAPlainKill(System.Type kind, DamageType means)
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         DailyChallenge challenge = (DailyChallenge)EngineHost.CreatePrefab(kind.Name, kind).GetComponent(kind);
         BarrelBlast barrels = challenge as BarrelBlast;
         if (barrels != null)
@@ -103,7 +103,7 @@ public class ChallengeRulesTests
     [Fact]
     public void BarrelBlastRollsInANewBarrelWhenOneBreaksSoTheMinimumStaysReady()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         BarrelBlast challenge = EnemyFixtures.ChallengePrefab<BarrelBlast>();
         challenge.barrelPrefab = ChallengeRulesFixtures.Prop("Barrel");
         challenge.numberOfBarrels = 3;
@@ -124,7 +124,7 @@ public class ChallengeRulesTests
     [Fact]
     public void WeaponFinisherPutsTheKatanaOnTheWheelAndFailsOnABareHandedKill()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
         List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<WeaponFinisher>(), out gm);
         Player player = GameplayScene.Player(gm);
@@ -146,7 +146,7 @@ public class ChallengeRulesTests
     [Fact]
     public void BeastBashCountsKillsInBeastFormAndFailsOnAKillByObrotra()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         BeastBash challenge = EnemyFixtures.ChallengePrefab<BeastBash>();
         challenge.seconds = 60f;
         ChallengeSceneManager gm;
@@ -169,7 +169,7 @@ public class ChallengeRulesTests
     [InlineData(1.5f, Failed)]
     public void DoubleDamageWantsBothKillsWithinASecond(float gap, string outcome)
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
         List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<DoubleDamage>(), out gm);
         Assert.Equal(2, thugs.Count);
@@ -191,7 +191,7 @@ public class ChallengeRulesTests
     [InlineData(true, Failed)]
     public void DontSpankTheMonkeyIsWonOnTheThugsAndLostOnAMonkey(bool spankAMonkey, string outcome)
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
         List<EnemyBase> enemies = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<DontSpankTheMonkey>(), out gm);
         List<EnemyBase> monkeys = enemies.Where(e => e.Name == "Makeup Monkey").ToList();
@@ -217,7 +217,7 @@ public class ChallengeRulesTests
     [Fact]
     public void CantTouchThisFailsOnTheFirstHitThePlayerTakes()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
         ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<CantTouchThis>(), out gm);
         Assert.Null(MenuFixtures.OpenPopupName());
@@ -231,7 +231,7 @@ public class ChallengeRulesTests
     [Fact]
     public void SuchADrainDrainsThePlayersHealthAndFailsWhenItIsGone()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         SuchADrain challenge = EnemyFixtures.ChallengePrefab<SuchADrain>();
         challenge.totalTime = 4f;
         ChallengeSceneManager gm;
@@ -252,7 +252,7 @@ public class ChallengeRulesTests
     [InlineData(1, Failed)]
     public void SmashySmashyWantsEveryCrateBrokenBeforeTheTimeRunsOut(int broken, string outcome)
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         SmashySmashy challenge = EnemyFixtures.ChallengePrefab<SmashySmashy>();
         challenge.cratePrefab = ChallengeRulesFixtures.Prop("Crate");
         challenge.numberOfCrates = 2;

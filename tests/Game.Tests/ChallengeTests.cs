@@ -8,7 +8,7 @@ public class ChallengeTests
     [Fact]
     public void KillingEveryThugInTimeCompletesThugLife()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         ThugLife challenge = EnemyFixtures.ChallengePrefab<ThugLife>();
         challenge.seconds = 60f;
         ChallengeSceneManager gm = EnemyFixtures.LoadChallenge(game, "ThugLife", challenge);
@@ -34,7 +34,7 @@ public class ChallengeTests
     [Fact]
     public void FlipEmOffAcceptsFlipKickKillsAndFailsOnAnyOtherKill()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         FlipEmOff challenge = EnemyFixtures.ChallengePrefab<FlipEmOff>();
         challenge.timeLimit = 60f;
         ChallengeSceneManager gm = EnemyFixtures.LoadChallenge(game, "FlipEmOff", challenge);
@@ -56,7 +56,7 @@ public class ChallengeTests
     [Fact]
     public void RocketRampageRainsRocketsOnThePlayerAndSurvivingTheTimeCompletesIt()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         RocketRampage challenge = EnemyFixtures.ChallengePrefab<RocketRampage>();
         challenge.timeLimit = 4f;
         challenge.numberOfRockets = 3;

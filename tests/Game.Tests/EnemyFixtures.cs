@@ -27,16 +27,15 @@ public static class EnemyFixtures
         target.OnHit(by, damage, type, 0f, null);
     }
 
-    // Opens a daily challenge as its card does: today's list holds it, ChallengeCard.SelectedChalengeID names it and the
-    // "Challenges" scene loads; the challenge's prefab (Resources "Prefabs/Challenges/<id>") is the given one.
+    // Opens a daily challenge from the main menu (after MainMenuScene.Boot) as the player does: today's list on the
+    // profile holds it, the Challenges tab shows its card and the card is chosen; the challenge's prefab
+    // (Resources "Prefabs/Challenges/<id>") is the given one.
     public static ChallengeSceneManager LoadChallenge(GameManager game, string id, DailyChallenge challenge, Action<GameObject> extras = null)
     {
-        ChallengesProgress progress = new ChallengesProgress();
+        ChallengesProgress progress = new ChallengesProgress { showedExplanationPopup = true };
         progress.challenges.Add(new ChallengeData(id));
         MobileSaveLoadManager.SaveData<ChallengesProgress>("data9", progress);
-        game.challengesLoader.Init();
-        game.challengesLoader.UnloadDatabase();
-        typeof(ChallengeCard).GetField("selectedChalengeID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, id);
+        game.gameLoader.SaveDailyBonusCollection();
         EngineHost.RegisterResource("Prefabs/Challenges/" + id, challenge);
         MenuFixtures.RegisterPanel("Challenge Panel", typeof(ChallengePanel));
         MenuFixtures.RegisterPopup("Challenge Completed Popup", typeof(PopUp));
@@ -50,7 +49,12 @@ public static class EnemyFixtures
             manager.timerPrefab = timer.AddComponent<ChallengeTimer>();
             manager.timerPrefab.timerComponent = text;
         });
-        LoadingManager.LoadScene("Challenges");
+        GameHost.Title.panel.StartGame();
+        EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f);
+        EngineHost.Run(1f);
+        Array.Find(UnityEngine.Object.FindObjectsOfType<TabButton>(), b => b.ID == MainMenuTabNavigation.TabID.CHALLENGES).OpenTab();
+        EngineHost.Run(1f);
+        UnityEngine.Object.FindObjectOfType<ChallengeCard>().ChooseChallenge();
         EngineHost.RunUntil(() => GameplayScene.Manager() != null && GameplayScene.Manager().PlayerManager != null, 10f);
         EngineHost.Step(1f / 30f);
         return (ChallengeSceneManager)GameplayScene.Manager();

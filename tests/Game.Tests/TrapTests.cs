@@ -8,7 +8,7 @@ public class TrapTests
     [Fact]
     public void DrowningWhenTheBridgeDropsLosesThePlungeChallenge()
     {
-        GameManager game = BootTests.BootFresh();
+        GameManager game = MainMenuScene.Boot();
         Plunge challenge = EnemyFixtures.ChallengePrefab<Plunge>();
         challenge.bridge = EnemyFixtures.BuildBridge(challenge.gameObject, new Vector2(2f, 2f));
         challenge.bridge.stayUpDuration = 0.5f;
