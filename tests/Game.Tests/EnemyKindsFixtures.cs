@@ -161,6 +161,12 @@ public static class EnemyKindsFixtures
         }
     }
 
+    // The brains roll their choices from the engine's dice: a fixed seed plays the same fight on every run.
+    public static void FixDice()
+    {
+        Random.InitState(13);
+    }
+
     public static Animator ChargeWarning(EnemyBase enemy)
     {
         return enemy.enemyUI.chargeWarning.GetComponent<Animator>();

@@ -27,6 +27,7 @@ public class EnemyKindsTests
     static T SpawnAlone<T>(GamePlayManager gm, EnemyBase prefab) where T : EnemyBase
     {
         EnemyKindsFixtures.SpawnFrom(gm, SpawnSides.RIGHT);
+        EnemyKindsFixtures.FixDice();
         T enemy = (T)gm.Spawner.SpawnEnemies(prefab, 1)[0];
         EnemyKindsFixtures.ClearRound(gm, enemy);
         return enemy;
@@ -105,9 +106,9 @@ public class EnemyKindsTests
         Assert.True(EngineHost.RunUntil(() => !(mutant.CurrentState is SewerMutantEntry), 5f));
         Assert.True(mutant.Colliders[0].enabled);
 
-        mutant.transform.position = player.transform.position + new Vector3(5f, 0f, 0f);
+        Assert.True(EngineHost.RunUntil(() => mutant.CurrentState is EnemyChargingState, 60f));
         float life = player.LifeValue;
-        mutant.StateMachine.ChangeState<EnemyChargingState>();
+        recorder.PlayerHits.Clear();
         Assert.True(EnemyKindsFixtures.ChargeWarning(mutant).GetBool("Start"));
         Assert.True(EngineHost.RunUntil(() => mutant.CurrentState is SewerMutantTentacleGrab, 2f));
         Assert.True(EngineHost.RunUntil(() => !(mutant.CurrentState is SewerMutantTentacleGrab), 3f));
@@ -125,10 +126,9 @@ public class EnemyKindsTests
         GamePlayManager gm = Round(out recorder);
         CatLadyBrain lady = SpawnAlone<CatLadyBrain>(gm, EnemyKindsFixtures.RegisterCatLady());
         CameraOverlayEffects overlays = Object.FindObjectOfType<CameraOverlayEffects>();
-        EngineHost.Run(1f);
 
-        lady.transform.position = GameplayScene.Player(gm).transform.position + new Vector3(5f, 0f, 0f);
-        lady.StateMachine.ChangeState<EnemyChargingState>();
+        Assert.True(EngineHost.RunUntil(() => lady.CurrentState is EnemyChargingState, 60f));
+        recorder.PlayerHits.Clear();
         Assert.True(EnemyKindsFixtures.ChargeWarning(lady).GetBool("Start"));
         Assert.True(EngineHost.RunUntil(() => lady.CurrentState is CatLadyChargeState, 2f));
         Assert.True(EngineHost.RunUntil(() => recorder.PlayerHits.Contains(DamageType.CAT), 3f));
@@ -151,15 +151,14 @@ public class EnemyKindsTests
         int knockedOff = 0;
         HoboBrain.JousterDelegate knocked = () => knockedOff++;
         HoboBrain.Event_JousterKnockedOff += knocked;
-        EngineHost.Run(1f);
 
-        hobo.transform.position = GameplayScene.Player(gm).transform.position + new Vector3(5f, 0f, 0f);
-        hobo.StateMachine.ChangeState<EnemyChargingState>();
+        Assert.True(EngineHost.RunUntil(() => hobo.CurrentState is EnemyChargingState, 60f));
         EnemyFixtures.Hit(hobo, 1f, DamageType.NORMAL);
         Assert.IsType<EnemyDamageState>(hobo.CurrentState);
         Assert.True(warning.GetBool("Break"));
 
-        hobo.StateMachine.ChangeState<EnemyChargingState>();
+        Assert.True(EngineHost.RunUntil(() => hobo.CurrentState is EnemyChargingState, 60f));
+        recorder.PlayerHits.Clear();
         Assert.True(EngineHost.RunUntil(() => hobo.CurrentState is GoOutOfTheScreen, 2f));
         Assert.True(EngineHost.RunUntil(() => hobo.CurrentState is HoboRideState, 4f));
         Assert.False(hobo.Colliders[0].enabled);

@@ -28,11 +28,15 @@ public static class MoreEnemyKindsFixtures
         return EnemyKindsFixtures.Register(doctor);
     }
 
-    // The Master Chef: its "Grenade" clip's attack frame throws one of its pool's grenades at the player.
+    // The Master Chef: its "Grenade" clip's attack frame throws one of its pool's grenades at the player; a thrown
+    // grenade's clip blows it up a second later.
     public static MasterChefBrain RegisterMasterChef()
     {
-        GameObject grenadeGo = EngineHost.CreatePrefab("Chef Grenade");
+        GameObject grenadeGo = EngineHost.CreatePrefab("Chef Grenade", typeof(Animator));
         grenadeGo.SetActive(false);
+        EngineHost.AddAnimationEvent(grenadeGo.GetComponent<Animator>(), "Countdown", 1f, "Explode");
+        EngineHost.AddAnimationEvent(grenadeGo.GetComponent<Animator>(), "Countdown", 1.2f, "DisableGameObject");
+        EngineHost.SetEntryState(grenadeGo.GetComponent<Animator>(), "Countdown");
         EnemyFixtures.Child(grenadeGo, "Counter");
         MasterChefGrenade grenade = grenadeGo.AddComponent<MasterChefGrenade>();
         grenade.counter = grenadeGo.transform.Find("Counter");
@@ -45,10 +49,12 @@ public static class MoreEnemyKindsFixtures
         EngineHost.AddAnimationEvent(EnemyKindsFixtures.Rig(go), "Range Attack", 0.3f, "AnimationTrigger", AnimationEvents.ATTACK);
         MasterChefGrenadePool pool = EnemyFixtures.Child(go, "Grenades").AddComponent<MasterChefGrenadePool>();
         pool.grenadePrefab = grenade;
-        GameObject shot = EnemyFixtures.Child(go, "Shot");
+        // The shot reaches 10 ahead of him, turning with his rig.
+        GameObject shot = EnemyFixtures.Child(EnemyKindsFixtures.Rig(go).gameObject, "Shot");
         BoxCollider2D shotBox = shot.AddComponent<BoxCollider2D>();
         shotBox.isTrigger = true;
         shotBox.size = new Vector2(10f, 1f);
+        shotBox.offset = new Vector2(5f, 0f);
         MasterChefShootCollider shoot = shot.AddComponent<MasterChefShootCollider>();
         shoot._ownerId = CanDamageID.ID.Enemy;
         MasterChefBrain chef = go.AddComponent<MasterChefBrain>();

@@ -24,6 +24,7 @@ public class MoreEnemyKindsTests
         gm = GameplayScene.Load("Lab_Round_2", EnemyKindsFixtures.BuildOverlays);
         recorder = new Recorder();
         EnemyKindsFixtures.SpawnFrom(gm, SpawnSides.RIGHT);
+        EnemyKindsFixtures.FixDice();
         T enemy = (T)gm.Spawner.SpawnEnemies(register(), 1)[0];
         EnemyKindsFixtures.ClearRound(gm, enemy);
         return enemy;
@@ -73,26 +74,22 @@ public class MoreEnemyKindsTests
         Player player = GameplayScene.Player(gm);
         MasterChefGrenade[] grenades = chef.ThrowGrenadeState.grenadesPool.GetComponentsInChildren<MasterChefGrenade>(true);
         Assert.Equal(3, grenades.Length);
-        EngineHost.Run(1f);
+        MasterChefGrenade thrown = null;
+        Func<bool> throws = () => (thrown = Array.Find(grenades, g => g.gameObject.activeSelf)) != null;
 
-        chef.transform.position = player.transform.position + new Vector3(20f, 0f, 0f);
-        chef.StateMachine.ChangeState<MasterChefThrowGrenadeState>();
-        Assert.False(chef.CurrentState is MasterChefThrowGrenadeState);
-
-        chef.transform.position = player.transform.position + new Vector3(8f, 0f, 0f);
-        chef.StateMachine.ChangeState<MasterChefThrowGrenadeState>();
-        Assert.True(EngineHost.RunUntil(() => grenades[0].gameObject.activeSelf, 1f));
-        Assert.Null(grenades[0].transform.parent);
-        Assert.True(EngineHost.RunUntil(() => Vector3.Distance(grenades[0].transform.position, player.transform.position) < 0.2f, 2f));
+        // OBROTRA runs off: while he is out of the chef's throw distance no grenade flies.
+        EngineHost.SetAxis("Horizontal", -1f);
+        Assert.False(EngineHost.RunUntil(throws, 3f));
+        EngineHost.SetAxis("Horizontal", 0f);
+        Assert.True(EngineHost.RunUntil(throws, 30f));
+        recorder.PlayerHits.Clear();
+        Assert.Null(thrown.transform.parent);
+        Assert.True(EngineHost.RunUntil(() => Vector3.Distance(thrown.transform.position, player.transform.position) < 0.2f, 1f));
         Assert.Empty(recorder.PlayerHits);
-        grenades[0].SendMessage("Explode");
+        Assert.True(EngineHost.RunUntil(() => recorder.PlayerHits.Count > 0, 1f));
         Assert.Equal(new[] { DamageType.EXPLOSION }, recorder.PlayerHits.ToArray());
 
-        EngineHost.Run(2f);
-        chef.transform.position = player.transform.position + new Vector3(3f, 0f, 0f);
-        chef.StateMachine.ChangeState<MasterChefRangeAttack>();
-        Assert.True(EngineHost.RunUntil(() => recorder.PlayerHits.Count == 2, 1f));
-        Assert.Equal(DamageType.NORMAL, recorder.PlayerHits[1]);
+        Assert.True(EngineHost.RunUntil(() => recorder.PlayerHits.Contains(DamageType.NORMAL), 30f));
 
         EnemyFixtures.Hit(chef, 50f, DamageType.NORMAL);
         Assert.True(EngineHost.RunUntil(() => recorder.Died.Contains(chef), 4f));
@@ -235,10 +232,9 @@ public class MoreEnemyKindsTests
         FootBallerBrain footballer = SpawnAlone(MoreEnemyKindsFixtures.RegisterFootballer, out gm, out recorder);
         Player player = GameplayScene.Player(gm);
         FootBallerBall ball = footballer.chargeAttack.ballPool.balls[0];
-        EngineHost.Run(1f);
 
-        footballer.transform.position = player.transform.position + new Vector3(3f, -3f, 0f);
-        footballer.StateMachine.ChangeState<EnemyChargingState>();
+        Assert.True(EngineHost.RunUntil(() => footballer.CurrentState is EnemyChargingState, 60f));
+        recorder.PlayerHits.Clear();
         Assert.True(EnemyKindsFixtures.ChargeWarning(footballer).GetBool("Start"));
         Assert.True(EngineHost.RunUntil(() => footballer.CurrentState is FootBallerChargeAttack, 2f));
         Assert.True(EngineHost.RunUntil(() => ball.IsActive, 1f));
