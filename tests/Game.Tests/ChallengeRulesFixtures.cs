@@ -6,9 +6,9 @@ using UnityEngine;
 public static class ChallengeRulesFixtures
 {
     // Loads the challenge and presses Start; returns the enemies the challenge data spawned.
-    public static List<EnemyBase> Start(GameManager game, DailyChallenge challenge, out ChallengeSceneManager gm)
+    public static List<EnemyBase> Start(DailyChallenge challenge, out ChallengeSceneManager gm)
     {
-        gm = EnemyFixtures.LoadChallenge(game, challenge.GetType().Name, challenge);
+        gm = EnemyFixtures.LoadChallenge(challenge.GetType().Name, challenge);
         List<EnemyBase> enemies = gm.SwarmManager.ActiveEntities.OfType<EnemyBase>().ToList();
         EnemyFixtures.StartChallenge();
         EngineHost.Run(1f);

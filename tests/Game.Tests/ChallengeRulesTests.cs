@@ -16,7 +16,7 @@ public class ChallengeRulesTests
         TimedOut challenge = EnemyFixtures.ChallengePrefab<TimedOut>();
         challenge.timeLimit = 3f;
         ChallengeSceneManager gm;
-        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, challenge, out gm);
+        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(challenge, out gm);
         ChallengeTimer timer = Object.FindObjectOfType<ChallengeTimer>();
         foreach (EnemyBase thug in thugs.Skip(1))
         {
@@ -33,12 +33,12 @@ public class ChallengeRulesTests
     [Fact]
     public void FeelingSluggishSlowsThePlayerToTheGivenShareOfHisSpeed()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         FeelingSluggish challenge = EnemyFixtures.ChallengePrefab<FeelingSluggish>();
         challenge.speedModifier = 50f;
         challenge.timeLimit = 60f;
         ChallengeSceneManager gm;
-        ChallengeRulesFixtures.Start(game, challenge, out gm);
+        ChallengeRulesFixtures.Start(challenge, out gm);
         Player player = GameplayScene.Player(gm);
         float x = player.transform.position.x;
 
@@ -55,7 +55,7 @@ public class ChallengeRulesTests
     {
         GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
-        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<CantDodgeThis>(), out gm);
+        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(EnemyFixtures.ChallengePrefab<CantDodgeThis>(), out gm);
         UIControlsManager controls = gm.UIManager.gameplayPanel.controls;
 
         foreach (UIMobileControls side in new[] { controls.leftHandControls, controls.rightHandControls })
@@ -79,7 +79,7 @@ public class ChallengeRulesTests
     [InlineData(typeof(BarrelBlast), DamageType.EXPLOSION)]
     public void KillByMeansChallengesAcceptTheirMeansAndFailOnAPlainKill(System.Type kind, DamageType means)
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         DailyChallenge challenge = (DailyChallenge)EngineHost.CreatePrefab(kind.Name, kind).GetComponent(kind);
         BarrelBlast barrels = challenge as BarrelBlast;
         if (barrels != null)
@@ -88,7 +88,7 @@ public class ChallengeRulesTests
             barrels.numberOfBarrels = 3;
         }
         ChallengeSceneManager gm;
-        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, challenge, out gm);
+        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(challenge, out gm);
 
         EnemyFixtures.Hit(thugs[0], 100f, means);
         EngineHost.Run(0.5f);
@@ -103,13 +103,13 @@ public class ChallengeRulesTests
     [Fact]
     public void BarrelBlastRollsInANewBarrelWhenOneBreaksSoTheMinimumStaysReady()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         BarrelBlast challenge = EnemyFixtures.ChallengePrefab<BarrelBlast>();
         challenge.barrelPrefab = ChallengeRulesFixtures.Prop("Barrel");
         challenge.numberOfBarrels = 3;
         challenge.minimumNumberOfBarrels = 3;
         ChallengeSceneManager gm;
-        ChallengeRulesFixtures.Start(game, challenge, out gm);
+        ChallengeRulesFixtures.Start(challenge, out gm);
         List<LevelItem> barrels = gm.SwarmManager.ActiveEntities.OfType<LevelItem>().ToList();
         Assert.Equal(3, barrels.Count);
 
@@ -124,9 +124,9 @@ public class ChallengeRulesTests
     [Fact]
     public void WeaponFinisherPutsTheKatanaOnTheWheelAndFailsOnABareHandedKill()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         ChallengeSceneManager gm;
-        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<WeaponFinisher>(), out gm);
+        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(EnemyFixtures.ChallengePrefab<WeaponFinisher>(), out gm);
         Player player = GameplayScene.Player(gm);
 
         Assert.Null(player.weaponManager.CurrentWeapon);
@@ -146,11 +146,11 @@ public class ChallengeRulesTests
     [Fact]
     public void BeastBashCountsKillsInBeastFormAndFailsOnAKillByObrotra()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         BeastBash challenge = EnemyFixtures.ChallengePrefab<BeastBash>();
         challenge.seconds = 60f;
         ChallengeSceneManager gm;
-        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, challenge, out gm);
+        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(challenge, out gm);
 
         gm.UIManager.gameplayPanel.healthAndBeast.UpdateBeastBar(100f);
         EngineHost.Run(1.5f);
@@ -171,7 +171,7 @@ public class ChallengeRulesTests
     {
         GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
-        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<DoubleDamage>(), out gm);
+        List<EnemyBase> thugs = ChallengeRulesFixtures.Start(EnemyFixtures.ChallengePrefab<DoubleDamage>(), out gm);
         Assert.Equal(2, thugs.Count);
 
         EnemyFixtures.Hit(thugs[0], 100f, DamageType.NORMAL);
@@ -193,7 +193,7 @@ public class ChallengeRulesTests
     {
         GameManager game = MainMenuScene.Boot();
         ChallengeSceneManager gm;
-        List<EnemyBase> enemies = ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<DontSpankTheMonkey>(), out gm);
+        List<EnemyBase> enemies = ChallengeRulesFixtures.Start(EnemyFixtures.ChallengePrefab<DontSpankTheMonkey>(), out gm);
         List<EnemyBase> monkeys = enemies.Where(e => e.Name == "Makeup Monkey").ToList();
         Assert.Equal(2, monkeys.Count);
 
@@ -217,9 +217,9 @@ public class ChallengeRulesTests
     [Fact]
     public void CantTouchThisFailsOnTheFirstHitThePlayerTakes()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         ChallengeSceneManager gm;
-        ChallengeRulesFixtures.Start(game, EnemyFixtures.ChallengePrefab<CantTouchThis>(), out gm);
+        ChallengeRulesFixtures.Start(EnemyFixtures.ChallengePrefab<CantTouchThis>(), out gm);
         Assert.Null(MenuFixtures.OpenPopupName());
 
         EnemyFixtures.Hit(GameplayScene.Player(gm), 1f, DamageType.NORMAL, CanDamageID.ID.Enemy);
@@ -231,11 +231,11 @@ public class ChallengeRulesTests
     [Fact]
     public void SuchADrainDrainsThePlayersHealthAndFailsWhenItIsGone()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         SuchADrain challenge = EnemyFixtures.ChallengePrefab<SuchADrain>();
         challenge.totalTime = 4f;
         ChallengeSceneManager gm;
-        ChallengeRulesFixtures.Start(game, challenge, out gm);
+        ChallengeRulesFixtures.Start(challenge, out gm);
         Player player = GameplayScene.Player(gm);
 
         Assert.InRange(player.LifeValue, 73f, 75f);
@@ -258,7 +258,7 @@ public class ChallengeRulesTests
         challenge.numberOfCrates = 2;
         challenge.seconds = 3f;
         ChallengeSceneManager gm;
-        ChallengeRulesFixtures.Start(game, challenge, out gm);
+        ChallengeRulesFixtures.Start(challenge, out gm);
         List<LevelItem> crates = gm.SwarmManager.ActiveEntities.OfType<LevelItem>().ToList();
         Assert.Equal(2, crates.Count);
 

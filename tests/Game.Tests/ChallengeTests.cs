@@ -11,7 +11,7 @@ public class ChallengeTests
         GameManager game = MainMenuScene.Boot();
         ThugLife challenge = EnemyFixtures.ChallengePrefab<ThugLife>();
         challenge.seconds = 60f;
-        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge(game, "ThugLife", challenge);
+        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge("ThugLife", challenge);
         List<EnemyBase> thugs = gm.SwarmManager.ActiveEntities.OfType<EnemyBase>().ToList();
 
         Assert.Equal("Challenge Panel", game.views.panelManager.CurrentPanel);
@@ -37,7 +37,7 @@ public class ChallengeTests
         GameManager game = MainMenuScene.Boot();
         FlipEmOff challenge = EnemyFixtures.ChallengePrefab<FlipEmOff>();
         challenge.timeLimit = 60f;
-        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge(game, "FlipEmOff", challenge);
+        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge("FlipEmOff", challenge);
         List<EnemyBase> thugs = gm.SwarmManager.ActiveEntities.OfType<EnemyBase>().ToList();
         EnemyFixtures.StartChallenge();
         EngineHost.Run(1f);
@@ -63,7 +63,7 @@ public class ChallengeTests
         challenge.homming = true;
         challenge.rocketLauncher = EnemyFixtures.Child(challenge.gameObject, "Launcher", typeof(RocketLauncher)).GetComponent<RocketLauncher>();
         challenge.rocketLauncher.rocketPrefab = EngineHost.CreatePrefab("Rocket", typeof(SpriteRenderer));
-        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge(game, "RocketRampage", challenge);
+        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge("RocketRampage", challenge);
         Player player = GameplayScene.Player(gm);
         float life = player.LifeValue;
 

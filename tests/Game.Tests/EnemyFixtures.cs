@@ -30,12 +30,11 @@ public static class EnemyFixtures
     // Opens a daily challenge from the main menu (after MainMenuScene.Boot) as the player does: today's list on the
     // profile holds it, the Challenges tab shows its card and the card is chosen; the challenge's prefab
     // (Resources "Prefabs/Challenges/<id>") is the given one.
-    public static ChallengeSceneManager LoadChallenge(GameManager game, string id, DailyChallenge challenge, Action<GameObject> extras = null)
+    public static ChallengeSceneManager LoadChallenge(string id, DailyChallenge challenge, Action<GameObject> extras = null)
     {
         ChallengesProgress progress = new ChallengesProgress { showedExplanationPopup = true };
         progress.challenges.Add(new ChallengeData(id));
         MobileSaveLoadManager.SaveData<ChallengesProgress>("data9", progress);
-        game.gameLoader.SaveDailyBonusCollection();
         EngineHost.RegisterResource("Prefabs/Challenges/" + id, challenge);
         MenuFixtures.RegisterPanel("Challenge Panel", typeof(ChallengePanel));
         MenuFixtures.RegisterPopup("Challenge Completed Popup", typeof(PopUp));
@@ -49,9 +48,7 @@ public static class EnemyFixtures
             manager.timerPrefab = timer.AddComponent<ChallengeTimer>();
             manager.timerPrefab.timerComponent = text;
         });
-        GameHost.Title.panel.StartGame();
-        EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f);
-        EngineHost.Run(1f);
+        MainMenuScene.Enter();
         Array.Find(UnityEngine.Object.FindObjectsOfType<TabButton>(), b => b.ID == MainMenuTabNavigation.TabID.CHALLENGES).OpenTab();
         EngineHost.Run(1f);
         UnityEngine.Object.FindObjectOfType<ChallengeCard>().ChooseChallenge();

@@ -8,11 +8,11 @@ public class TrapTests
     [Fact]
     public void DrowningWhenTheBridgeDropsLosesThePlungeChallenge()
     {
-        GameManager game = MainMenuScene.Boot();
+        MainMenuScene.Boot();
         Plunge challenge = EnemyFixtures.ChallengePrefab<Plunge>();
         challenge.bridge = EnemyFixtures.BuildBridge(challenge.gameObject, new Vector2(2f, 2f));
         challenge.bridge.stayUpDuration = 0.5f;
-        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge(game, "Plunge", challenge);
+        ChallengeSceneManager gm = EnemyFixtures.LoadChallenge("Plunge", challenge);
         Player player = GameplayScene.Player(gm);
         RoundRecorder round = new RoundRecorder();
 
