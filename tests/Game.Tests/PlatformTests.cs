@@ -176,32 +176,4 @@ public class PlatformTests : EventListener
         Assert.False(resurrected);
         Assert.Empty(EngineHost.Exceptions);
     }
-
-    [Fact]
-    public void GameOverRetrySpendsEnergyAndReloadsTheRoundAndHomeGoesToTheMainMenu()
-    {
-        GameManager gameManager = MainMenuScene.Boot();
-        LoadingManager.LoadScene("Lab_Round_1");
-        EngineHost.Run(0.5f);
-        int energy = gameManager.gameLoader.GameData.energy_system_units;
-
-        GameOver(gameManager).Retry();
-        Assert.Equal("Lab_Round_1", EngineHost.ActiveScene);
-        EngineHost.Run(0.5f);
-        Assert.Equal(energy - 1, gameManager.gameLoader.GameData.energy_system_units);
-        Assert.Equal("Lab_Round_1", EngineHost.ActiveScene);
-
-        GameOver(gameManager).Home();
-        EngineHost.Run(0.5f);
-        Assert.Equal("Main Menu", EngineHost.ActiveScene);
-        Assert.Empty(EngineHost.Exceptions);
-    }
-
-    static UIGameOver GameOver(GameManager gameManager)
-    {
-        UIGameOver gameOver = new GameObject("Game Over Panel", typeof(RectTransform)).AddComponent<UIGameOver>();
-        gameOver.Init(gameManager, gameManager.views.panelManager);
-        HCSystem.Show();
-        return gameOver;
-    }
 }

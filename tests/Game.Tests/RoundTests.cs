@@ -99,12 +99,13 @@ public class RoundTests
     }
 
     [Fact]
-    public void DyingLosesTheRoundAndGameOverRetryReloadsIt()
+    public void DyingLosesTheRoundAndGameOverRetryReloadsItForEnergyAndHomeGoesToTheMainMenu()
     {
         GameManager game = BootTests.BootFresh();
         GamePlayManager gm = GameplayScene.Load("Lab_Round_2");
         Recorder recorder = new Recorder();
         Player player = GameplayScene.Player(gm);
+        int energy = game.gameLoader.GameData.energy_system_units;
 
         player.OnHit(CanDamageID.ID.Enemy, 1000f, DamageType.NORMAL, 0f, null);
         EngineHost.Run(2.5f);
@@ -118,6 +119,13 @@ public class RoundTests
         Assert.True(EngineHost.RunUntil(() => GameplayScene.Manager() != null && GameplayScene.Manager() != gm && GamePlayManager.GameState == RoundState.GAME_STARTED, 10f));
         Assert.False(GamePlayManager.GameIsPaused);
         Assert.Equal(100f, GameplayScene.Player(GameplayScene.Manager()).LifeValue);
+        Assert.Equal(energy - 1, game.gameLoader.GameData.energy_system_units);
+
+        MenuFixtures.RegisterScenes("Main Menu");
+        GameplayScene.Player(GameplayScene.Manager()).OnHit(CanDamageID.ID.Enemy, 1000f, DamageType.NORMAL, 0f, null);
+        EngineHost.Run(2.5f);
+        Object.FindObjectOfType<UIGameOver>().Home();
+        Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main Menu", 5f));
         Assert.Empty(EngineHost.Exceptions);
     }
 
