@@ -44,7 +44,6 @@ public class CaptainTests
         GamesConRound10 captains = Object.FindObjectOfType<GamesConRound10>();
         CaptainWizard wizard = captains.wizard;
         Player player = GameplayScene.Player(gm);
-        player.GetComponentInChildren<PlayerColliders>().interactiveCollider.tag = "InteractiveCollider";
 
         Assert.True(EngineHost.RunUntil(() => UIDialogs.Instance.dialogBackground.activeSelf, 10f));
         EnemyFixtures.ReadDialog(Dialogs.GAMESCON_Round_10_Intro);
@@ -98,7 +97,6 @@ public class CaptainTests
         TowerRound10 tower = Object.FindObjectOfType<TowerRound10>();
         FinalBossBrain boss = tower.finalBossBrain;
         Player player = GameplayScene.Player(gm);
-        player.GetComponentInChildren<PlayerColliders>().interactiveCollider.tag = "InteractiveCollider";
 
         // The human boss steps out, talks, and lets his head go: Triangle Head drops in and the fight starts.
         Assert.True(EngineHost.RunUntil(() => UIDialogs.Instance.dialogBackground.activeSelf, 10f));

@@ -69,13 +69,27 @@ public static class EnemyFixtures
         });
     }
 
-    // Tutorial part 1 with its cart ride (its clip ends in AnimationFinished) bringing an assassin who shoots OBROTRA,
-    // and the scared OBROTRA; its thugs are the level's Blue Thug.
+    // Tutorial part 1: the news paper (each of its clips ends in ShowScreen) opening with dialogs 1 and 2, the shop's
+    // entrance a few steps right of OBROTRA, the cart ride (its clip ends in AnimationFinished) bringing an assassin
+    // who shoots OBROTRA, and the scared OBROTRA; its thugs are the level's Blue Thug.
     public static void RegisterTutorial()
     {
         SetUpManager<TutorialManager>("Tutorial Part 1", null, tutorial =>
         {
-            GameObject cart = Child(UnityEngine.Object.FindObjectOfType<ExtrasManager>().gameObject, "Cart", typeof(Animator));
+            GameObject extras = UnityEngine.Object.FindObjectOfType<ExtrasManager>().gameObject;
+            TutorialIntroNewsPaper paper = Child(extras, "News Paper", typeof(Animator), typeof(TutorialIntroNewsPaper)).GetComponent<TutorialIntroNewsPaper>();
+            paper.dialogIds = new[] { "TUTORIAL_DIALOGUE_1", "TUTORIAL_DIALOGUE_2" };
+            paper.obrotraAnimator = Child(paper.gameObject, "OBROTRA", typeof(Animator)).GetComponent<Animator>();
+            EngineHost.AddAnimationEvent(paper.GetComponent<Animator>(), "Play", 1f, "ShowScreen");
+            EngineHost.SetEntryState(paper.GetComponent<Animator>(), "Play");
+            GameObject door = Child(extras, "Shop Entrance", typeof(BoxCollider2D));
+            door.GetComponent<BoxCollider2D>().isTrigger = true;
+            door.transform.position = new Vector3(3f, 0f, 0f);
+            TutorialShopEntrance entrance = door.AddComponent<TutorialShopEntrance>();
+            entrance.tutorialManager = tutorial;
+            entrance.entryAnimation = Child(door, "Entry Animation", typeof(Animator));
+            entrance.entryAnimation.SetActive(false);
+            GameObject cart = Child(extras, "Cart", typeof(Animator));
             EngineHost.AddAnimationEvent(cart.GetComponent<Animator>(), "Play", 1f, "AnimationFinished");
             tutorial.cartAnimation = cart.AddComponent<TutorialCartAnimation>();
             tutorial.cartAnimation.cameraPoint = Child(cart, "Camera Point").transform;

@@ -119,6 +119,19 @@ public class EnemyTests
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    // After the news paper's two dialogs OBROTRA walks right into the shop's entrance, which lets the first thug in.
+    static void WalkIntoTheTutorialShop()
+    {
+        foreach (string id in new[] { "TUTORIAL_DIALOGUE_1", "TUTORIAL_DIALOGUE_2" })
+        {
+            Assert.True(EngineHost.RunUntil(() => UIDialogs.Instance.dialogBackground.activeSelf, 10f));
+            EnemyFixtures.ReadDialog(id);
+        }
+        EngineHost.SetAxis("Horizontal", 1f);
+        Assert.True(EngineHost.RunUntil(() => Object.FindObjectsOfType<ThugBrain>().Any(t => t.isActive), 5f));
+        EngineHost.SetAxis("Horizontal", 0f);
+    }
+
     [Fact]
     public void DyingInTheTutorialRestartsItUntilTheAssassinsComeThenItMovesOnToLabRound1()
     {
@@ -130,15 +143,14 @@ public class EnemyTests
         Assert.True(EngineHost.RunUntil(() => GameplayScene.Manager() != null && GameplayScene.Manager().PlayerManager != null, 10f));
         TutorialManager tutorial = (TutorialManager)GameplayScene.Manager();
 
-        tutorial.ActivatGreenSoloThug();
+        WalkIntoTheTutorialShop();
         Assert.Single(Object.FindObjectsOfType<ThugBrain>(), t => t.isActive);
         EnemyFixtures.Hit(GameplayScene.Player(tutorial), 1000f, DamageType.NORMAL, CanDamageID.ID.Enemy);
         Assert.True(EngineHost.RunUntil(() => GameplayScene.Manager() != tutorial && GameplayScene.Manager() != null && GameplayScene.Manager().PlayerManager != null, 10f));
-        TutorialManager again = (TutorialManager)GameplayScene.Manager();
         Assert.Equal("Tutorial Part 1", LoadingManager.ActiveScene);
 
         // Three waves of thugs beaten, the cart brings the assassins, who shoot OBROTRA dead after dialog 7.
-        again.ActivatGreenSoloThug();
+        WalkIntoTheTutorialShop();
         Assert.True(EngineHost.RunUntil(() =>
         {
             foreach (ThugBrain thug in Object.FindObjectsOfType<ThugBrain>())

@@ -224,6 +224,7 @@ public static class GameplayScene
         colliders.pickUpCollider = collidersGo.GetComponent<BoxCollider2D>();
         colliders.blockCollider = collidersGo.GetComponent<CircleCollider2D>();
         colliders.interactiveCollider = Child(collidersGo, "Interactive", typeof(BoxCollider2D)).GetComponent<BoxCollider2D>();
+        colliders.interactiveCollider.tag = "InteractiveCollider";
 
         Child(go, "Beast Point").tag = TagNames.BeastPoint;
 

@@ -28,13 +28,11 @@ public class HitRecorder : System.IDisposable
 // HazardTests, on top of GameplayScene and EnemyFixtures.
 public static class HazardFixtures
 {
-    // The prefab's feet (a circle on the tagged root, which the floor traps look for) and the tag of the
-    // interaction collider (what switches look for).
+    // The prefab's feet (a circle on the tagged root, which the floor traps look for).
     public static Player Feet(GamePlayManager gm)
     {
         Player player = GameplayScene.Player(gm);
         player.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
-        player.GetComponentInChildren<PlayerColliders>().interactiveCollider.tag = "InteractiveCollider";
         return player;
     }
 
