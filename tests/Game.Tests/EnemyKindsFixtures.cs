@@ -177,7 +177,8 @@ public static class EnemyKindsFixtures
         GameObject go = EnemyFixtures.Child(parent, name);
         go.SetActive(false);
         go.tag = "Enemy";
-        EnemyFixtures.Child(go, "Rig", typeof(Animator), typeof(AnimatorBase));
+        GameObject rig = EnemyFixtures.Child(go, "Rig", typeof(Animator), typeof(AnimatorBase));
+        EngineHost.AddAnimationEvent(rig.GetComponent<Animator>(), "Attack", 0.2f, "AnimationTrigger", AnimationEvents.ATTACK);
         go.AddComponent<BoxCollider2D>();
         PooMonsterKidBrain kid = go.AddComponent<PooMonsterKidBrain>();
         kid.life = 10f;

@@ -83,6 +83,8 @@ public class EnemyKindsTests
             Assert.Null(kid.transform.parent);
             Assert.Contains(kid, gm.SwarmManager.ActiveEntities);
         }
+        Assert.True(EngineHost.RunUntil(() => recorder.PlayerHits.Count > 0, 15f));
+        Assert.Empty(EngineHost.Exceptions);
 
         EnemyFixtures.Hit(kids[0], 20f, DamageType.NORMAL);
         Assert.IsType<PooMonsterDeadState>(kids[0].CurrentState);

@@ -138,8 +138,8 @@ public class PooMonsterBrain : EnemyBase
     {
         if (kid != null)
         {
-            kid.Init(gameplayManager, null);
             kid.gameObject.SetActive(true);
+            kid.Init(gameplayManager, null);
             kid.transform.SetParent(null);
             kid.isActive = true;
             kid.AnimatorBase.PlayAnimation("Birth");

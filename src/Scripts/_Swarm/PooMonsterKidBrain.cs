@@ -117,4 +117,9 @@ public class PooMonsterKidBrain : EnemyBase
             }
         }
     }
+
+    protected override void SetCustomState(SpawnPoint spawnPoint)
+    {
+        stateMachine.SetState<EnemyIdleState>();
+    }
 }
