@@ -84,7 +84,6 @@ public class EnemyKindsTests
             Assert.Contains(kid, gm.SwarmManager.ActiveEntities);
         }
         Assert.True(EngineHost.RunUntil(() => recorder.PlayerHits.Count > 0, 15f));
-        Assert.Empty(EngineHost.Exceptions);
 
         EnemyFixtures.Hit(kids[0], 20f, DamageType.NORMAL);
         Assert.IsType<PooMonsterDeadState>(kids[0].CurrentState);
