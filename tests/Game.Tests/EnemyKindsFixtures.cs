@@ -15,7 +15,7 @@ public static class EnemyKindsFixtures
         fuse.fuse = fuseGo.AddComponent<Image>();
         fuse.fuse.fillAmount = 0f;
         fuse.fireRectTransform = UiChild(fuseGo, "Fire").GetComponent<RectTransform>();
-        fuse.totalBurnTime = 20f;
+        fuse.totalBurnTime = 2f;
         CreeperBrain creeper = go.AddComponent<CreeperBrain>();
         creeper.life = 10f;
         creeper.GoToExplodeState = new CreeperGoToExplode { explodeDistance = 1f, speed = 2f, fuse = fuse };

@@ -45,7 +45,10 @@ public class EnemyKindsTests
         Assert.IsType<CreeperGoToExplode>(creeper.CurrentState);
         Assert.True(EngineHost.RunUntil(() => creeper.GoToExplodeState.fuse.FuseIsActive, 10f));
         float start = Mathf.Abs(creeper.transform.position.x - player.transform.position.x);
+        float lit = Time.time;
         Assert.True(EngineHost.RunUntil(() => creeper.CurrentState is CreeperExplosion, 10f));
+        // Its 2 seconds of fuse burn a little faster with OBROTRA near, not in a few frames
+        Assert.InRange(Time.time - lit, 1.5f, 2f);
         Assert.True(Mathf.Abs(creeper.transform.position.x - player.transform.position.x) < start);
         Assert.Equal(1f, creeper.GoToExplodeState.fuse.fuse.fillAmount);
         player.transform.position = creeper.transform.position + new Vector3(0f, 5f, 0f);

@@ -25,12 +25,14 @@ public class CreeperFuse : MonoBehaviour, EventListener
     private Vector2 startingPosition;
     private Transform playerTransform;
     private float currentFill;
+    private float baseBurnTime;
 
     public void Init(CreeperBrain brain, Transform playerTransform) {
         Eve.Listen<E_GameIsPaused>(GameIsPaused, this);
         Eve.Listen<E_RoundState>(GameplayState, this); 
         this.playerTransform = playerTransform;
         startingPosition = fireRectTransform.anchoredPosition;
+        baseBurnTime = totalBurnTime;
         creeper = brain;
     }
 
@@ -38,6 +40,7 @@ public class CreeperFuse : MonoBehaviour, EventListener
         start = true;
         startTime = Time.time;
         currentFill = 0;
+        totalBurnTime = baseBurnTime;
     }
 
     void Update()
@@ -46,7 +49,7 @@ public class CreeperFuse : MonoBehaviour, EventListener
         {
             if (fuse.fillAmount < 1f)
             {                
-                totalBurnTime -= GetDistanceModifier();
+                totalBurnTime = Mathf.Max(totalBurnTime - GetDistanceModifier() * Time.deltaTime, Mathf.Epsilon);
 
                 fuse.fillAmount = currentFill + Mathf.Lerp(0, 1, ((Time.time-startTime) / totalBurnTime));
 
