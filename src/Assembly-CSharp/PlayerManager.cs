@@ -46,6 +46,7 @@ public class PlayerManager : EventListener
         Player player = Object.FindObjectOfType<Player>();
         if(player != null)
         {
+            obrotra = player;
             player.Init(gameplayManager, combo);
             SetPlayerInstance(player);
         }else

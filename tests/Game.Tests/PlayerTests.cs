@@ -211,4 +211,23 @@ public class PlayerTests
         Assert.True(player.transform.position.x > x);
         Assert.Empty(EngineHost.Exceptions);
     }
+
+    [Fact]
+    public void AnObrotraTheSceneAlreadyHoldsIsTheOneWhoTurnsIntoTheBeast()
+    {
+        BootTests.BootFresh();
+        Player placed = null;
+        gm = GameplayScene.Load("Lab_Round_2", extras => placed = Object.Instantiate(Resources.Load<Player>("Prefabs/Playerforms/OBROTRA")));
+        Assert.Same(placed, gm.PlayerManager.Player);
+
+        gm.UIManager.gameplayPanel.healthAndBeast.UpdateBeastBar(100f);
+        EngineHost.Run(1.5f);
+
+        Assert.IsType<Beast>(gm.PlayerManager.Player);
+        Assert.False(placed.gameObject.activeSelf);
+        EngineHost.Run(8.5f);
+        Assert.Same(placed, gm.PlayerManager.Player);
+        Assert.False(PlayerManager.IsTransformationOn);
+        Assert.Empty(EngineHost.Exceptions);
+    }
 }
