@@ -66,7 +66,7 @@ public class SawTrap : MonoBehaviour
 
         float currentDistanceCovered = 0f;
         Vector3 currentPos = fromPosition;
-        Vector3 deltaVector = (toPosition - fromPosition).normalized * speed * Time.deltaTime * _movementSpeedFactor;
+        Vector3 deltaVector = (toPosition - fromPosition).normalized * speed * _movementSpeedFactor;
 
         while (currentDistanceCovered < totalMagnitude)
         {
@@ -75,7 +75,7 @@ public class SawTrap : MonoBehaviour
                 yield return null;
             }
             
-            currentPos += deltaVector;
+            currentPos += deltaVector * Time.deltaTime;
             currentDistanceCovered = (currentPos - fromPosition).sqrMagnitude;
             sawTransform.localPosition = currentPos;
             yield return false;
