@@ -66,8 +66,8 @@ public class MissionLoader
     {
         if (!_isDatabaseLoaded)
         {
-            LoadDataBaseForce();
             _isDatabaseLoaded = true;
+            LoadDataBaseForce();
         }
 
     }
@@ -190,7 +190,7 @@ public class MissionLoader
             _missions.Add(mission);
         }
 
-        Mission lastMission = _uncompletedMissions.First();
+        Mission lastMission = _uncompletedMissions.FirstOrDefault();
 
         if (lastMission != null && _uncompletedMissions.Contains(lastMission))
         {
@@ -214,7 +214,7 @@ public class MissionLoader
             _activeMissions.Remove(mission);
         }
 
-        Mission newMission = _uncompletedMissions.First();
+        Mission newMission = _uncompletedMissions.FirstOrDefault();
         if (newMission != null)
         {
             if (!_activeMissions.Contains(newMission))
