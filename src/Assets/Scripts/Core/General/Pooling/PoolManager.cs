@@ -49,6 +49,7 @@ public class PoolManager
         PoolData poolData = new PoolData();
         poolData.numInstances = 1;
         poolData.instanceList = new PoolInstance[1];
+        poolData.instanceList[0] = InstantiatePoolInstance(prefab);
 
         pool.Add(type, poolData);
     }
