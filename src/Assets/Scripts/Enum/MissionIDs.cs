@@ -108,9 +108,9 @@ public class MissionIDs : MonoBehaviour {
     public const string WinaCustomArenagameagainst7PooMonsters = "D3";
     public const string Interrupt15Enemies = "D4";
     public const string Kill4EnemieswithasingleChargedAttack = "D5";
-    public const string WinaCustomArenagameagainst7HoboJousters = "B6";
-    public const string Kill15ChickensoutsidetheCrispyCock = "B7";
-    public const string Defeat40EnemieswithFistWeapons = "B8";
+    public const string WinaCustomArenagameagainst7HoboJousters = "D6";
+    public const string Kill15ChickensoutsidetheCrispyCock = "D7";
+    public const string Defeat40EnemieswithFistWeapons = "D8";
     public const string WinaCustomArengameagainst7MakeupMonkeys = "D9";
     public const string FinishanyStoryRoundwithunder10PercentHealthremaining = "D10";
     public const string Kill7Enemiesinunder5Seconds = "D11";
