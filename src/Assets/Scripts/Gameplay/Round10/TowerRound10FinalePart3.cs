@@ -19,6 +19,11 @@ public class TowerRound10FinalePart3 : MonoBehaviour
         UIDialogs.Event_DialogWithIdCompleted += UIDialogs_Event_DialogWithIdCompleted;
     }
 
+    private void OnDestroy()
+    {
+        UIDialogs.Event_DialogWithIdCompleted -= UIDialogs_Event_DialogWithIdCompleted;
+    }
+
     public void Activate()
     {
         cameraFollow.SetCameraToFollow(obrotra);
