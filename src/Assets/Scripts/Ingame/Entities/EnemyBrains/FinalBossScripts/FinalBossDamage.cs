@@ -18,6 +18,7 @@ public class FinalBossDamage : State
         boss = enemy as FinalBossBrain;
         ToState = toState;
         this.toSecondState = toSecondState;
+        UIDialogs.Event_DialogWithIdCompleted -= UIDialogs_Event_DialogWithIdCompleted;
         UIDialogs.Event_DialogWithIdCompleted += UIDialogs_Event_DialogWithIdCompleted;
     }
 
@@ -78,6 +79,11 @@ public class FinalBossDamage : State
 
     void UIDialogs_Event_DialogWithIdCompleted(string id)
     {
+        if (boss == null)
+        {
+            UIDialogs.Event_DialogWithIdCompleted -= UIDialogs_Event_DialogWithIdCompleted;
+            return;
+        }
         switch (id)
         {
             case "TOWER_ROUND_10_MID_PART_2":
