@@ -91,6 +91,10 @@ public class MasterMovementTentacleManager : MonoBehaviour
 
         for (int tentacleIndex = 0; tentacleIndex < tentacles.Count; tentacleIndex++)
         {
+            if (tentacleIndex == index)
+            {
+                continue;
+            }
             int check = 0;
             while (AIHelper.GetDistance(tentacles[index].transform.position, tentacles[tentacleIndex].transform.position) < allowedDistance && check < 15)
             {                
