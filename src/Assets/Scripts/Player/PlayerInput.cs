@@ -213,6 +213,7 @@ public class PlayerInput
                     else
                     {
                         if (player.weaponManager.CurrentWeapon.weaponRarety == Rarety.LEGENDARY 
+                            && player.weaponManager.SpecialWeaponBehaviour != null
                             && !player.weaponManager.SpecialWeaponBehaviour.IsUsed
                             && !player.weaponManager.SpecialWeaponBehaviour.isActive)
                         {
