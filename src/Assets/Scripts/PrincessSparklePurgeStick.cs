@@ -26,6 +26,7 @@ public class PrincessSparklePurgeStick : SpecialWeapons
     private WeaponState state;
 
 	private float damageTimer;
+	private Dictionary<Collider2D, float> damageTimers = new Dictionary<Collider2D, float>();
 
 	private float activationTimer;
 	public float damageRate = 0.1f;
@@ -105,7 +106,9 @@ public class PrincessSparklePurgeStick : SpecialWeapons
 	{
 		if (state == WeaponState.ACTIVE)
 		{
+			damageTimers.TryGetValue(other, out damageTimer);
 			damageTimer += Time.deltaTime;
+			damageTimers[other] = damageTimer;
 
 
 			if (other != null && other.tag == "Enemy" && damageTimer > damageRate)
@@ -114,7 +117,7 @@ public class PrincessSparklePurgeStick : SpecialWeapons
 				if (damageable != null)
 					damageable.OnHit(_ownerId, weaponDamage, DamageType.NORMAL, 0);
 
-				damageTimer = 0;
+				damageTimers[other] = 0;
 			}
 		}
 	}
