@@ -81,6 +81,8 @@ public class PlatformTests : EventListener
         Settings settings = panel.AddComponent<Settings>();
         settings.musicSlider = MainMenuScene.Child<Slider>(panel.transform, "Music", typeof(Slider));
         settings.sfxSlider = MainMenuScene.Child<Slider>(panel.transform, "SFX", typeof(Slider));
+        // The prefab's SFX slider already stands where the saved volume is, so opening moves nothing
+        settings.sfxSlider.value = 1f;
         settings.musicSlider.onValueChanged.AddListener(settings.MusicSlider);
         settings.sfxSlider.onValueChanged.AddListener(settings.SFXSlider);
         panel.SetActive(true);

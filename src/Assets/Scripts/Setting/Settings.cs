@@ -17,6 +17,8 @@ public class Settings : MonoBehaviour
 
     void OnDisable()
     {
+        sfxVolume = sfxSlider.value / sfxSlider.maxValue;
+        musicVolume = musicSlider.value / musicSlider.maxValue;
         PrefabMonoSingleton<GameManager>.Instance.gameLoader.SaveAudioSettings(sfxVolume, musicVolume);
     }
 
