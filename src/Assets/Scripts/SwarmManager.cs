@@ -244,7 +244,7 @@ public class SwarmManager : MonoBehaviour, EventListener
 	{
 		E_EnemyRequestsAgro requestAgro = bEvent as E_EnemyRequestsAgro;
 		if (Waves != null && Waves.Count > 0) {
-			EnemyBase farrestEnemy = FindFarrestEnemy (SwarmStatus.ATTACKING, Waves [Wave.Index].swarmingList, gamePlayManager.PlayerManager.Player);
+			EnemyBase farrestEnemy = FindFarrestEnemy (SwarmStatus.ATTACKING, Waves [Wave.Index].attackingList, gamePlayManager.PlayerManager.Player);
 			if (farrestEnemy != null && farrestEnemy != requestAgro.Enemy) {
 				FromAgroToSwarming (farrestEnemy);
 				if (Waves [Wave.Index].attackingList.Count < aggroEnemies) {
