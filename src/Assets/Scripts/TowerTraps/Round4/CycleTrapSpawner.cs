@@ -41,9 +41,13 @@ public class CycleTrapSpawner : MonoBehaviour, EventListener
 
     public void KillALL()
     {
-        for(int i = 0; i < spawnedEnemies.Count; i++)
+        List<EnemyBase> toKill = new List<EnemyBase>(spawnedEnemies);
+        spawnedEnemies.Clear();
+        count = 0;
+
+        for(int i = 0; i < toKill.Count; i++)
         {
-            EnemyBase enemy = spawnedEnemies[i];
+            EnemyBase enemy = toKill[i];
 
             if(enemy != null)
             {
@@ -59,12 +63,12 @@ public class CycleTrapSpawner : MonoBehaviour, EventListener
         if(spawnedEnemies.Contains(anEvent.enemy))
         {
             spawnedEnemies.Remove(anEvent.enemy);
-        }
 
-        if (++count == maxEnemies)
-        {
-            SpawnEnemy();
-            count = 0;
+            if (++count == maxEnemies)
+            {
+                SpawnEnemy();
+                count = 0;
+            }
         }
     }
 }
