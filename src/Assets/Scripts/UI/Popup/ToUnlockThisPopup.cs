@@ -59,7 +59,7 @@ public class ToUnlockThisPopup : PopUp
 	LevelData GetPreviousLevel (string levelName)
 	{
 		int prevLevelDataIndex = GameManager.Instance.levelLoader.GetLevelIndex (levelName);
-		if ((prevLevelDataIndex - 1) > 0) {
+		if ((prevLevelDataIndex - 1) >= 0) {
 			return GameManager.Instance.levelLoader.GetLevelDatebyIndex (prevLevelDataIndex - 1);
 		} else {
 			return null;
