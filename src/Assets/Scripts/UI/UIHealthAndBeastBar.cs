@@ -103,6 +103,7 @@ public class UIHealthAndBeastBar : MonoBehaviour, EventListener
             head.enabled = true;
             ResetHealth(true);
             beastHead.enabled = false;
+            currentBeastValue = 0f;
             gameManager.missionsLoader.CheckIfMissionIsCompleted("A9");
             Eve.TriggerEvent(new E_TransformToBeastMode(OBROTRAState.ENABLE_BEAST));
             AnalyticsHelper.CountBeastActive();
