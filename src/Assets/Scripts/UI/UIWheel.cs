@@ -168,6 +168,7 @@ public class UIWheel : MonoBehaviour, EventListener
             {
                 spawnedSlots[3].SetWeaponData(UIWheelSlot.SlotState.Weapon, initWeapons[1]);
                 spawnedSlots[3].name = spawnedSlots[3].Weapon.weaponName;
+                topSlot = 3;
             }
             else
                 topSlot = 2;
