@@ -17,7 +17,7 @@ public class TutorialHoleButtonManager : MonoBehaviour
 	{
 		SetupTarget();
 		
-		if(Target == null)
+		if(ButtonStates == null)
 		{
 			InvokeRepeating("SetupTarget", 0f, 0.3f); //Repeat every 0.3 seconds
 		}
@@ -41,7 +41,8 @@ public class TutorialHoleButtonManager : MonoBehaviour
 				return;
 			}
 			
-			Target.onClick.AddListener(() => { OnTargetClicked(); });
+			Target.onClick.RemoveListener(OnTargetClicked);
+			Target.onClick.AddListener(OnTargetClicked);
 		}
 		
 		CancelInvoke();
@@ -76,8 +77,11 @@ public class TutorialHoleButtonManager : MonoBehaviour
 				button.interactable = false;
 			}
 			
-			//enable target only
-			Target.interactable = true;
+			//enable targets only
+			foreach(string s in TargetsName)
+			{
+				GameObject.Find(s).GetComponent<Button>().interactable = true;
+			}
 		}
 	}
 	
