@@ -68,6 +68,7 @@ public class CaptainTentacle : MonoBehaviour, ICanDamage
             {
                 animator.Play(Disapear);
                 StartCoroutine(Deactivate(1.2f));
+                hasGrabbedPlayerAlready = true;
                 timer = 0;
             }
         }
