@@ -49,8 +49,12 @@ public class OutOfChickenPopUp : PopUp
         popUpAnimation.AnimationOut(ClosePopUp);
         EnergySystemManager.Event_UnitIncreased -= EnergySystemManager_Event_UnitIncreased;
         base.Close();
-        popupManager.ClosePopUp();
 
+    }
+
+    private void OnDisable()
+    {
+        EnergySystemManager.Event_UnitIncreased -= EnergySystemManager_Event_UnitIncreased;
     }
 
 
