@@ -37,8 +37,8 @@ public class GeoLocation{
         data.city = jsonNode ["city"].Value;
         data.zipCode = jsonNode ["zip_code"].Value;
         data.timeZone = jsonNode ["time_zone"].Value;
-        data.longitude = Convert.ToDouble (jsonNode ["longitude"].Value);
-        data.latitude = Convert.ToDouble (jsonNode ["latitude"].Value);
+        data.longitude = Convert.ToDouble (jsonNode ["longitude"].Value, System.Globalization.CultureInfo.InvariantCulture);
+        data.latitude = Convert.ToDouble (jsonNode ["latitude"].Value, System.Globalization.CultureInfo.InvariantCulture);
 
         if (Event_Data_Recieved != null)
             Event_Data_Recieved (data);
