@@ -31,4 +31,9 @@ public class CurrencyWalletHC : MonoBehaviour
         button.enabled = true;
         TutorialLoader.OnTutorialComplete -= TutorialLoader_OnTutorialComplete;
     }
+
+    void OnDestroy()
+    {
+        TutorialLoader.OnTutorialComplete -= TutorialLoader_OnTutorialComplete;
+    }
 }
