@@ -185,7 +185,7 @@ public class MissionManager
 
 				if (rushKills.Count == killThreeEnemies)
 				{
-					missionsLoader.CheckIfMissionIsCompleted(MissionIDs.KillaRedBlueandGreenThugwithin3secondsofeachother);
+					missionsLoader.CheckIfMissionIsCompleted(MissionIDs.Kill3Enemiesinunder5seconds);
 				}
 			}
 			// 5 seconds					
@@ -348,7 +348,7 @@ public class MissionManager
 	{
 		float healthInPercent = (currentHealth / health) * 100;
 
-		if (LoadingManager.ActiveScene != "SlaughterHouse")
+		if (LoadingManager.ActiveScene != "SlaughterHouse" && LoadingManager.ActiveScene != "Battlelab")
 		{
 			if (healthInPercent < 10)
 			{
