@@ -20,7 +20,7 @@ public class AIHelper : MonoBehaviour
 	{
 		float distanceSquared = (position - targetPosition).sqrMagnitude;
 
-		if (distanceSquared < radius)
+		if (distanceSquared < radius * radius)
 		{
 			return true;
 		}
