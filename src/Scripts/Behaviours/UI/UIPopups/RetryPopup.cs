@@ -28,6 +28,7 @@ public class RetryPopup : PopUp
 			}
 			else
 			{
+				isActive = false;
 				popUpAnimation.AnimationOut(PopupTimedOut);
 			}
 		}
