@@ -90,6 +90,7 @@ public class ChallengeLoader
     public void UnloadDatabase()
     {
         challengeIDs.Clear();
+        todaysIDs.Clear();
         challengesProgress.challenges.Clear();
         challengesProgress = null;
 
