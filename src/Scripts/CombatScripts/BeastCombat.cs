@@ -26,6 +26,7 @@ public class BeastCombat : MonoBehaviour, ICanDamage
 
     void OnEnable()
     {
+        if (combo == null) return;
         combo.ComboSuccess += ComboWasSuccessFull;
         combo.ComboFailed += ComboHasFailed;
     }
@@ -38,6 +39,7 @@ public class BeastCombat : MonoBehaviour, ICanDamage
 
     void OnDisable()
     {
+        if (combo == null) return;
         combo.ComboSuccess -= ComboWasSuccessFull;
         combo.ComboFailed -= ComboHasFailed;
     }
