@@ -32,11 +32,7 @@ public class GooMovement : State
     public override void UpdateState(float deltaTime)
     {
         timer += deltaTime;
-        if (timer < duration)
-        {
-            AIHelper.MoveTowards(enemyBase.transform, enemyBase.gameplayManager.PlayerManager.Player.transform.position, deltaTime, moveSpeed);
-        }
-        else
+        if (timer >= duration)
         {
             ChangeState(ToState);
             return;
