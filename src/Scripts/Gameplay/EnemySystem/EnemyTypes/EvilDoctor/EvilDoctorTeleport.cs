@@ -60,7 +60,7 @@ public class EvilDoctorTeleport : State
             if (timer > teleportDuration)
             {
                 enemyPosition = evilDoctorBase.transform.position;
-                if (enemyPosition.x > (evilDoctorBase.gameplayManager.CameraManager.CameraFollow.Max.x * 0.5f))
+                if (enemyPosition.x > ((evilDoctorBase.gameplayManager.CameraManager.CameraFollow.Min.x + evilDoctorBase.gameplayManager.CameraManager.CameraFollow.Max.x) * 0.5f))
                 {
                     float xLeft = evilDoctorBase.gameplayManager.CameraManager.CameraFollow.Min.x + areaOffset;
                     float y = UnityEngine.Random.Range(evilDoctorBase.gameplayManager.ActiveArea.PlayerBounds.min.y, evilDoctorBase.gameplayManager.ActiveArea.PlayerBounds.max.y);
