@@ -9,6 +9,7 @@ public class TowerRound3 : RoundStateBase
 
     public override void Init(GamePlayManager gameplayManager)
     {
+        base.Init(gameplayManager);
         intro.Init(gameplayManager, this);
         trapsManager.Init(gameplayManager);
 
