@@ -37,7 +37,7 @@ public class TrapsManager : MonoBehaviour, EventListener
 
 	public void Complete()
 	{
-		trapManagers[_currentTrapIndex].Complete();
+		trapManagers[_currentTrapIndex - 1].Complete();
     }
 
     void CurrentTrapFinished()
