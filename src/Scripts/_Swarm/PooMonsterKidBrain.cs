@@ -65,7 +65,7 @@ public class PooMonsterKidBrain : EnemyBase
 
         base.Kill();
         transform.SetParent(bigPooMonsterTransform);
-        transform.position = Vector3.zero;
+        transform.localPosition = Vector3.zero;
         transform.gameObject.SetActive(false);
     }
 
