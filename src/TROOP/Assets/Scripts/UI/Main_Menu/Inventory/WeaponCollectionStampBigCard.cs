@@ -50,8 +50,6 @@ public class WeaponCollectionStampBigCard : UIWeaponCollectionSlot
 
     private void onAnimationComplete(object obj)
     {
-        if (OnAnimationComplete != null)
-            OnAnimationComplete();
         StartCoroutine(DelayEnding());
     }
 
