@@ -36,7 +36,7 @@ public class LoadingManager : MonoBehaviour
         if (OnSceneUnload != null)
             OnSceneUnload();
 
-        if (sceneToLoadByIndex != 0)
+        if (string.IsNullOrEmpty(sceneToLoadByName))
         {
             StartCoroutine(LoadLevelAsyncCoroutine(sceneToLoadByIndex));
         }
@@ -80,6 +80,10 @@ public class LoadingManager : MonoBehaviour
             yield return operation.isDone;
         }
 
+        if (OnSceneLoad != null)
+        {
+            OnSceneLoad();
+        }
     }
 
     private static IEnumerator LoadLevelAsyncCoroutine(int levelIndex)
