@@ -335,5 +335,6 @@ public class UserDataMerger {
                 mergedUser.scores.Add(score);
             }
         }
+        mergedUser.scores_total = mergedUser.scores.Sum(item => item.score);
     }
 }
