@@ -69,8 +69,10 @@ public class PageAnimator:MonoBehaviour,IDragHandler,IBeginDragHandler
         }
 
         Vector2 currentAnchoredPosition = pageHandler.anchoredPosition;
+        bool dragLeft = initialDragPosition.x > eventData.position.x;
+        initialDragPosition = eventData.position;
 
-        if (initialDragPosition.x > eventData.position.x)
+        if (dragLeft)
         {
             if (pageCounting.CurrentPage <= pageCounting.LastPage)
             {
