@@ -122,7 +122,7 @@ public class SortingLayerUpdater : MonoBehaviour
 
     private void UpdateSortingLayer()
     {
-        this.characterSortingOrder = (int)pivotPoint.position.y * valueToAdd;
+        this.characterSortingOrder = (int)(pivotPoint.position.y * valueToAdd);
 
         for (int i = 0; i < spriteValues.Length; i++)
         {
@@ -141,7 +141,7 @@ public class SortingLayerUpdater : MonoBehaviour
 
     private void UpdateStaticSortingLayer()
     {
-        this.characterSortingOrder = (int)pivotPoint.position.y * valueToAdd;
+        this.characterSortingOrder = (int)(pivotPoint.position.y * valueToAdd);
 
         foreach (KeyValuePair<Renderer, int> kvp in StaticspriteSortingOrder)
         {
