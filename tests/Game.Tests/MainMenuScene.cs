@@ -109,7 +109,7 @@ public static class MainMenuScene
             }
             else if (id == MainMenuTabNavigation.TabID.CHALLENGES)
             {
-                ChallengesΤab challenges = (ChallengesΤab)MenuFixtures.Add(tab, typeof(ChallengesΤab), typeof(ChallengesManager));
+                ChallengesTab challenges = (ChallengesTab)MenuFixtures.Add(tab, typeof(ChallengesTab), typeof(ChallengesManager));
                 challenges.challengesManager.cardPrefab = Card<ChallengeCard>();
                 challenges.challengesManager.cardFinalPrefab = Card<ChallengeFinalCard>();
             }

@@ -329,7 +329,7 @@ public class MainMenuTests
         EngineHost.Run(3f);
 
         Assert.Equal(25 + mainMenu.GameManager.amazonManager.configHandler.Configuration.challenges_gem_reward, data.currentHardCurrency);
-        Assert.True(((ChallengesΤab)TabOf(mainMenu, MainMenuTabNavigation.TabID.CHALLENGES)).finalText.gameObject.activeSelf);
+        Assert.True(((ChallengesTab)TabOf(mainMenu, MainMenuTabNavigation.TabID.CHALLENGES)).finalText.gameObject.activeSelf);
         Assert.Empty(EngineHost.Exceptions);
     }
 

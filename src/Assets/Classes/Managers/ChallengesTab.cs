@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ChallengesΤab : Tab
+public class ChallengesTab : Tab
 {
     public Text finalText;
     public ChallengesManager challengesManager;
