@@ -135,7 +135,7 @@ public class TutorialLoader
 	private void LoadDataLocally()
 	{
 		// Load Data Locally
-		var localData = MobileSaveLoadManager.LoadData<TutorialData>("data7") as TutorialData;
+		var localData = MobileSaveLoadManager.LoadData<TutorialData>("data7");
 
 		if (localData == null)
 		{
@@ -150,7 +150,7 @@ public class TutorialLoader
 		{
 			if (_tutorialData == null)
 			{
-				_tutorialData = MobileSaveLoadManager.LoadData<TutorialData>("data7") as TutorialData;
+				_tutorialData = MobileSaveLoadManager.LoadData<TutorialData>("data7");
 
 				_isDatabaseLoaded = true;
 			}

@@ -110,7 +110,7 @@ public class WeaponCollection : MainMenuPanel
 					pageCounter++;
 				}
 
-				UIWeaponCollectionSlot slot = Instantiate(slotPrefab) as UIWeaponCollectionSlot;
+				UIWeaponCollectionSlot slot = Instantiate(slotPrefab);
 				slot.name = weapons[i] + "Slot";
 				slot.transform.SetParent(pages[pageCounter].transform);
 				slot.transform.localScale = Vector3.one;
@@ -130,7 +130,7 @@ public class WeaponCollection : MainMenuPanel
 
 		for (int i = 0; i < pageCountCalc; ++i)
 		{
-			UIPageHandler page = Instantiate(pagePrefab) as UIPageHandler;
+			UIPageHandler page = Instantiate(pagePrefab);
 			page.transform.SetParent(maskParent, false);
 			page.transform.localScale = Vector3.one;
 			page.name = "Page " + (i + 1);

@@ -340,7 +340,7 @@ public class ChallengeLoader
 
         Resources.UnloadAsset(list);
 
-        challengesProgress = MobileSaveLoadManager.LoadData<ChallengesProgress>("data9") as ChallengesProgress;
+        challengesProgress = MobileSaveLoadManager.LoadData<ChallengesProgress>("data9");
 
         if (challengesProgress == null)
         {

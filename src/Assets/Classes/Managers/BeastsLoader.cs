@@ -146,7 +146,7 @@ public class BeastsLoader
 
     void LoadDataBaseForce()
     {
-        BeastsProgress bp = MobileSaveLoadManager.LoadData<BeastsProgress>("data8") as BeastsProgress;
+        BeastsProgress bp = MobileSaveLoadManager.LoadData<BeastsProgress>("data8");
 
         if (bp == null)
         {

@@ -294,8 +294,7 @@ public class GameLoader
     #region Loaders
     private void LoadDataLocally()
     {
-        object loadedData = MobileSaveLoadManager.LoadData<GameData>("data1");
-        GameData Data = loadedData as GameData;
+        GameData Data = MobileSaveLoadManager.LoadData<GameData>("data1");
         if (Data == null)
         {
             _gameData = new GameData();

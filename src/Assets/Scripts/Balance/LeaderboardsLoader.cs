@@ -162,8 +162,7 @@ public class LeaderboardsLoader
     #region Loaders
     private void LoadDataLocally()
     {
-        object loadedData = MobileSaveLoadManager.LoadData<LeaderboardCache>("data10");
-        LeaderboardCache Data = loadedData as LeaderboardCache;
+        LeaderboardCache Data = MobileSaveLoadManager.LoadData<LeaderboardCache>("data10");
         if (Data == null)
         {
             MobileSaveLoadManager.SaveData<LeaderboardCache>("data10", leaderboardsData);
@@ -184,8 +183,7 @@ public class LeaderboardsLoader
         {
             if (leaderboardsData == null)
             {
-                object loadedData = MobileSaveLoadManager.LoadData<LeaderboardCache>("data10");
-                leaderboardsData = loadedData as LeaderboardCache;
+                leaderboardsData = MobileSaveLoadManager.LoadData<LeaderboardCache>("data10");
                 _isDatabaseLoaded = true;
 
             }

@@ -303,8 +303,7 @@ public class LevelLoader
         LevelList levelList = Resources.Load("Levels/LevelList") as LevelList;
         _levelDataList = levelList.levelList;
 
-        object loadedData = MobileSaveLoadManager.LoadData<Levels>("data2");
-        Levels playerProgress = loadedData as Levels;
+        Levels playerProgress = MobileSaveLoadManager.LoadData<Levels>("data2");
 
         if (playerProgress != null)
         {

@@ -76,8 +76,7 @@ public class MissionLoader
     {
         ValidateDatabase();
 
-        object loadedData = MobileSaveLoadManager.LoadData<MissionProgress>("data5");
-        MissionProgress progress = loadedData as MissionProgress;
+        MissionProgress progress = MobileSaveLoadManager.LoadData<MissionProgress>("data5");
 
         if (progress != null)
         {
@@ -291,8 +290,7 @@ public class MissionLoader
             }
         }
         
-        object loadedData = MobileSaveLoadManager.LoadData<MissionProgress>("data5");
-        MissionProgress Data = loadedData as MissionProgress;
+        MissionProgress Data = MobileSaveLoadManager.LoadData<MissionProgress>("data5");
 
         if (Data != null)
         {

@@ -137,7 +137,7 @@ public class UserDataHandler
     {
         if (!initialized)
         {
-            AWSUser localFile = MobileSaveLoadManager.LoadData<AWSUser>("data6") as AWSUser;
+            AWSUser localFile = MobileSaveLoadManager.LoadData<AWSUser>("data6");
 
             if (localFile != null)
             {

@@ -87,7 +87,7 @@ public class UIWheel : MonoBehaviour, EventListener
         for (int i = 0; i < slots; i++)
         {
             Vector3 newPointPosition = CirclePosition(i + 4, center, radius);
-            UIWheelSlot newSlot = Instantiate(UISlot, newPointPosition, Quaternion.identity) as UIWheelSlot;
+            UIWheelSlot newSlot = Instantiate(UISlot, newPointPosition, Quaternion.identity);
             newSlot.transform.SetParent(handler.transform, false);
             spawnedSlots.Add(newSlot);
         }

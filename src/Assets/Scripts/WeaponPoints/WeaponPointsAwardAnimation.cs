@@ -25,7 +25,7 @@ public class WeaponPointsAwardAnimation : MonoBehaviour
 		for ( int i = 0; i < points; i++ )
 		{
 
-			Image instance = ( Image )Instantiate( WeaponPointImage );
+			Image instance = Instantiate( WeaponPointImage );
 			instance.transform.SetParent( WeaponPointImage.transform.parent );
 			instance.transform.position = pos;
 			Vector2 rndCircle = Random.insideUnitCircle * 100;
@@ -77,7 +77,7 @@ public class WeaponPointsAwardAnimation : MonoBehaviour
 		for ( int i = 0; i < points; i++ )
 		{
 
-			Image instance = ( Image )Instantiate( WeaponPointImage );
+			Image instance = Instantiate( WeaponPointImage );
 			instance.transform.SetParent( WeaponPointImage.transform.parent );
 			instance.transform.position = pos;
 			instance.transform.localScale = new Vector3( 1, 1, 1 );

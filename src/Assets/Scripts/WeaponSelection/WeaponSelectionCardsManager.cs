@@ -77,7 +77,7 @@ public class WeaponSelectionCardsManager : MonoBehaviour
 					pageCounter ++;
 				}
 
-				UIWeaponSelectionSlot instance = ( UIWeaponSelectionSlot )Instantiate( slotPrefab );
+				UIWeaponSelectionSlot instance = Instantiate( slotPrefab );
 				instance.transform.SetParent( pages[ pageCounter ].transform );
 				instance.name = "WS " + weapons[ i ];
 				instance.transform.localScale = Vector3.one;
@@ -96,7 +96,7 @@ public class WeaponSelectionCardsManager : MonoBehaviour
 
 		for ( int i = 0; i < pageCount; i++ ) 
 		{
-			UIPageHandler instance = ( UIPageHandler )Instantiate( pagePrefab );
+			UIPageHandler instance = Instantiate( pagePrefab );
 			instance.transform.SetParent( maskParent, false );
 			instance.transform.localScale = Vector3.one;
 			instance.name = "Page " + ( i + 1 );

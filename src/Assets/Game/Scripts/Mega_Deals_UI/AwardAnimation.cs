@@ -35,7 +35,7 @@ public class AwardAnimation : MonoBehaviour
         float dur = 1f / amount;
         for (int i = 0; i < amount; i++)
         {
-            Image instance = (Image)Instantiate(icon);
+            Image instance = Instantiate(icon);
             instance.transform.SetParent(icon.transform.parent);
             instance.gameObject.SetActive(true);
             instance.transform.position = fromPos;

@@ -72,7 +72,7 @@ public class UIWatchVideoDeal : UIDeal {
 
     private DateTime ResetWaitTimeOnVideoDeal()
     {
-        int hours = (int)(24/mainMenuManager.GameManager.amazonManager.configHandler.Configuration.free_currency_rewarded); //max videos allowed per day. 24/n
+        int hours = 24/mainMenuManager.GameManager.amazonManager.configHandler.Configuration.free_currency_rewarded; //max videos allowed per day. 24/n
         DateTime dt = System.DateTime.UtcNow.AddHours(hours);
         mainMenuManager.GameManager.gameLoader.UpdateWatchVideoDealTime(dt);
         return dt;

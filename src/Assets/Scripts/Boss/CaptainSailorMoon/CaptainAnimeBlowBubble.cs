@@ -12,7 +12,7 @@ public class CaptainAnimeBlowBubble : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)enemy as CaptainSailorMoon;
+        boss = enemy as CaptainSailorMoon;
         
         bubbleManager.Init(boss);
     }

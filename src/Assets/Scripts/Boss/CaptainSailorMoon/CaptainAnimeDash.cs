@@ -13,7 +13,7 @@ public class CaptainAnimeDash : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)entity as CaptainSailorMoon;
+        boss = entity as CaptainSailorMoon;
     }
 
     public override void DoBefore()

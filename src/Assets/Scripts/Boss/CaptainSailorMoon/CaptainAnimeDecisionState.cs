@@ -10,7 +10,7 @@ public class CaptainAnimeDecisionState : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)entity as CaptainSailorMoon;
+        boss = entity as CaptainSailorMoon;
         this.secondState = secondState;
     }
 

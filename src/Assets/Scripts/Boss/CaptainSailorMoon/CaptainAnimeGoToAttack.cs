@@ -18,7 +18,7 @@ public class CaptainAnimeGoToAttack : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)enemy as CaptainSailorMoon;
+        boss = enemy as CaptainSailorMoon;
     }
 
     public override void DoBefore()

@@ -9,7 +9,7 @@ public class CaptainAnimeIdle : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)entity as CaptainSailorMoon;
+        boss = entity as CaptainSailorMoon;
     }
 
     public override void DoBefore()

@@ -12,7 +12,7 @@ public class CaptainAnimeSummonTentacle : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)enemy as CaptainSailorMoon;
+        boss = enemy as CaptainSailorMoon;
         tentacleManager.Init(boss.gameplayManager.PlayerManager.Player, boss.gameplayManager.ActiveArea.PlayerBounds);
     }
 

@@ -14,7 +14,7 @@ public class CaptainGoToPoint : State
     {
         base.Init(fsm, toState);
 
-        boss = (Entity)enemy as CaptainSailorMoon;
+        boss = enemy as CaptainSailorMoon;
     }
 
     public override void DoBefore()

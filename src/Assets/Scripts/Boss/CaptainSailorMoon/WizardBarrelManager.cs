@@ -61,7 +61,7 @@ public class WizardBarrelManager : MonoBehaviour,EventListener
     {
         for (int i = 0; i < 4; i++)
         {
-           WizardBarrel barrel = Instantiate(barrelPrefab, points[i].position, Quaternion.identity) as WizardBarrel;
+           WizardBarrel barrel = Instantiate(barrelPrefab, points[i].position, Quaternion.identity);
             barrel.transform.SetParent(transform);
             spawnedBarrels.Add(barrel);
         }

@@ -34,7 +34,7 @@ public class EnvelopeLauncher : MonoBehaviour {
     {
         for(int i = 0; i < numberOfEnvelopes; i ++)
         {
-            var env = Instantiate(envelopPrefab, new Vector3(20, 20, 0), Quaternion.identity) as Envelope;
+            var env = Instantiate(envelopPrefab, new Vector3(20, 20, 0), Quaternion.identity);
             env.Init();
             envelopes.Add(env);
         }

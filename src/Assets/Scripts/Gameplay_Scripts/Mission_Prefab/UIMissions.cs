@@ -29,7 +29,7 @@ public class UIMissions : MonoBehaviour
 
         for (int i = 0; i < 3; i++)
         {
-            UIMission uiMission = Instantiate(missionPrefab) as UIMission;
+            UIMission uiMission = Instantiate(missionPrefab);
             uiMission.Init(gameManager);
 
             uiMission.rectTrans.SetParent(holder);

@@ -65,7 +65,7 @@ public class CycleTrapLaserShooter : MonoBehaviour, EventListener
 
         for (int i = 0; i < lasersToSpawn; i++)
         {
-            CycleTrapLaser laser = Instantiate(laserPrefab, shooetPoint.position, Quaternion.identity) as CycleTrapLaser;
+            CycleTrapLaser laser = Instantiate(laserPrefab, shooetPoint.position, Quaternion.identity);
             laser.Init();
             laser.transform.SetParent(transform);
             spawnedLasers.Add(laser);

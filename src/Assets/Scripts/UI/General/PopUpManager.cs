@@ -62,7 +62,7 @@ public class PopUpManager : MonoSingleton<PopUpManager>
 
         if (popUpPrefab != null)
         {
-            returnValue = GameObject.Instantiate(popUpPrefab) as PopUp;
+            returnValue = GameObject.Instantiate(popUpPrefab);
 
             returnValue.Init(gameManager, this);
 

@@ -16,7 +16,7 @@ public class WeaponPointsProgressDecorator : MonoBehaviour
 
             int tier = p.Target.ConfigData.Tier;
 
-            WeaponPointConnectionRenderer[] Dots = ( ( GameObject )p.gameObject ).GetComponent< WeaponPointProgressRenderer >().Dots;
+            WeaponPointConnectionRenderer[] Dots = p.gameObject.GetComponent< WeaponPointProgressRenderer >().Dots;
             foreach( WeaponPointConnectionRenderer dot in Dots )
             {
 

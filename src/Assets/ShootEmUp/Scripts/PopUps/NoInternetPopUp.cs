@@ -18,6 +18,6 @@ public class NoInternetPopUp : PopUp
 
     private void ClosePopUp()
     {
-        (MonoSingleton<PopUpManager>.Instance as PopUpManager).ClosePopUp();
+        MonoSingleton<PopUpManager>.Instance.ClosePopUp();
     }
 }

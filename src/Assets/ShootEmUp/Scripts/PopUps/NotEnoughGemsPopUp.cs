@@ -27,7 +27,7 @@ public class NotEnoughGemsPopUp : PopUp
 
     private void ClosePopUp()
     {
-        (MonoSingleton<PopUpManager>.Instance as PopUpManager).ClosePopUp();
+        MonoSingleton<PopUpManager>.Instance.ClosePopUp();
         EventBuilder.Build(AdCategories.IS.NOT_ENOUGH_GEMS_POPUP, AdActions.IS.NO);
     }
 }

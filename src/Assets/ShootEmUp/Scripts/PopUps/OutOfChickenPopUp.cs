@@ -76,7 +76,7 @@ public class OutOfChickenPopUp : PopUp
 
         if (currentEnergyUnitys >= totalEnergyUnits)
         {
-            (MonoSingleton<PopUpManager>.Instance as PopUpManager).ClosePopUp();
+            MonoSingleton<PopUpManager>.Instance.ClosePopUp();
         }
     }
 

@@ -25,6 +25,6 @@ public class OverWriteDataPopUp : PopUp
 
     private void ClosePopUp()
     {
-        (MonoSingleton<PopUpManager>.Instance as PopUpManager).ClosePopUp();
+        MonoSingleton<PopUpManager>.Instance.ClosePopUp();
     }
 }

@@ -58,7 +58,7 @@ public class UIRoundSelection : MainMenuPanel
 		spawnedCards = new List<UIRoundCard>();
 		foreach (var round in rounds)
 		{
-			var obj = Instantiate(roundPrefab) as UIRoundCard;
+			var obj = Instantiate(roundPrefab);
 			obj.transform.SetParent(panel);
 			obj.transform.localScale = Vector3.one;
 			obj.Init(mainMenuManager, round);

@@ -130,7 +130,7 @@ public class PoolManager
     // Instantiate new add-on to pool
     PoolInstance InstantiatePoolInstance (GameObject prefab)
     {
-        GameObject newObj = GameObject.Instantiate(prefab) as GameObject;
+        GameObject newObj = GameObject.Instantiate(prefab);
         PoolInstance instance = newObj.GetComponent<PoolInstance>();
 
         if (instance == null)

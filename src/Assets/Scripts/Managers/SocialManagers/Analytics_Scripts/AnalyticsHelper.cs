@@ -47,7 +47,7 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
         gpMetrics.Add( gpKey_BeastUsed,			0 );
         gpMetrics.Add( gpKey_FastAttack,		0 );
         gpMetrics.Add( gpKey_FoodPickedUp,		0 );
-        gpMetrics.Add( gpKey_HealthLeft,        (int)100 );
+        gpMetrics.Add( gpKey_HealthLeft,        100 );
     }
 
     public static void LogGameplayMetrics( PlayerBase player )

@@ -77,7 +77,7 @@ public class MasterRocketlauncher : MonoBehaviour
     {
         for (int i = 0; i < rocketsToSpawn; i++)
         {
-            MasterRocket rocket = Instantiate(rocketPrefab, transform.position, rocketPrefab.transform.rotation) as MasterRocket;
+            MasterRocket rocket = Instantiate(rocketPrefab, transform.position, rocketPrefab.transform.rotation);
             rocket.transform.SetParent(transform);
             rocket.Init(boss, damageToBoss);
             spawnedRockets.Add(rocket);

@@ -37,7 +37,7 @@ public class MasterSpitLauncher : MonoBehaviour {
     {
         for (int i = 0; i < spitsToSpawn; i++)
         {
-            MasterSpitBall spit = Instantiate(spitBallPrefab, shootPoint.position, spitBallPrefab.transform.rotation) as MasterSpitBall;
+            MasterSpitBall spit = Instantiate(spitBallPrefab, shootPoint.position, spitBallPrefab.transform.rotation);
             spit.transform.SetParent(transform);
             spit.Init(shootPoint, cameraFollow);
             spawnedSpitBalls.Add(spit);

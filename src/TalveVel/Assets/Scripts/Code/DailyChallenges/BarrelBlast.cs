@@ -55,7 +55,7 @@ public class BarrelBlast : DailyChallenge
     {
         for (int i = 0; i < count; i++)
         {
-            LevelItem spawnedBarrel = Instantiate(barrelPrefab) as LevelItem;
+            LevelItem spawnedBarrel = Instantiate(barrelPrefab);
             spawnedBarrel.transform.SetParent(transform);
             spawnedBarrel.Init(gameplayManager);
             Vector2 point = AIHelper.GenerateNewPointInArea(gameplayManager.ActiveArea.PlayerBounds);

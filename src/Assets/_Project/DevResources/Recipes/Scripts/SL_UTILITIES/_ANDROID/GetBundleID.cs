@@ -31,7 +31,7 @@ public class GetBundleID : MonoBehaviour {
             unityPlayer = new AndroidJavaClass("com.ValvoDor.unityPlugin.ApkVersion");
             AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             apkVersion = player.GetStatic<AndroidJavaObject>("currentActivity");
-            v = (string)unityPlayer.CallStatic<string>("getApplicationVersionName", apkVersion);
+            v = unityPlayer.CallStatic<string>("getApplicationVersionName", apkVersion);
 
         }
         catch (Exception)
