@@ -156,8 +156,6 @@ public class MissionManager
 		RushKill newKill = new RushKill(enemyName, killTime);
 		rushKills.Add(newKill);
 
-		List<RushKill> localKill = rushKills;
-
 		for (int i = 0; i < rushKills.Count; i++)
 		{
 			if (rushKills[i].EnemyName == "Blue Thug")
@@ -207,8 +205,6 @@ public class MissionManager
 				}
 			}
 		}
-
-		rushKills = localKill;
 	}
 
 

@@ -83,8 +83,7 @@ public class ChallengeSceneManager : GamePlayManager
 
     private List<EnemyBase> SetupEnemies(EntityLevelData[] enemies)
     {
-        List<EnemyBase> newList = null;
-        newList = new List<EnemyBase>();
+        List<EnemyBase> newList = new List<EnemyBase>();
 
         foreach (EntityLevelData item in enemies)
         {

@@ -41,8 +41,6 @@ public class CustomDictionary<T, W>
 
     bool Compare(T Object1, T object2)
     {
-        var first = Object1;
-        var second = object2;
-        return EqualityComparer<T>.Default.Equals(first, second);
+        return EqualityComparer<T>.Default.Equals(Object1, object2);
     }
 }

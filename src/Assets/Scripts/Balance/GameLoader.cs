@@ -280,13 +280,11 @@ public class GameLoader
     public void SaveDailyBonusCollection()
     {
         ValidateGameData();
-        DateTime databaseCoolDownTime = UnbiasedTime.Instance.Now();
+        DateTime now = UnbiasedTime.Instance.Now();
         int dayMinutes = 1440; //60 minutes * 24 hours = total day
-        int elapsedMinutes = (databaseCoolDownTime.Hour * 60) + databaseCoolDownTime.Minute;
+        int elapsedMinutes = (now.Hour * 60) + now.Minute;
         int coolDownTimeInMinutes = dayMinutes - elapsedMinutes;
-        DateTime now = databaseCoolDownTime;
-        now = databaseCoolDownTime.AddMinutes(coolDownTimeInMinutes);
-        _gameData.lastCollectedDailyBonus = now;
+        _gameData.lastCollectedDailyBonus = now.AddMinutes(coolDownTimeInMinutes);
         GameDataSave();
     }
 

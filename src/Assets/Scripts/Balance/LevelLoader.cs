@@ -211,7 +211,7 @@ public class LevelLoader
     public LevelData GetLatestCompletedLevel()
     {
         ValidateDatabase();
-        LevelData result = _levelDataList.FindLast(delegate(LevelData item) { bool cache = true; return (item.completed == cache); });
+        LevelData result = _levelDataList.FindLast(delegate(LevelData item) { return item.completed; });
 
         if(result == null)
         {

@@ -142,11 +142,9 @@ public class EnergySystemLocalNotifcations : MonoBehaviour
 		int nowInTotalMinutes = now.Hour * 60 + now.Minute;
 
 		int diff = total - nowInTotalMinutes;
-		DateTime nextMidnight = now;
-		nextMidnight = now.AddMinutes (diff);
+		DateTime nextMidnight = now.AddMinutes (diff);
 
-		long seconds = (long)nextMidnight.AddHours (DAILY_BONUS_LOCAL_TIME_TRIGGER).Subtract (now).TotalSeconds;
-		return seconds;
+		return (long)nextMidnight.AddHours (DAILY_BONUS_LOCAL_TIME_TRIGGER).Subtract (now).TotalSeconds;
 	}
 
 	private long GetSecondsInDays (int days)
@@ -169,7 +167,6 @@ public class EnergySystemLocalNotifcations : MonoBehaviour
 			return;
 		}
 
-		long secondsRemaining = (long)energySystemManager.TimeUntilFullyCharged.TotalSeconds;
 		energyNotification.delay = (long)(10 * GameManager.Instance.amazonManager.configHandler.Configuration.energy_system_recharge_seconds);
 		SetAndSend (energyNotification);
 	}

@@ -170,8 +170,7 @@ public class UserDataHandler
             UserDataMerger merger = new UserDataMerger(localUser, onlineUser, gameManager.facebook);
 
             // Unpack the merge files and store it in a GameData
-            AWSUser currentuser = merger.GetMergedUserData();
-            localUser = currentuser;
+            localUser = merger.GetMergedUserData();
 
             // Update local files.
             UpdateLocalFiles(localUser);

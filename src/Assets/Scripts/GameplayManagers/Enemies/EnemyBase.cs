@@ -381,8 +381,7 @@ public abstract class EnemyBase : CharacterEntity, IDamageable
             return;
         }
 
-        GameObject[] prefabs = { Resources.Load<GameObject>("Prefabs/Game/EnemyDecorations") };
-        GameObject healthBarGO = Instantiate(prefabs[0]);
+        GameObject healthBarGO = Instantiate(Resources.Load<GameObject>("Prefabs/Game/EnemyDecorations"));
 
         spawnedEnemy.enemyUI = healthBarGO.GetComponentInChildren<EnemyUI>();
 

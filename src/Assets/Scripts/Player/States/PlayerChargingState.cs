@@ -53,9 +53,7 @@ public class PlayerChargingState : State
 
     private void ChargeIndicator(float chargeAmount)
     {
-        float amount = chargeAmount / maxChargeTime;
-
-        chargeIndicator.UpdateChargeIndicator(amount);
+        chargeIndicator.UpdateChargeIndicator(chargeAmount / maxChargeTime);
     }
 
 }

@@ -128,7 +128,6 @@ public class FloatingPoopyPieLevel : MonoBehaviour,ICanDamage,EventListener,IAdd
 	{
 		float x = Random.Range(_cachedPosition.x - offsetValue,_cachedPosition.x + offsetValue);
 		float y = Random.Range(_cachedPosition.y - offsetValue,_cachedPosition.y + offsetValue);
-		Vector2 vector = new Vector2(x,y);
-		return vector;
+		return new Vector2(x,y);
 	}
 }

@@ -32,8 +32,7 @@ public class ToUnlockThisPopup : PopUp
 
 	void UpdateDescription (string levelName, string roundName)
 	{
-		string text = SetDescription (levelName, roundName);
-		information.text = text;
+		information.text = SetDescription (levelName, roundName);
 	}
 
 	string SetDescription (string levelName, string roundName)

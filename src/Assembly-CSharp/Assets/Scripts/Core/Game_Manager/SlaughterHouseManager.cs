@@ -13,8 +13,7 @@ public class SlaughterHouseManager : MonoBehaviour {
 
 	public List< Entity > SetupEnemies( EntityLevelData[] enemies )
 	{
-		List< Entity > enemiesList = null;
-		enemiesList = new List< Entity >();
+		List< Entity > enemiesList = new List< Entity >();
 
 		foreach( var enemy in enemies )
 		{

@@ -50,18 +50,17 @@ public class TentacleManager : MonoBehaviour
     {
         for (int i = 0; i < tentaclesToActivate; i++)
         {
-            int index = i;
             float x = Random.Range(playerBounds.min.x, playerBounds.max.x);
             float y = Random.Range(playerBounds.min.y, playerBounds.max.y);
-            tentacles[index].transform.position = new Vector2(x, y);
+            tentacles[i].transform.position = new Vector2(x, y);
             for (int j = 0; j < tentacles.Count; j++)
             {
                 int depth = 0;
-                while (j != index && AIHelper.GetDistance(tentacles[index].transform.position, tentacles[j].transform.position) < allowedDistance && depth < 15)
+                while (j != i && AIHelper.GetDistance(tentacles[i].transform.position, tentacles[j].transform.position) < allowedDistance && depth < 15)
                 {
                     x = Random.Range(playerBounds.min.x, playerBounds.max.x);
                     y = Random.Range(playerBounds.min.y, playerBounds.max.y);
-                    tentacles[index].transform.position = new Vector2(x, y);
+                    tentacles[i].transform.position = new Vector2(x, y);
                     depth++;
                 }
             }
