@@ -97,8 +97,6 @@ public class DailyBonusWheel : MonoBehaviour
 
     private float spinDeltaTime;
 
-    private static System.Action ts;
-
     #endregion
 
     public bool IsAvailable

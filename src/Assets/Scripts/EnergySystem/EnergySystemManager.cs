@@ -95,8 +95,8 @@ public class EnergySystemManager : MonoBehaviour
 	{
 		lastRemainingTimeSpan = DateTime.UtcNow - GameManager.Instance.gameLoader.GameData.energy_system_LastUse;
 		lastRemainingUnitTimeSpan = TimeSpan.FromSeconds (rechargeSeconds) - lastRemainingTimeSpan;
-		float elapsedMilliseconds = (float)lastRemainingTimeSpan.TotalSeconds;
-		float elapsedUnitsDec = elapsedMilliseconds / rechargeSeconds;
+		float elapsedSeconds = (float)lastRemainingTimeSpan.TotalSeconds;
+		float elapsedUnitsDec = elapsedSeconds / rechargeSeconds;
 		int elapsedUnits = Mathf.FloorToInt (elapsedUnitsDec);
 
 		if (elapsedUnits > 0) {
@@ -106,8 +106,8 @@ public class EnergySystemManager : MonoBehaviour
 		}
 
 		int missingUnits = TotalUnits - GameManager.Instance.gameLoader.GameData.energy_system_units;
-		TimeSpan missingRefillMilliseconds = TimeSpan.FromSeconds (missingUnits * rechargeSeconds);
-		lastRemainingTimeSpan = missingRefillMilliseconds - lastRemainingTimeSpan;
+		TimeSpan missingRefillTime = TimeSpan.FromSeconds (missingUnits * rechargeSeconds);
+		lastRemainingTimeSpan = missingRefillTime - lastRemainingTimeSpan;
 	}
 
 	/*

@@ -67,15 +67,15 @@ public class EnergySystemRenderer : MonoBehaviour {
 
 		EnergyText.text = string.Format ("{0}/{1}", currentUnits, totalUnits);
 
-		TimeSpan missingMilliseconds = energySystemManager.TimeUntilNextUnitCharged;
-        if (missingMilliseconds.TotalSeconds > 0) {
-			if (missingMilliseconds.Hours > 0) {
-				TimeText.text = string.Format ("{0:D1}h:{1:D2}m:{2:D2}s", missingMilliseconds.Hours,
-					missingMilliseconds.Minutes,
-					missingMilliseconds.Seconds);
+		TimeSpan timeUntilNextUnit = energySystemManager.TimeUntilNextUnitCharged;
+        if (timeUntilNextUnit.TotalSeconds > 0) {
+			if (timeUntilNextUnit.Hours > 0) {
+				TimeText.text = string.Format ("{0:D1}h:{1:D2}m:{2:D2}s", timeUntilNextUnit.Hours,
+					timeUntilNextUnit.Minutes,
+					timeUntilNextUnit.Seconds);
 			} else {
-				TimeText.text = string.Format ("{0:D1}:{1:D2}", missingMilliseconds.Minutes,
-					missingMilliseconds.Seconds);
+				TimeText.text = string.Format ("{0:D1}:{1:D2}", timeUntilNextUnit.Minutes,
+					timeUntilNextUnit.Seconds);
 			}
 
 

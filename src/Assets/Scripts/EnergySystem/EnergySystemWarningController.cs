@@ -28,11 +28,11 @@ public class EnergySystemWarningController : MonoBehaviour {
 
         EnergyText.text = string.Format("Energy {0} / {1}", currentUnits, totalUnits);
 
-        TimeSpan millisecondsUntilCharged2 = energySystemManager.TimeUntilNextUnitCharged;
-		if (millisecondsUntilCharged2.TotalSeconds > 0) {
-			TimeText2.text = string.Format ("Next Drumstick in : {0:D2}h:{1:D2}m:{2:D2}s", millisecondsUntilCharged2.Hours, 
-				millisecondsUntilCharged2.Minutes,
-				millisecondsUntilCharged2.Seconds);
+        TimeSpan timeUntilNextUnit = energySystemManager.TimeUntilNextUnitCharged;
+		if (timeUntilNextUnit.TotalSeconds > 0) {
+			TimeText2.text = string.Format ("Next Drumstick in : {0:D2}h:{1:D2}m:{2:D2}s", timeUntilNextUnit.Hours, 
+				timeUntilNextUnit.Minutes,
+				timeUntilNextUnit.Seconds);
         } else {
             TimeText2.text = "--:--";
         }

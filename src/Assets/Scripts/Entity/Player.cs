@@ -31,7 +31,7 @@ public class Player : PlayerBase, IDamageable
     private PlayerInput _playerInput;
     private Collider2D myCollider;
     public bool playerCanressurect;
-    private float healthPercentage;
+    private float resurrectionHealth;
 
     public float initialHealth = 100f;
 
@@ -115,7 +115,7 @@ public class Player : PlayerBase, IDamageable
     public void PlayerCanResurect(float bonusHp)
     {
         playerCanressurect = true;
-        healthPercentage = bonusHp;
+        resurrectionHealth = bonusHp;
     }
 
     public void OnHit(CanDamageID.ID ID, float DamageValue, DamageType DamageType, float DamageModifier, CharacterID[] ModifierTarget)
@@ -161,7 +161,7 @@ public class Player : PlayerBase, IDamageable
             }
             else
             {
-                _currentHealth += healthPercentage;
+                _currentHealth += resurrectionHealth;
                 playerCanressurect = false;
                 Eve.TriggerEvent(new E_PlayerHealth(_currentHealth));
             }

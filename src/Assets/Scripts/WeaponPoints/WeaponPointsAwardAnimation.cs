@@ -42,8 +42,8 @@ public class WeaponPointsAwardAnimation : MonoBehaviour
 
 			LTBezierPath path = new LTBezierPath( new Vector3[]{ 
 				endPos, 
-				RandomX(), 
-				RandomX(), 
+				RandomPointNearImage(), 
+				RandomPointNearImage(), 
 				WeaponPointImage.transform.position
 				} );
 
@@ -60,7 +60,7 @@ public class WeaponPointsAwardAnimation : MonoBehaviour
 		Destroy( ( Image )i );
 	}
 
-	Vector3 RandomX( )
+	Vector3 RandomPointNearImage( )
 	{
 
 		Vector3 p = WeaponPointImage.transform.position;
@@ -84,8 +84,8 @@ public class WeaponPointsAwardAnimation : MonoBehaviour
 
 			LTBezierPath path = new LTBezierPath( new Vector3[]{ 
 				WeaponPointImage.transform.position, 
-				RandomX(), 
-				RandomX(), 
+				RandomPointNearImage(), 
+				RandomPointNearImage(), 
 				pos
 			} );
 

@@ -92,9 +92,9 @@ public class WeaponSelectionCardsManager : MonoBehaviour
 	void SpawnPages( int count )
 	{
 
-		int pageCount = ( count / WeaponSelectionCardsManager.pageCount ) + 1;
+		int pagesToSpawn = ( count / pageCount ) + 1;
 
-		for ( int i = 0; i < pageCount; i++ ) 
+		for ( int i = 0; i < pagesToSpawn; i++ ) 
 		{
 			UIPageHandler instance = Instantiate( pagePrefab );
 			instance.transform.SetParent( maskParent, false );
@@ -105,7 +105,7 @@ public class WeaponSelectionCardsManager : MonoBehaviour
 
 		}
 
-		pageAnimator.IncreaseWidth( pageCount );
+		pageAnimator.IncreaseWidth( pagesToSpawn );
 
 	}
 

@@ -30,9 +30,9 @@ public class WeaponSelectionSideSlotManager : MonoBehaviour
             {
 
                 bool isUnLocked = mainMenuManager.GameManager.inventory.SlotIsUnlocked;
-                bool isLockedTemporarily = mainMenuManager.GameManager.inventory.slotIsTemporaryUnlocked;
+                bool isUnlockedTemporarily = mainMenuManager.GameManager.inventory.slotIsTemporaryUnlocked;
 
-                if(isUnLocked || isLockedTemporarily)
+                if(isUnLocked || isUnlockedTemporarily)
                 {
                     sideSlots[i].UnlockSlot(true);
                 }

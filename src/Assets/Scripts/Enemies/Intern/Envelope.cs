@@ -10,7 +10,7 @@ public class Envelope : MonoBehaviour, ICanDamage
     public float duration = 0f;
     public float damageRate = .3f;
 
-    private CircleCollider2D boxCollider;
+    private CircleCollider2D circleCollider;
     private float startTime;
     private Transform parentTransform;
     private Vector3 initialPosition;
@@ -47,7 +47,7 @@ public class Envelope : MonoBehaviour, ICanDamage
 
     public void Init()
     {
-        boxCollider = GetComponent<CircleCollider2D>();
+        circleCollider = GetComponent<CircleCollider2D>();
         animator = GetComponent<Animator>();
         parentTransform = transform.parent;
         initialPosition = transform.position;
@@ -65,7 +65,7 @@ public class Envelope : MonoBehaviour, ICanDamage
 
     private void ActivateFire()
     {
-        boxCollider.enabled = true;
+        circleCollider.enabled = true;
         StartCoroutine(DisableAfter(this.duration));
     }
 
@@ -73,7 +73,7 @@ public class Envelope : MonoBehaviour, ICanDamage
     {
         yield return new WaitForSeconds(duration);
         animator.SetTrigger(disableAnimatorParameter);
-        boxCollider.enabled = false;
+        circleCollider.enabled = false;
         transform.SetParent(parentTransform);
         transform.position = initialPosition;
         yield return new WaitForEndOfFrame();

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class AsmundCombat : MonoBehaviour, ICanDamage {
-    private const float cockAttackDistance = 8f;
+    private const float attackDistance = 8f;
     private const float STUN_TIME = 3f;
 
     public float damage;
@@ -65,7 +65,7 @@ public class AsmundCombat : MonoBehaviour, ICanDamage {
                         if (AIHelper.CheckYAxis(player.transform.position, e.transform.position, 5f)) {
                             float distance = AIHelper.GetDistance(player.transform.position, e.transform.position);
 
-                            if (distance > cockAttackDistance) {
+                            if (distance > attackDistance) {
                                 continue;
                             } else {
                                 IDamageable damageable = e.GetComponent(typeof(IDamageable)) as IDamageable;

@@ -56,9 +56,9 @@ public class TutorialRound2 : MonoBehaviour, EventListener, IAddGameplayManager
     }
 
     void RoundCompleted(BaseEvent bEvent) {
-        E_RoundState beaEvent = bEvent as E_RoundState;
+        E_RoundState roundStateEvent = bEvent as E_RoundState;
 
-        switch (beaEvent.State) {
+        switch (roundStateEvent.State) {
             case RoundState.GAME_STARTED:
                 gameplayManager.UIManager.gameplayPanel.controls.ActivateWeaponSwapButton(true);
                 MonoSingleton<PopUpManager>.Instance.LoadPopUp("Tutorial Weapon swap Popup");

@@ -60,9 +60,9 @@ public class UIControlsManager : MonoBehaviour, EventListener
     }
 
     void ActivateControls(BaseEvent bEvent) {
-        E_ChangeControls beaEvent = (E_ChangeControls)bEvent;
+        E_ChangeControls controlsEvent = (E_ChangeControls)bEvent;
 
-        switch (beaEvent.Controls) {
+        switch (controlsEvent.Controls) {
             case Controls.CONTROLS_ON:
                 if (gameLoader.GameData.rightHandedControls) {
                     rightHandControls.gameObject.SetActive(false);

@@ -40,10 +40,10 @@ public class WeaponPointNodeRenderer : MonoBehaviour
 
     public void AwardPoint()
     {
-        Vector2 a = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
-        a.x -= 25f;
-        a.y += 25f;
-        WeaponPointsSystem.AnimateAwardTo(1, a);
+        Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(Camera.main, transform.position);
+        screenPoint.x -= 25f;
+        screenPoint.y += 25f;
+        WeaponPointsSystem.AnimateAwardTo(1, screenPoint);
         WPNode.Root.NodeCollectionRenderer.AnimationActive(1f);
     }
 }

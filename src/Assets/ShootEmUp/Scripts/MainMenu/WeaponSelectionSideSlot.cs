@@ -31,9 +31,9 @@ public class WeaponSelectionSideSlot : MonoBehaviour
         slotCardOverlay.enabled = show;
     }
 
-    public void UnlockSlot(bool lockSlot)
+    public void UnlockSlot(bool unlock)
     {
-        lockImage.enabled = !lockSlot;
+        lockImage.enabled = !unlock;
     }
 
     /// <summary>

@@ -27,12 +27,12 @@ public class UIWeaponSelectionSlot : MonoBehaviour {
 		equipButton.enabled = true;		
 	}
 
-	public void Init (WeaponLoader weaponLoader, WeaponSelection weaponSelection, string Weapon) {
+	public void Init (WeaponLoader weaponLoader, WeaponSelection weaponSelection, string weaponId) {
 		this.weaponSelection = weaponSelection;
 
-		weapon = weaponLoader.GetWeaponData(Weapon);
+		weapon = weaponLoader.GetWeaponData(weaponId);
 
-		weaponImage.sprite = weaponLoader.GetWeaponIcon (Weapon);
+		weaponImage.sprite = weaponLoader.GetWeaponIcon (weaponId);
 		switch (weapon.weaponRarety) {
 		case Rarety.COMMON:
 			raretyImage.sprite = commonRarety;

@@ -18,11 +18,11 @@ public class FinalBossBrain : BossBase, IBossCanBeDamaged, IDamageable
     public FinalBossSpecialAttack specialAttack;
     public FinalBossDead dead;
     private float initialHealth;
-    private Collider2D circleCollider;
+    private Collider2D polygonCollider;
 
     public Collider2D CircleCollider
     {
-        get { return circleCollider; }
+        get { return polygonCollider; }
     }
 
     public float LifeValue
@@ -42,7 +42,7 @@ public class FinalBossBrain : BossBase, IBossCanBeDamaged, IDamageable
     public override void Init(GamePlayManager gameplayManager)
     {
         base.Init(gameplayManager);
-        circleCollider = GetComponent<PolygonCollider2D>();
+        polygonCollider = GetComponent<PolygonCollider2D>();
         SpawnHealthBar();
         initialHealth = life;
         CreateStateMachine();

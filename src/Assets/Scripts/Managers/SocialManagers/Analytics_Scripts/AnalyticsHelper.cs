@@ -30,7 +30,7 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
     static string gpKey_weaponsUsedList = "weapons-list";
     static string gpKey_BeastReady      = "beast-ready";
     static string gpKey_BeastUsed       = "beast-unleashed";
-    static string gpKey_FastAttack      = "fart-attack";
+    static string gpKey_FartAttack      = "fart-attack";
     static string gpKey_FoodPickedUp    = "food-picked-up";
     static string gpKey_HealthLeft      = "health-left";
     public static string lastHitEnemyName          = string.Empty;
@@ -45,7 +45,7 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
 		gpMetrics.Add( gpKey_weaponsUsedList,	new List<string>());
 		gpMetrics.Add( gpKey_BeastReady,		0 );
         gpMetrics.Add( gpKey_BeastUsed,			0 );
-        gpMetrics.Add( gpKey_FastAttack,		0 );
+        gpMetrics.Add( gpKey_FartAttack,		0 );
         gpMetrics.Add( gpKey_FoodPickedUp,		0 );
         gpMetrics.Add( gpKey_HealthLeft,        100 );
     }
@@ -73,7 +73,7 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
         var beastUsed = ((int)gpMetrics[gpKey_BeastUsed]).ToString();
         EventBuilder.Build(AdCategories.IS.GAMEPLAY, AdActions.IS.BEAST_ACTIVATED, AdLabels.IS.ROUND, AdValues.IS.CURRENCY, new Dictionary<string, object> { { "currency", beastUsed } });
 
-        var fartAttack = ((int)gpMetrics[gpKey_FastAttack]).ToString();
+        var fartAttack = ((int)gpMetrics[gpKey_FartAttack]).ToString();
         EventBuilder.Build(AdCategories.IS.GAMEPLAY, AdActions.IS.FART_ATTACK, AdLabels.IS.ROUND, AdValues.IS.CURRENCY, new Dictionary<string, object> { { "currency", fartAttack } });
 
         var foodPicked = ((int)gpMetrics[gpKey_FoodPickedUp]).ToString();
@@ -91,7 +91,7 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
         gpMetrics[gpKey_weaponsUsedList]    = new List<string>();
         gpMetrics[gpKey_BeastReady]         =  0;
         gpMetrics[gpKey_BeastUsed]          =  0;
-        gpMetrics[gpKey_FastAttack]         =  0;
+        gpMetrics[gpKey_FartAttack]         =  0;
         gpMetrics[gpKey_FoodPickedUp]       =  0;
 	}
 
@@ -112,8 +112,8 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
     public static void CountFartAttack()
     {
         GameplayMetricsHandler();
-        var tempVal       = (int) gpMetrics[gpKey_FastAttack];
-        gpMetrics[gpKey_FastAttack] = ++tempVal;
+        var tempVal       = (int) gpMetrics[gpKey_FartAttack];
+        gpMetrics[gpKey_FartAttack] = ++tempVal;
     }
 
     public static void CountFoodCollected()
@@ -459,13 +459,13 @@ public class AnalyticsHelper : MonoBehaviour, EventListener
 	{
 		string currentName = ScreenNames.currentScreen.ToString().ToLower();
 		
-		string strY = "_mm";
-        string slaugtherRoundGP_Y = "_gp";//Used for scenes that has _gp in their name
+		string mainMenuSuffix = "_mm";
+        string gameplaySuffix = "_gp";//Used for scenes that has _gp in their name
 
-		if(FindInName(currentName, strY))
+		if(FindInName(currentName, mainMenuSuffix))
 			return ScreenNames.IS.GEMS_MM;
 		
-		if(FindInName(currentName, slaugtherRoundGP_Y))
+		if(FindInName(currentName, gameplaySuffix))
 			return ScreenNames.IS.GEMS_GP;
         
 		if (LoadingManager.ActiveScene == "Main Menu")

@@ -12,7 +12,7 @@ public class EnemyDeadState : State
 	private float disableUITime = 0.5f;
 	private float enemyDeathDelay = 1.5f;
 	private bool doFlash = false;
-	private bool isShowingBody;
+	private bool isBodyHidden;
 	private float startTime;
 	private float lastBlink;
 	private Vector3 currentPosition;
@@ -85,7 +85,7 @@ public class EnemyDeadState : State
 
 			if (Time.time - startTime > enemyDeathDelay)
 			{
-				ShowBody(false);
+				HideBody(false);
 				enemyBase.Resurrect();
 				Eve.TriggerEvent(new E_EnemyDied(enemyBase));
 			}
@@ -95,26 +95,26 @@ public class EnemyDeadState : State
 	public override void DoAfter()
 	{
 		doFlash = false;
-		isShowingBody = false;
+		isBodyHidden = false;
 		enemyBase.ToggleColliders(true);
 	}
 
 	void Flashing()
 	{
-		ShowBody(!isShowingBody);
+		HideBody(!isBodyHidden);
 	}
 
-	private void ShowBody(bool show)
+	private void HideBody(bool hide)
 	{
-		if (show && !isShowingBody)
+		if (hide && !isBodyHidden)
 		{
 			enemyBase.transform.position = new Vector2(100, 100);
 		}
-		else if (!show && isShowingBody)
+		else if (!hide && isBodyHidden)
 		{
 			enemyBase.transform.position = currentPosition;
 		}
 
-		isShowingBody = show;
+		isBodyHidden = hide;
 	}
 }

@@ -20,18 +20,18 @@ public class GetBundleID : MonoBehaviour {
 
     protected static void GetAndroidVersionInfo()
     {
-        AndroidJavaClass unityPlayer;
-        AndroidJavaObject apkVersion = null;
+        AndroidJavaClass apkVersionPlugin;
+        AndroidJavaObject currentActivity = null;
 
         string v = string.Empty;
 
         try
         {
             AndroidJNI.AttachCurrentThread();
-            unityPlayer = new AndroidJavaClass("com.ValvoDor.unityPlugin.ApkVersion");
-            AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            apkVersion = player.GetStatic<AndroidJavaObject>("currentActivity");
-            v = unityPlayer.CallStatic<string>("getApplicationVersionName", apkVersion);
+            apkVersionPlugin = new AndroidJavaClass("com.ValvoDor.unityPlugin.ApkVersion");
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            v = apkVersionPlugin.CallStatic<string>("getApplicationVersionName", currentActivity);
 
         }
         catch (Exception)

@@ -118,9 +118,9 @@ public class NotificationManager:MonoBehaviour
 	private void UpdateChallengeNotifications()
 	{
 		int count = GameManager.Instance.challengesLoader.UncompletedChallenges();
-		var shadowGotchiNotifications = GetNotificationsWithID(NotificationsID.CHALLENGE);
-		ResetIndicators(NotificationsID.CHALLENGE, shadowGotchiNotifications);
-		UpdateNotifications(shadowGotchiNotifications, count, NotificationsID.CHALLENGE);
+		var challengeNotifications = GetNotificationsWithID(NotificationsID.CHALLENGE);
+		ResetIndicators(NotificationsID.CHALLENGE, challengeNotifications);
+		UpdateNotifications(challengeNotifications, count, NotificationsID.CHALLENGE);
 	}
 
 	private void UpdateWatchVideoNotifications()
