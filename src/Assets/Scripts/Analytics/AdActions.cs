@@ -583,7 +583,7 @@ public class AdActions
 				else if(FindInName(scene, battlelab)){ return battlelabSuccess; }
 			}
 		}
-		return "-";
+		return empty;
 	}
 
 	static string GetFightSlotWeapon()

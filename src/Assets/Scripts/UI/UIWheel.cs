@@ -91,7 +91,7 @@ public class UIWheel : MonoBehaviour, EventListener
             newSlot.transform.SetParent(handler.transform, false);
             spawnedSlots.Add(newSlot);
         }
-        spawnedSlots[2].SetWeaponData(UIWheelSlot.SlotState.Fist, string.Empty);
+        spawnedSlots[centerSlot].SetWeaponData(UIWheelSlot.SlotState.Fist, string.Empty);
     }
 
     private void CreateUIPoints()
@@ -190,12 +190,12 @@ public class UIWheel : MonoBehaviour, EventListener
         var myEvent = bEvent as E_WeaponDurabilityChanged;
         if (myEvent.RestoreDurability == false)
         {
-            if (spawnedSlots[2].slotState != UIWheelSlot.SlotState.Fist)
+            if (spawnedSlots[centerSlot].slotState != UIWheelSlot.SlotState.Fist)
             {
-                spawnedSlots[2].UpdateDurability(myEvent.Durability);
-                if (spawnedSlots[2].IsBroken == true)
+                spawnedSlots[centerSlot].UpdateDurability(myEvent.Durability);
+                if (spawnedSlots[centerSlot].IsBroken == true)
                 {
-                    var name = spawnedSlots[2].Weapon.weaponName;
+                    var name = spawnedSlots[centerSlot].Weapon.weaponName;
                     UnequipWeapon();
                     if (Event_WeaponBroke != null)
                         Event_WeaponBroke.Invoke(name);
@@ -218,7 +218,7 @@ public class UIWheel : MonoBehaviour, EventListener
     private void StartCharge(BaseEvent bEvent)
     {
         var myEvent = bEvent as E_StartSpecialWeaponCharge;
-        spawnedSlots[2].ActivateChargeBar(myEvent.Duration, myEvent.Charges, myEvent.MaxCharges);
+        spawnedSlots[centerSlot].ActivateChargeBar(myEvent.Duration, myEvent.Charges, myEvent.MaxCharges);
     }
 
     private void UnequipWeapon(BaseEvent bEvent = null)
@@ -230,16 +230,16 @@ public class UIWheel : MonoBehaviour, EventListener
             spawnedSlots.Insert(1, slotToUpdate);
             spawnedSlots[topSlot].MyRectTransform.SetAsFirstSibling();
 
-            while (spawnedSlots[2].slotState != UIWheelSlot.SlotState.Fist)
+            while (spawnedSlots[centerSlot].slotState != UIWheelSlot.SlotState.Fist)
             {
                 slotToUpdate = spawnedSlots[topSlot];
                 spawnedSlots.Remove(spawnedSlots[topSlot]);
                 spawnedSlots.Insert(1, slotToUpdate);
             }
-            if (spawnedSlots[2].slotState == UIWheelSlot.SlotState.Fist || spawnedSlots[2].slotState == UIWheelSlot.SlotState.Broken)
+            if (spawnedSlots[centerSlot].slotState == UIWheelSlot.SlotState.Fist || spawnedSlots[centerSlot].slotState == UIWheelSlot.SlotState.Broken)
                 Eve.TriggerEvent(new E_GameplayActiveWeapon(string.Empty, true));
             else
-                Eve.TriggerEvent(new E_GameplayActiveWeapon(spawnedSlots[2].Weapon.weaponName, true));
+                Eve.TriggerEvent(new E_GameplayActiveWeapon(spawnedSlots[centerSlot].Weapon.weaponName, true));
 
             AnimateSlots();
         }

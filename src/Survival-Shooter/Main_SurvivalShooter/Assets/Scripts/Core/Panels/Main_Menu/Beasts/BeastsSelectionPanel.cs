@@ -63,7 +63,7 @@ public class BeastsSelectionPanel : MainMenuPanel
     {
         for (int i = 0; i < beasts.Count; i++)
         {
-            if (i > 0 && (i % 8) == 0)
+            if (i > 0 && (i % pageCount) == 0)
             {
                 pageCounter++;
             }
