@@ -153,6 +153,7 @@ public class MainMenuTests
             panel.container.GetComponentInChildren<UIWatchVideoDeal>().Action();
             EngineHost.Run(0.5f);
             Assert.Equal(1050, data.currentIllumi);
+            Assert.True(data.watch_video_wait_time <= DateTime.UtcNow);
 
             panel.container.GetComponentInChildren<UIFacebookDeal>().Action();
             panel.container.GetComponentInChildren<UITwitterDeal>().Action();

@@ -119,6 +119,11 @@ public class PlayerTests
     public void DodgingLeavesObrotraUntouchableAndAttackingMidDodgeFlipKicks()
     {
         ThugBrain target = Start(3f);
+        // A tutorial tip that closes once OBROTRA dodges
+        GameObject tip = MenuFixtures.RegisterPopup("Tutorial Dodge Popup", typeof(InfoPopup));
+        tip.GetComponent<InfoPopup>().unpauseOnClose = false;
+        EnemyFixtures.Child(tip, "Hole", typeof(TutorialHolePlayerInputObserver)).GetComponent<TutorialHolePlayerInputObserver>().ObserveWhichEvent = TutorialHolePlayerInputObserver.ObserveEvent.Event_JoystickAndActionButtonsPressed;
+        MonoSingleton<PopUpManager>.Instance.LoadPopUp("Tutorial Dodge Popup", string.Empty, string.Empty, null, null);
 
         EngineHost.SetAxis("Horizontal", 0.5f);
         EngineHost.Step(Frame);
@@ -126,6 +131,7 @@ public class PlayerTests
         EngineHost.SetAxis("Horizontal", 0f);
 
         Assert.IsType<PlayerDodgeState>(player.CurrentState);
+        Assert.Null(MenuFixtures.OpenPopupName());
         player.OnHit(CanDamageID.ID.Enemy, 10f, DamageType.NORMAL, 0f, null);
         Assert.IsType<PlayerDodgeState>(player.CurrentState);
 

@@ -161,6 +161,7 @@ public class SpecialsTests
         Assert.Same(player, gm.PlayerManager.Player);
         Assert.False(PlayerManager.IsTransformationOn);
         Assert.False(asmund.gameObject.activeSelf);
+        Assert.True(Vector2.Distance(asmund.transform.position, player.transform.position) < 0.5f);
         Assert.True(player.isActive);
         Assert.IsType<PlayerMoveState>(player.CurrentState);
         Assert.Empty(EngineHost.Exceptions);

@@ -31,6 +31,11 @@ public class UIWheel : MonoBehaviour, EventListener
         CreateUIPoints();
     }
 
+    private void OnDestroy()
+    {
+        Eve.CancelListener(this, "UIWheel");
+    }
+
     private void ScrollUp()
     {
         if (spawnedSlots != null && spawnedSlots.Count > 0)

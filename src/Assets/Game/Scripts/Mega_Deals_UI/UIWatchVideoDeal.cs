@@ -60,9 +60,6 @@ public class UIWatchVideoDeal : UIDeal {
 
             InternetCheck.CheckForInternet(() => mainMenuManager.GameManager.adsManager.ShowAD(AdsConfig.zones.FREE_CURRENCY_REWAREDED).Success(()=> RewardPlayer()), () => { mainMenuManager.GameManager.views.popUpManager.LoadPopUp("Internet Error Popup", string.Empty, string.Empty, null, null); });
         }
-
-        watchVideoWaitTime = ResetWaitTimeOnVideoDeal();
-        mainMenuManager.NotificationManager.UpdateNotifications(NotificationManager.NotificationsID.WATCH_VIDEO);
     }
 
     private void NoInternet()
@@ -79,6 +76,8 @@ public class UIWatchVideoDeal : UIDeal {
     }
     private void RewardPlayer()
     {
+        watchVideoWaitTime = ResetWaitTimeOnVideoDeal();
+        mainMenuManager.NotificationManager.UpdateNotifications(NotificationManager.NotificationsID.WATCH_VIDEO);
         mainMenuManager.GameManager.gameLoader.VideoWatched("megadeal_rewarded");
 
         EventBuilder.Build(AdCategories.IS.OFFERS_MM, AdActions.IS.FREE_CURRENCY_REWARDED_EARN, AdLabels.IS.SOFT_SOURCE, AdValues.IS.CURRENCY, new System.Collections.Generic.Dictionary<string, object>() { { "currency", mainMenuManager.GameManager.amazonManager.configHandler.Configuration.mega_deal_ad_reward.ToString() } });

@@ -19,7 +19,7 @@ public class AsmundEndingState : State {
     public override void DoBefore() {
         _player.AsmundAnimator.UpdateAnimator(1f);
 
-        _targetPosition = new Vector2(_player.transform.position.x, _player.transform.position.y);
+        _targetPosition = UnityEngine.Object.FindObjectOfType<Player>().transform.position;
     }
 
     public override void UpdateState(float deltaTime) {

@@ -72,9 +72,8 @@ public class DroppableItemsPool
                 if (parent != null)
                 {
                     output.transform.SetParent(parent);
-                    
-                    output.Init(gameplayManager);
                 }
+                output.Init(gameplayManager);
 
             }
     }

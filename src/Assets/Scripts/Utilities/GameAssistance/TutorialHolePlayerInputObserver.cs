@@ -30,6 +30,7 @@ public class TutorialHolePlayerInputObserver : MonoBehaviour
 			case ObserveEvent.Event_ActionButtonHoldedDown: PlayerInput.Event_ActionButtonHoldedDown += OnEventObserved; break;
 			case ObserveEvent.Event_BeastButtonPressed: PlayerBeastInput.Event_BeastButtonPressed += OnEventObserved; break;
 			case ObserveEvent.Event_BeastButtonHoldedDown: PlayerBeastInput.Event_BeastButtonHoldedDown += OnEventObserved; break;
+			case ObserveEvent.Event_JoystickAndActionButtonsPressed: PlayerInput.Event_JoystickAndActionButtonsPressed += OnEventObserved; break;
 		}
 	}
 
@@ -45,6 +46,7 @@ public class TutorialHolePlayerInputObserver : MonoBehaviour
 			case ObserveEvent.Event_ActionButtonHoldedDown: PlayerInput.Event_ActionButtonHoldedDown -= OnEventObserved; break;
 			case ObserveEvent.Event_BeastButtonPressed: PlayerBeastInput.Event_BeastButtonPressed -= OnEventObserved; break;
 			case ObserveEvent.Event_BeastButtonHoldedDown: PlayerBeastInput.Event_BeastButtonHoldedDown -= OnEventObserved; break;
+			case ObserveEvent.Event_JoystickAndActionButtonsPressed: PlayerInput.Event_JoystickAndActionButtonsPressed -= OnEventObserved; break;
 		}
 	}
 
@@ -58,6 +60,7 @@ public class TutorialHolePlayerInputObserver : MonoBehaviour
 		PlayerInput.Event_ActionButtonHoldedDown -= OnEventObserved;
 		PlayerBeastInput.Event_BeastButtonPressed -= OnEventObserved;
 		PlayerBeastInput.Event_BeastButtonHoldedDown -= OnEventObserved;
+		PlayerInput.Event_JoystickAndActionButtonsPressed -= OnEventObserved;
 
 		InfoPopup popupFeedback = GetComponentInParent<InfoPopup>();
 
